@@ -178,7 +178,7 @@ public class JianZhiPanel : UIBase<JianZhiPanel>
                 isAnyWork = true;
             }
         }
-        MonoSingleton<StatePanel>.Instance.UpdateJianZhiWorkState(isAnyWork ? JianZhiStateType.Working : JianZhiStateType.NotWorking);
+        MonoSingleton<StatePanel>.Instance.UpdateJianZhiWorkState(isAnyWork ? JianZhiStateType.InWork : JianZhiStateType.NotWork);
         currentHourReward = total;
         _Get<Text>(mTextCurrentHourReward).text = "当前薪水" + currentHourReward;
 

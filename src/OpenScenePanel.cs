@@ -19,7 +19,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
     readonly string mTextBan = "mTextBan";
     readonly string mGONotNetWork = "mGONotNetWork";
     Slider my_Slider;
-    string downLoadUrl = "https://files.example/MuscleData/";
+    public string downLoadUrl = "https://files.example/MuscleData/";
     List<string> excelFile;
     int version;
     int Version
@@ -64,7 +64,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
 
     List<string> fileList = new List<string>()
     {
-        "BodyMove.data","BodyPart.data","Clothes.data","Dailytask.data",
+        "BodyMove.data","BodyPart.data","Clothes.data","Dailytask.data","DressJoint.data",
         "FanMail.data","Gemhouse.data","Gymassistant.data",
         "Instrument.data",
         "JianZhi.data",

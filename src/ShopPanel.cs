@@ -123,7 +123,7 @@ public class ShopPanel : UIBase<ShopPanel>
                 Action action1 = () =>
                 {
                     CollectEffectPanel.Instance.ShowCollectEffect(SuccessfulPanel.Instance._Get<Button>(SuccessfulPanel.Instance.mBtnConfirm).transform, _Get<Text>(mTextMoney).transform,
-                       CollectEffectPanel.IconType.Money, isNumberShow: true);
+                       CollectEffectPanel.IconType.Money, nativeSize: true);
                 };
                 SuccessfulPanel.Instance.ShowUI($"获得钞票", $"+{rewardCount[NowIndex]}", SuccessfulPanel.Instance.moneySprite, action1);
                 NowIndex++;

@@ -129,9 +129,10 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
 
     }
 
+    public string timeUrl = "http://api.m.taobao.com/rest/api3.do?api=mtop.common.getTimestamp";
     IEnumerator GetTime(Action<string> resEndEvent)
     {
-        UnityWebRequest request = UnityWebRequest.Get("http://api.m.taobao.com/rest/api3.do?api=mtop.common.getTimestamp");
+        UnityWebRequest request = UnityWebRequest.Get(timeUrl);
         yield return request.SendWebRequest();
 
         // On failure the callback never runs, so getTime waits for the ticking loop instead.

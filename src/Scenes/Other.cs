@@ -1,0 +1,60 @@
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    // The ad test scene that MainUI opens: the ad script with its buttons, and a way back to the game. The ad controller
+    // comes over from the game (DontDestroyOnLoad); it is made here when the scene starts alone.
+    static void ADExample()
+    {
+        var ads = Keep<VideoAdController>();
+        if (ads != null) ads.example = ads.gameObject.AddComponent<Example>();
+        var canvas = UI("Canvas", null).transform;
+        var ad = Panel<Example>(canvas);
+        Btn(canvas, ".LoadExpressRewardAd", ad.LoadExpressRewardAd);
+        Btn(canvas, ".ShowExpressRewardAd", ad.ShowExpressRewardAd);
+        var back = UI(".OnClickLoadBack", canvas, typeof(Image), typeof(Button), typeof(LoadScene));
+        back.GetComponent<Button>().onClick.AddListener(back.GetComponent<LoadScene>().OnClickLoadBack);
+    }
+
+    // The scripts that no game scene reaches: the pool library's examples, Entry's menu, TestCopy.
+    static void Examples()
+    {
+        // Prefabs sit under an inactive root, so only their spawned copies wake.
+        var prefabs = Off(new GameObject("Prefabs")).transform;
+        var particle = UI("Particle", prefabs, typeof(ParticleSystem), typeof(OnSpawnedExample)).GetComponent<ParticleSystem>();
+        var shapes = Pool(prefabs, "Shapes");
+
+        // OnCreatedDelegateExample is told when the Particles pool is created, so it comes first.
+        UI("OnCreatedDelegateExample", null, typeof(OnCreatedDelegateExample)).GetComponent<OnCreatedDelegateExample>().poolName = "Particles";
+        Pool(null, "Particles");
+        var spawner = UI("ReallySimpleParticleSpawner", null, typeof(ReallySimpleParticleSpawner)).GetComponent<ReallySimpleParticleSpawner>();
+        spawner.poolName = "Particles";
+        spawner.prefab = particle;
+        var wait = UI("ParticleWaitTest", null, typeof(ParticleWaitTest)).GetComponent<ParticleWaitTest>();
+        wait.particlesPoolName = "Particles";
+        wait.particleSystemPrefab = particle;
+
+        var audio = UI("ReallySimpleAudioSpawner", null, typeof(SpawnPool), typeof(ReallySimpleAudioSpawner));
+        audio.GetComponent<SpawnPool>().poolName = "Audio";
+        var sounds = audio.GetComponent<ReallySimpleAudioSpawner>();
+        sounds.prefab = UI("Sound", prefabs, typeof(AudioSource)).GetComponent<AudioSource>();
+        sounds.musicPrefab = UI("Music", prefabs, typeof(AudioSource)).GetComponent<AudioSource>();
+
+        // DeleteAndCreateInSameFrame destroys every pool (DestroyAll) each cycle, the others' too, so it runs once its toggle
+        // switches it on.
+        var cycle = Off(UI("DeleteAndCreateInSameFrame", null, typeof(DeleteAndCreateInSameFrame)));
+        cycle.GetComponent<DeleteAndCreateInSameFrame>().poolPrefab = shapes;
+        UI("RunDeleteAndCreateInSameFrame", null, typeof(Image), typeof(Toggle)).GetComponent<Toggle>().onValueChanged.AddListener(cycle.SetActive);
+        UI("Entry", null, typeof(Entry));
+
+        var copy = UI("TestCopy", null, typeof(RawImage), typeof(TestCopy)).GetComponent<TestCopy>();
+        copy.rawImage = copy.GetComponent<RawImage>();
+        copy.source = new Texture2D(74, 62);
+        copy.destination = new Texture2D(74, 62);
+
+        // Scripts that no object of the game carries.
+        UI("Unused", null, typeof(UITool), typeof(AverageMove), typeof(UnityToIOSManager), typeof(LoadChangeConfig));
+    }
+}
