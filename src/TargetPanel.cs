@@ -42,7 +42,7 @@ public class TargetPanel : UIBase<TargetPanel>
         var data = AbstractDBModel<SizeRewardDBModel, SizeRewardEntity>.Instance.GetList();
         for (int i = 0; i < data.Count; i++)
         {
-            GlobalData.sizeCM_Dic.Add(data[i].TargetName, new BodySizeCmShowData(data[i].TargetName,data[i].StartSize, data[i].MaxSize));
+            GlobalData.sizeCM_Dic[data[i].TargetName] = new BodySizeCmShowData(data[i].TargetName,data[i].StartSize, data[i].MaxSize);
 
             GameObject go = Instantiate(_Get<GameObject>(mGOItem), _Get<GameObject>(mGOParent).transform);
             go.SetActive(true);

@@ -234,12 +234,11 @@ public static partial class Scenes
         sport.sportManSingles = new SportManSingle[3];
         sport.sportManLevel = new SportManLevelUp[3];
         for (int i = 0; i < 3; i++)
-        {
             sport.sportManSingles[i] = Part<SportManSingle>(C(sport), "Coach" + (i + 1), "_mTextName=" + coaches[i],
                 "_mTextInfo=立即获得{0}小时肌肉", "_mBtnLevelUp.OnClickUp/_mTextCount");
+        for (int i = 0; i < 3; i++)
             sport.sportManLevel[i] = Part<SportManLevelUp>(C(sport), "Expert" + (i + 1), "_mTextName=" + experts[i],
                 "_mTextInfo=" + effects[i], "_mImgIcon", "_mImgCanLevelup", "_mBtnLevelUp.OnClickUp/_mTextCount");
-        }
 
         var job = Popup<JianZhiPanel>(ui, true, "mTextCurrentHourReward", "mGOViewContent", "mBtnVideo", ".HideUI");
         Item<JianZhiUIInfo>(C(job), "_mImgLogo", "_mTextName", "_mTextMoneyCount", "_mBtnWork.OnClickWork/_mTextState",

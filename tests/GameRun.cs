@@ -1,0 +1,110 @@
+// Starts the game as the player does (the same scenes, a fresh persistent folder, the data server on
+// 127.0.0.1) and drives it with frames and taps. Static state is shared, so tests run one at a time.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class GameRun : IDisposable
+{
+    public readonly string Folder;
+    public readonly string ServerFolder;
+    public readonly List<string> Log = new List<string>();
+    Process server;
+
+    /// served: the data server's folder (Version.txt "1" and nothing else when not given).
+    public GameRun(string scene = "OpenScene", string folder = null, string served = null)
+    {
+        Folder = folder ?? Directory.CreateTempSubdirectory("muscle").FullName;
+        ServerFolder = served ?? Directory.CreateTempSubdirectory("muscledata").FullName;
+        if (served == null) File.WriteAllText(Path.Combine(ServerFolder, "Version.txt"), "1");
+        int port = FreePort();
+        Environment.SetEnvironmentVariable("MUSCLE_DATA_PORT", port.ToString());
+        server = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "DataServer.dll")}\" {port} \"{ServerFolder}\"") { RedirectStandardOutput = true });
+        server.StandardOutput.ReadLine();
+        Host.Reset();
+        Application.persistentDataPath = Folder;
+        Application.logMessageReceived += OnLog;
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+        if (scene == "OpenScene") Until(() => SceneManager.GetActiveScene().name == "GameScene", 30);
+        if (SceneManager.GetActiveScene().name == "GameScene") Until(() => TimerCenter.Instance.getTime, 10);
+    }
+
+    void OnLog(string condition, string stackTrace, LogType type)
+    {
+        lock (Log) Log.Add(type + ": " + condition);
+    }
+
+    public List<string> Exceptions => Log.Where(l => l.StartsWith("Exception")).ToList();
+
+    /// Runs frames of the given step for the given game seconds.
+    public void Run(float seconds, float step = 0.1f)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += step) Host.Frame(step);
+    }
+
+    /// Runs frames (waiting for the network between them) until the condition holds.
+    public void Until(Func<bool> condition, float seconds, float step = 0.1f)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out; log:\n" + string.Join("\n", Log.TakeLast(20)));
+            Host.Frame(step);
+            Thread.Sleep(2);
+        }
+    }
+
+    public void Tap(string nameOrPath)
+    {
+        Assert.True(Host.Tap(nameOrPath), "cannot tap " + nameOrPath);
+        Host.Frame(0.02f);
+    }
+
+    public static T Find<T>(string name) where T : Component
+    {
+        GameObject go = Host.AllObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Host.AllObjects.First(g => g.name == name);
+        return go.GetComponent<T>();
+    }
+
+    public static string TextOf(string name) => Find<Text>(name).text;
+
+    /// Quits as the player does and starts again on the same persistent folder.
+    public GameRun Restart(string scene = "OpenScene")
+    {
+        Host.Quit();
+        Dispose();
+        return new GameRun(scene, Folder, ServerFolder);
+    }
+
+    public void StopServer()
+    {
+        try { server.Kill(); server.WaitForExit(); } catch (InvalidOperationException) { }
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        StopServer();
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+}
