@@ -18,7 +18,7 @@ public static partial class Scenes
         Keep<SDKLogManager>();
         Keep<UmengAndroidLifeCycleCallBack>();
         Mgr<GlobalData>();
-        Mgr<TimerCenter>().timeUrl = DataServer + "/rest/api3.do?api=mtop.common.getTimestamp";
+        Mgr<TimerCenter>().timeUrl = TimeUrl;
         Mgr<GlobalTimer>();
         Mgr<RecordTimeManager>();
         var ads = Keep<VideoAdController>();
@@ -66,7 +66,7 @@ public static partial class Scenes
         foreach (string n in names) Off(Find(root, n));
     }
 
-    // Sounds: a pool of one-shot sources (the inactive template) and the background music.
+    // Sounds: a pool of one-shot sources (the inactive template) and the background music (playing, as playOnAwake does).
     static void Audio()
     {
         var audio = Mgr<AudioManager>();
@@ -75,6 +75,7 @@ public static partial class Scenes
         audio.BGM = UI("BGM", audio.transform, typeof(AudioSource)).GetComponent<AudioSource>();
         audio.BGM.clip = Resources.Load<AudioClip>("Audio/BGM");
         audio.BGM.loop = true;
+        audio.BGM.Play();
         audio.showUI = Resources.Load<AudioClip>("Audio/ShowUI");
         audio.hideUI = Resources.Load<AudioClip>("Audio/HideUI");
         audio.successful = Resources.Load<AudioClip>("Audio/Successful");

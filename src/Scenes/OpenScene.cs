@@ -11,6 +11,6 @@ public static partial class Scenes
         var open = Panel<OpenScenePanel>(canvas);
         Kids(Kid(open, "mGOContent"), "mSliderProcessBar", "mTextProcess", "mTextBan", "mGONotNetWork/Tip=网络连接失败");
         Off(Find(open, "mGONotNetWork"));
-        open.downLoadUrl = DataServer + "/MuscleData/";
+        open.downLoadUrl = DownloadUrl;
     }
 }

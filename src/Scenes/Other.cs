@@ -24,6 +24,9 @@ public static partial class Scenes
         // Prefabs sit under an inactive root, so only their spawned copies wake.
         var prefabs = Off(new GameObject("Prefabs")).transform;
         var particle = UI("Particle", prefabs, typeof(ParticleSystem), typeof(OnSpawnedExample)).GetComponent<ParticleSystem>();
+        var burst = particle.main; // a one-second burst, so that its pool takes it back
+        burst.loop = false;
+        burst.duration = 1;
         var shapes = Pool(prefabs, "Shapes");
 
         // OnCreatedDelegateExample is told when the Particles pool is created, so it comes first.
@@ -41,6 +44,7 @@ public static partial class Scenes
         var sounds = audio.GetComponent<ReallySimpleAudioSpawner>();
         sounds.prefab = UI("Sound", prefabs, typeof(AudioSource)).GetComponent<AudioSource>();
         sounds.musicPrefab = UI("Music", prefabs, typeof(AudioSource)).GetComponent<AudioSource>();
+        sounds.musicPrefab.loop = true; // music plays until the example despawns or stops it
 
         // DeleteAndCreateInSameFrame destroys every pool (DestroyAll) each cycle, the others' too, so it runs once its toggle
         // switches it on.

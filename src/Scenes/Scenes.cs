@@ -17,8 +17,11 @@ public static partial class Scenes
         Host.Scenes["Examples"] = Examples;
     }
 
-    // The game's file and time servers are the local data server (stubs/DataServer); the start script and tests set its port.
-    static string DataServer => "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("MUSCLE_DATA_PORT") ?? "8089");
+    // The game's file and time servers are the local data server (stubs/DataServer) on MUSCLE_DATA_PORT, which the start
+    // script and the tests set: OpenScenePanel.downLoadUrl and TimerCenter.timeUrl.
+    static string Server(string path) => "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("MUSCLE_DATA_PORT") ?? "8089") + path;
+    static string DownloadUrl => Server("/MuscleData/");
+    static string TimeUrl => Server("/rest/api3.do?api=mtop.common.getTimestamp");
 
     // A UI object with a RectTransform and the given components, under parent.
     static GameObject UI(string name, Transform parent, params Type[] comps)
