@@ -92,14 +92,14 @@ namespace ByteDance.Union
             this.listener = listener;
         }
 
-        // The video plays through at once: shown, completed, reward verified, closed.
+        // The video plays through at once: shown, completed, reward verified (unless PANGLE_REWARD_VERIFY is 0: the service refuses it), closed.
         public void ShowRewardVideoAd()
         {
             Debug.Log("[Pangle] RewardVideoAd.ShowRewardVideoAd(" + slot + ")");
             if (listener == null) return;
             listener.OnAdShow();
             listener.OnVideoComplete();
-            listener.OnRewardVerify(true, slot.RewardAmount, slot.RewardName);
+            listener.OnRewardVerify(Environment.GetEnvironmentVariable("PANGLE_REWARD_VERIFY") != "0", slot.RewardAmount, slot.RewardName);
             listener.OnAdClose();
         }
     }
