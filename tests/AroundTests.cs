@@ -162,9 +162,12 @@ public class AroundTests
         var bubble = GameRun.Find<CanvasGroup>("_mGOSpeak");
         game.Until(() => GameRun.TextOf("_mTextSpeak") != "", 10);
         var said = new System.Collections.Generic.HashSet<string>();
+        float last = 0;
         for (int i = 0; i < 6; i++)
         {
             game.Until(() => bubble.alpha > 0, 10); // the next phrase fades in
+            if (i > 0) Assert.InRange(Time.time - last, 10.8f, 11.3f);
+            last = Time.time;
             said.Add(GameRun.TextOf("_mTextSpeak"));
             game.Run(0.5f);
             Assert.Equal(1, bubble.alpha, 3);
