@@ -55,6 +55,24 @@ public class AroundTests
     }
 
     [Fact]
+    public void WithoutTheTimeServerTheDeviceClockTicksAndWithoutNetworkNothingTicks()
+    {
+        using var game = Played();
+        game.StopServer();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("GameScene");
+        game.Until(() => game.Log.Any(l => l.Contains("出现错误")), 10);
+        game.Run(1.5f);
+        Assert.True(TimerCenter.Instance.getTime);
+        string before = GameRun.TextOf("LevelUpTimes");
+        Application.internetReachability = NetworkReachability.NotReachable;
+        game.Run(3);
+        Assert.Equal(before, GameRun.TextOf("LevelUpTimes"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        game.Run(1);
+        Assert.Equal(Seconds(before) - 1, Seconds(GameRun.TextOf("LevelUpTimes")));
+    }
+
+    [Fact]
     public void PassedMidnightFiresTheDayEventsOnceThenTheHourRefreshRuns()
     {
         using var game = Played();
