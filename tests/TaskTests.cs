@@ -14,6 +14,14 @@ public class TaskTests
 
     static bool Shown(string name) => GameRun.Find<Transform>(name).gameObject.activeInHierarchy;
 
+    // A game on its second start, the tutorial done (it hides MainUI while it runs).
+    static GameRun TutorialDone()
+    {
+        var first = new GameRun();
+        PlayerPrefs.SetInt("IS_SHOW_TUTORIAL", 1);
+        return first.Restart();
+    }
+
     // Chooses three body parts and levels the muscle up the given times, as the player does.
     static void LevelUpMuscle(GameRun game, int times)
     {
@@ -139,5 +147,99 @@ public class TaskTests
         Assert.Equal("已领取", DailyTaskPanel.Instance._Get<Text>("mTextAllRewardLabel").text);
         game.Tap("TestNextDay");
         Assert.False(daily.IsGetTodayBigReward);
+    }
+
+    [Fact]
+    public void AFanLetterAppliesItsBuffWhenClaimed()
+    {
+        using var game = TutorialDone();
+        float total = GlobalData.I_AddMuscleTotalUpValue;
+        game.Tap(".OnClickEmail");
+        game.Tap("Mail3");
+        Assert.Equal(total + 1, GlobalData.I_AddMuscleTotalUpValue);
+        Assert.Equal("教练的来信\n全体效率+1\n已领取", Row("Mail3", "Text").GetComponent<Text>().text);
+        Assert.False(GameRun.Find<Button>("Mail3").interactable);
+        Assert.Equal("FirstClickemail", PlayerPrefs.GetString("FirstClickemail"));
+        Assert.Empty(game.Exceptions);
+    }
+
+    [Fact]
+    public void AFanLetterIsClaimedOnceEvenAfterARestart()
+    {
+        using var game = TutorialDone();
+        game.Tap(".OnClickEmail");
+        game.Tap("Mail1");
+        Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+        GameRun.Find<Button>("Mail1").onClick.Invoke();
+        Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+
+        using var again = game.Restart();
+        again.Tap(".OnClickEmail");
+        Assert.False(Host.Tap("Mail1"));
+        GameRun.Find<Button>("Mail1").onClick.Invoke();
+        Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+        Assert.EndsWith("已领取", Row("Mail1", "Text").GetComponent<Text>().text);
+    }
+
+    static bool Showing(string text) =>
+        Host.AllObjects.Any(g => g != null && g.activeInHierarchy && g.GetComponent<Text>() != null && g.GetComponent<Text>().text == text);
+
+    static void ChooseAndConfirm(GameRun game, params string[] parts)
+    {
+        foreach (string part in parts) game.Tap("Choose" + part);
+        game.Tap("mGOFirstPanel/.OnClickConfirm");
+    }
+
+    [Fact]
+    public void TheTutorialRunsItsStepsOnceThenIsSavedAsDone()
+    {
+        using var game = new GameRun();
+        Assert.False(Shown("MainUI"));
+        game.Tap("mGOAnimationTutorial/.OnClickStart");
+        ChooseAndConfirm(game, "RightArm", "Chest", "LeftLeg");
+        var tips = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 200 && PlayerPrefs.GetInt("IS_SHOW_TUTORIAL") == 0; i++)
+        {
+            if (Shown("mBtnLabel")) game.Tap("mBtnLabel");
+            else if (Shown("mBtnHandClick")) game.Tap("mBtnHandClick");
+            else if (Shown("mBtnConfirm.OnClickConfirm")) game.Tap("mBtnConfirm.OnClickConfirm");
+            if (Shown("mTextTip")) tips.Add(GameRun.TextOf("mTextTip"));
+            game.Run(0.5f);
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("IS_SHOW_TUTORIAL"));
+        Assert.Contains("升级哑铃 2/3", tips);
+        Assert.True(MusclePlane.Instance.bodyAddItems[2].toggle.isOn);
+        Assert.Equal(1, GlobalData.I_MuscleLevel);
+        Assert.Equal(3, InstrumentManager.Instance.GetInstrumentData(1).Level);
+        Assert.True(AutoClickPanel.Instance._residueTime > 0);
+        Assert.True(Shown("mTextBigReward"));
+        Assert.True(Shown("MainUI"));
+        Assert.DoesNotContain(Host.AllObjects, g => g != null && g.name == "TutorialPanel");
+        Assert.Empty(game.Exceptions);
+
+        using var again = game.Restart();
+        Assert.False(Shown("mGOAnimationTutorial"));
+        Assert.True(Shown("MainUI"));
+    }
+
+    [Fact]
+    public void TheTutorialWantsThreePartsAndTypesItsSpeechBeforeGoingOn()
+    {
+        using var game = new GameRun();
+        game.Tap("mGOAnimationTutorial/.OnClickStart");
+        ChooseAndConfirm(game, "RightArm", "Chest");
+        Assert.True(Showing("至少选择三个部位锻炼"));
+        Assert.True(Shown("mGOFirstPanel"));
+        Assert.False(Shown("mGOPlayerSpeak"));
+
+        ChooseAndConfirm(game, "LeftLeg");
+        Assert.False(Shown("mGOFirstPanel"));
+        Assert.False(Shown("mBtnLabel"));
+        Assert.Equal("欢", TutorialPanel.Instance.labelItem.thisText.text);
+        game.Run(2);
+        Assert.True(Showing("欢迎来到健身房！我要练出一身肌肉！"));
+        game.Tap("mBtnLabel");
+        game.Run(0.1f);
+        Assert.True(Showing("点击打开锻炼界面"));
     }
 }
