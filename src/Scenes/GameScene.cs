@@ -92,7 +92,7 @@ public static partial class Scenes
             "mGOStartTaskItem/.OnClickStartTask/mGORedPoint_StartTask", "mGOEmail/.OnClickDailyTaskPanel/mGODailyTaskRedPoint", ".OnClickZhiBo");
         Add<Animation>(c, "mTextAutoTime", "mBtnClock.OnClickOpenAutoClick", ".OnClickZhiBo");
         Find(c, ".OnClickZhiBo").gameObject.AddComponent<AnimationDelay>().delay = 2;
-        var job = Kids(Kid(c, "mBtnJianZhi.OnClickOpenJianZhi"), "mGOFindWork", "mGOInWork");
+        var job = Kids(Kid(c, "mBtnJianZhi.OnClickOpenJianZhi"), "mGOFindWork=找兼职", "mGOInWork=打工中");
         var hand = UI("Hand", job, typeof(Image), typeof(Animation));
         job.gameObject.AddComponent<JianZhiButtonState>().hand = Off(hand);
         Hide(c, "mGORedPoint_StartTask", "mGODailyTaskRedPoint", "mGOInWork");
