@@ -62,7 +62,7 @@ public class WorkSkillManager : MonoBehaviour
             {
                 if (GlobalData.I_MuscleLevel >= instrumentData.equipneedlv && instrumentData.Level >= 1)
                 {
-                    GlobalData.N_AddMuscleCount += instrumentData.equipintadd * buffValue;
+                    GlobalData.N_AddMuscleCount += instrumentData.equipintadd * (buffValue - 1);
                 }
 
                 instrumentData.BuffValue *= buffValue;

@@ -179,7 +179,8 @@ public static partial class Scenes
             ".Pant:OnClickPant/mTextPant=裤子", "mGOHand", ".OnClickHelp");
         Group(Find(dress, "mGOContent"));
         Find(dress, ".Clothes:OnClickClothes").GetComponent<Toggle>().isOn = true;
-        Item<ClothesInfo>(C(dress), "_mImgLogo", "_mTextName", "_mTextAddValue", "_mBtnLock.OnClickLock/_mTextUp", "_mBtnEquip.OnClickEquipClothes/_mTextEquipState");
+        var cloth = Item<ClothesInfo>(C(dress), "_mImgLogo", "_mTextName", "_mTextAddValue", "_mBtnLock.OnClickLock/_mTextUp", "_mBtnEquip.OnClickEquipClothes/_mTextEquipState");
+        Hide(cloth, "_mBtnEquip.OnClickEquipClothes"); // shown once the piece is unlocked
         foreach (Component p in new Component[] { place, dress })
         {
             Add<Animation>(p, "mGOHand");
@@ -226,6 +227,7 @@ public static partial class Scenes
         var shop = Popup<ShopPanel>(ui, true, "mGOParent", "mTextMoney", "mTextTitle", "mTextRewardMoney", ".OnClickSeeAD/mTextSeeAD", ".HideUI");
         Item<ShopItemUI>(C(shop), "_mTextName", "_mImgSprite", "_mTextDes", "_mTextInfo", "_mGOBar/_mImgBar", "_mGOBar/_mTextProcess",
             ".OnClickThisItem/_mTextLabel", "_mBtnVideo.OnClickVideo");
+        Hide(C(shop), "_mBtnVideo.OnClickVideo"); // shown by video items only
 
         // The assistants' name and effect texts are what their items read (the effect as a format for the table's value).
         var sport = Popup<SportManPanel>(ui, true, "mTextTitleTip", "mGOHand", ".OnClickHelp", ".HideUI");

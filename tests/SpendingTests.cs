@@ -1,0 +1,223 @@
+// Spending: instruments, work skills, places (jobs 10-12); clothes, shop and gym assistants are in SpendingShopTests.cs.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SpendingTests
+{
+    /// A persistent folder whose tutorial is already done, so that the game starts at its main screen; the
+    /// values that GlobalData loads with its static value as the default are given as a new device has them.
+    public static string Played()
+    {
+        string folder = Directory.CreateTempSubdirectory("muscle").FullName;
+        File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
+            "{\"IS_SHOW_TUTORIAL\": 1, \"addMuscleTotalUpValue\": 0.0, \"i_UnLockScreenNumber\": 0, \"jileiMoneyCount\": 0}");
+        return folder;
+    }
+
+    /// The named child of a list row (the rows are named after their table row).
+    public static T In<T>(string row, string name) where T : Component =>
+        Host.AllObjects.First(g => g.name == row && g.activeInHierarchy).GetComponentsInChildren<Transform>(true).First(t => t.name == name).GetComponent<T>();
+
+    public static bool Shown(string name) => Host.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
+
+    /// Whether a floating message tip with that text is on the screen.
+    public static bool Tip(string text) => Host.AllObjects.Any(g => g.activeInHierarchy && g.name == "Text"
+        && g.transform.parent.name.StartsWith("MessageTip") && g.GetComponent<Text>().text == text);
+
+    static NumberInfo N(string s) => GameTool.GetNumberInfoByString(s);
+
+    [Fact]
+    public void InstrumentUnlockCostsMuscleRaisesGainDropsIconAndShowsThePanel()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        GlobalData.I_MuscleLevel = 1;
+        game.Tap("mToggleInstrument:OnClickInstrument");
+        GlobalData.N_MuscleCount = N("150");
+        Assert.Equal("解锁", In<Text>("跳绳", "_mTextLabelUp").text);
+        Assert.Equal("100", In<Text>("跳绳", "_mTextSpend").text);
+
+        game.Tap("跳绳/_mBtnLevelUp.OnClickLevelUp");
+        Assert.Equal("Lv.1", In<Text>("跳绳", "_mTextLevel").text);
+        Assert.Equal("50", GameRun.TextOf("mTextMuscleValue"));
+        Assert.Equal("5", GameRun.TextOf("mTextAddMuscleValue"));
+        Assert.Equal(1, PlayerPrefs.GetInt("跳绳_Level"));
+        var icon = GameRun.Find<Image>("mImgDropItem(Clone)");
+        Assert.True(icon.gameObject.activeInHierarchy);
+        Assert.Equal("Image/InstrumentDropItem/eqicon02", icon.sprite.name);
+
+        game.Run(1.2f);
+        Assert.Equal("恭喜解锁器械", GameRun.TextOf("mTextName"));
+        Assert.Equal("跳绳", GameRun.TextOf("mTextTip"));
+        Assert.Empty(game.Exceptions);
+    }
+
+    [Fact]
+    public void LockedInstrumentAndTooLittleMuscleLevelNothingAndTheRedPointFollowsTheMuscle()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        game.Tap("mToggleInstrument:OnClickInstrument");
+        GlobalData.N_MuscleCount = N("1000");
+        Assert.Equal("肌肉等级\nLv.1解锁", In<Text>("跳绳", "_mTextUp").text);
+        Assert.False(Host.Tap("跳绳/_mBtnLevelUp.OnClickLevelUp"));
+        Assert.True(Shown("mGORedPoint_Instrument"));
+
+        GlobalData.N_MuscleCount = N("5");
+        Assert.False(Shown("mGORedPoint_Instrument"));
+        Assert.Equal("需要10", In<Text>("哑铃", "_mTextUp").text);
+        Assert.False(Host.Tap("哑铃/_mBtnLevelUp.OnClickLevelUp"));
+        In<Button>("哑铃", "_mBtnLevelUp.OnClickLevelUp").onClick.Invoke(); // a press that comes after the muscle is spent
+        Assert.True(Tip("未达到条件"));
+        var dumbbell = InstrumentManager.Instance.GetInstrumentData(1);
+        Assert.False(InstrumentManager.Instance.LevelUpInstrumentData(dumbbell, 1));
+        Assert.Equal(0, dumbbell.Level);
+        Assert.Equal("5", GlobalData.N_MuscleCount.showInfo);
+        Assert.False(Shown("mImgDropItem(Clone)"));
+    }
+
+    [Fact]
+    public void FreeAndVideoLevelUpsKeepTheirDailyCapsUntilTheNextDay()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        Random.InitState(5);
+        GlobalData.I_MuscleLevel = 1;
+        game.Tap("mToggleInstrument:OnClickInstrument");
+        var rope = InstrumentManager.Instance.GetInstrumentData(2);
+        int frees = 0, videos = 0;
+        for (int i = 0; i < 60; i++)
+        {
+            GlobalData.N_MuscleCount = rope.costMuscle; // all is spent on the level-up
+            game.Tap("跳绳/_mBtnLevelUp.OnClickLevelUp");
+            int add = rope.VideoLevelUpIndex, level = rope.Level;
+            if (add == 0) continue;
+            Assert.Equal(add == 1 ? "等级\n免费+1" : "等级\n+5", In<Text>("跳绳", "_mTextLevelValueInfo").text);
+            Assert.Equal(add == 5, In<Transform>("跳绳", "_mGOVideo").gameObject.activeSelf);
+            game.Tap("跳绳/_mBtnLevelUpValue.OnClickLevelValue");
+            Assert.Equal(level + add, rope.Level);
+            Assert.Equal(0, rope.VideoLevelUpIndex);
+            Assert.Equal("0", GlobalData.N_MuscleCount.showInfo);
+            if (add == 1) frees++; else videos++;
+            Assert.True(videos == 0 || frees == 3, "videos come once the free ones are used up");
+        }
+        Assert.Equal(3, frees);
+        Assert.Equal(2, videos);
+        Assert.Contains(game.Log, l => l.Contains("ShowRewardVideoAd"));
+
+        game.Tap("TestNextDay");
+        Assert.Equal(0, rope.TodayShowFreeLevelUpOneTimes);
+        Assert.Equal(0, rope.TodayShowVideoLevelUpTimes);
+    }
+
+    [Fact]
+    public void LearningAWorkSkillWithMoneyTakesItAndBuffsTheInstrument()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        GlobalData.I_MoneyCount = 80;
+        game.Tap("mToggleWork:OnClickWork");
+        Assert.Equal("哑铃健身效率x2", In<Text>("哑铃技巧", "_mTextAddValue").text);
+        Assert.Equal("50", In<Text>("哑铃技巧", "_mTextLockSpend").text);
+
+        game.Tap("哑铃技巧/_mBtnLearnSkill.OnClickLearnThisSkill");
+        game.Run(0.1f);
+        Assert.Equal(30, GlobalData.I_MoneyCount);
+        Assert.Equal("30", GameRun.TextOf("mTextMoney"));
+        Assert.Equal(1, PlayerPrefs.GetInt("哑铃技巧_isUnLock"));
+        Assert.False(Shown("哑铃技巧"));
+        Assert.Equal("哑铃技巧", GameRun.TextOf("mTextName"));
+        Assert.Equal("哑铃健身效率x2", GameRun.TextOf("mTextTip"));
+        Assert.Equal(2f, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+        Assert.Empty(game.Exceptions);
+    }
+
+    [Fact]
+    public void WorkSkillsNeedTheirCostAndEachBuffTypeActsAndTheListShowsTen()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        var skills = WorkSkillManager.Instance.workSkillDataDic.Values;
+        game.Tap("mToggleWork:OnClickWork");
+        Assert.Equal(10, WorkSkillPlane.Instance.itemInfos.Count);
+        Assert.False(Shown("冥想专注"));
+
+        game.Tap("哑铃技巧/_mBtnLearnSkill.OnClickLearnThisSkill"); // no money
+        game.Tap("跳绳节奏/_mBtnLearnSkill.OnClickLearnThisSkill"); // no muscle
+        Assert.True(Shown("哑铃技巧") && Shown("跳绳节奏"));
+        Assert.All(skills, s => Assert.Equal(0, s.IsUnLock));
+
+        // muscle: an instrument's gain, on its level's gain too
+        GlobalData.I_MuscleLevel = 1;
+        GlobalData.N_AddMuscleCount = N("5");
+        var rope = InstrumentManager.Instance.GetInstrumentData(2);
+        rope.Level = 1; // as a level-up leaves it, with its 5 a second
+        GlobalData.N_MuscleCount = N("400");
+        game.Tap("跳绳节奏/_mBtnLearnSkill.OnClickLearnThisSkill");
+        Assert.Equal("100", GlobalData.N_MuscleCount.showInfo);
+        Assert.Equal(2f, rope.BuffValue);
+        Assert.Equal("10", rope.equipintadd.showInfo);
+        Assert.Equal("10", GlobalData.N_AddMuscleCount.showInfo); // the total follows the row
+        Assert.True(Shown("冥想专注")); // the list refreshed: the eleventh comes in
+
+        // videos: the total multiplier, learned at the second video
+        game.Tap("呼吸法/_mBtnSeeVideo.OnClickVideo");
+        Assert.Equal("观看视频1/2次", In<Text>("呼吸法", "_mTextVideo").text);
+        Assert.Equal(0f, GlobalData.I_AddMuscleTotalUpValue);
+        game.Tap("呼吸法/_mBtnSeeVideo.OnClickVideo");
+        Assert.Equal(2f, GlobalData.I_AddMuscleTotalUpValue);
+        Assert.False(Shown("呼吸法"));
+
+        // money: an instrument's cost
+        GlobalData.I_MoneyCount = 200;
+        var barbell = InstrumentManager.Instance.GetInstrumentData(3);
+        game.Tap("杠铃姿势/_mBtnLearnSkill.OnClickLearnThisSkill");
+        Assert.Equal(0, GlobalData.I_MoneyCount);
+        Assert.Equal(0.8f, barbell.CostLessValue, 3);
+        Assert.Equal("400", barbell.costMuscle.showInfo);
+        Assert.Empty(game.Exceptions);
+    }
+
+    [Fact]
+    public void BuyingAndChoosingAPlaceChangesTheBackgroundAndCountsIt()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        game.Tap("mTogglePlace:OnClickPlace");
+        GlobalData.I_MoneyCount = 1000;
+        Assert.Equal("花费300", In<Text>("海滩", "_mTextUp").text);
+
+        game.Tap("海滩/_mBtnLock.OnClickLock");
+        Assert.Equal(700, GlobalData.I_MoneyCount);
+        Assert.Equal(1, GlobalData.I_UnLockScreenNumber);
+        Assert.Equal(2f, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+        Assert.True(Tip("解锁成功"));
+        Assert.False(In<Transform>("海滩", "_mBtnLock.OnClickLock").gameObject.activeSelf);
+        Assert.Equal("更换", In<Text>("海滩", "_mTextChange").text);
+
+        game.Tap("海滩/_mBtnChange.onClickChangeScene");
+        Assert.Equal("已装备", In<Text>("海滩", "_mTextChange").text);
+        Assert.Equal("Image/Scene/scene_2", GameRun.Find<Image>("mImgBG").sprite.name);
+
+        game.Tap("社区健身房/_mBtnLock.OnClickLock");
+        game.Tap("社区健身房/_mBtnChange.onClickChangeScene");
+        Assert.Equal(2, GlobalData.I_UnLockScreenNumber);
+        Assert.Equal(2f, GlobalData.I_AddMuscleTotalUpValue);
+        Assert.Equal("更换", In<Text>("海滩", "_mTextChange").text);
+        Assert.Equal(0, PlayerPrefs.GetInt("海滩_isSelect"));
+        Assert.Equal("Image/Scene/scene_1", PlayerPrefs.GetString("NowBGPic"));
+    }
+
+    [Fact]
+    public void APlaceWithTooLittleMoneyStaysLockedAndTheHandShowsForThreeSeconds()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        game.Tap("mTogglePlace:OnClickPlace");
+        GlobalData.I_MoneyCount = 1999;
+        Assert.Equal("需要2000", In<Text>("山顶", "_mTextUp").text);
+        game.Tap("山顶/_mBtnLock.OnClickLock");
+        Assert.Equal(1999, GlobalData.I_MoneyCount);
+        Assert.Equal(0, GlobalData.I_UnLockScreenNumber);
+        Assert.Equal(0, PlayerPrefs.GetInt("山顶_isUnLock"));
+        Assert.True(Shown("mGOHand"));
+        game.Run(3.1f);
+        Assert.False(Shown("mGOHand"));
+    }
+}
