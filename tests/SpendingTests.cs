@@ -111,6 +111,20 @@ public class SpendingTests
     }
 
     [Fact]
+    public void InstrumentLevelUpsSometimesPutMoneyInThePiggyBank()
+    {
+        using var game = new GameRun("OpenScene", Played());
+        Random.InitState(1);
+        game.Tap("mToggleInstrument:OnClickInstrument");
+        GlobalData.N_MuscleCount = N("10000");
+        for (int i = 0; i < 20; i++) game.Tap("哑铃/_mBtnLevelUp.OnClickLevelUp");
+        Assert.Equal(0, GlobalData.I_JiLeiMoneyCount);
+        game.Run(0.6f);
+        Assert.InRange(GlobalData.I_JiLeiMoneyCount, 10, 20 * 49);
+        Assert.InRange(int.Parse(GameRun.TextOf("mTextCount").TrimStart('+')), 10, 49); // the last gift, by the pig
+    }
+
+    [Fact]
     public void LearningAWorkSkillWithMoneyTakesItAndBuffsTheInstrument()
     {
         using var game = new GameRun("OpenScene", Played());
@@ -203,6 +217,10 @@ public class SpendingTests
         Assert.Equal("更换", In<Text>("海滩", "_mTextChange").text);
         Assert.Equal(0, PlayerPrefs.GetInt("海滩_isSelect"));
         Assert.Equal("Image/Scene/scene_1", PlayerPrefs.GetString("NowBGPic"));
+
+        using var again = game.Restart();
+        Assert.Equal("Image/Scene/scene_1", GameRun.Find<Image>("mImgBG").sprite.name);
+        Assert.Equal(2, GlobalData.I_UnLockScreenNumber);
     }
 
     [Fact]
