@@ -118,12 +118,14 @@ public class AutoClickPanel : UIBase<AutoClickPanel>
         {
             Debug.Log("不用看广告");
             MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = null;
         }
         else
         {
             if (Application.isEditor || PlayerPrefs.GetInt("TestState", 0) == 1)
             {
                 MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+                MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = null;
             }
             else
             {

@@ -71,6 +71,15 @@ public class DebugTests
         game.Tap("mBtnOpen.OnClickOpen");
         Assert.Equal(300, AutoClickPanel.Instance._residueTime);
         Assert.DoesNotContain(game.Log, l => l.Contains("ShowRewardVideoAd"));
+
+        // The reward, given at once, is not left pending for the next ad (here the ad test scene's, after the panel is gone).
+        game.Tap(".OnClickPlayAD");
+        game.Tap(".LoadExpressRewardAd");
+        game.Run(0.1f);
+        game.Tap(".ShowExpressRewardAd");
+        Assert.DoesNotContain(Host.AllObjects, g => g.name == "TipPanel");
+        Assert.Contains("Log: 一开始加载一个广告", game.Log);
+        Assert.Empty(game.Exceptions);
     }
 
     [Fact]
