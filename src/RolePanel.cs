@@ -49,6 +49,7 @@ public class RolePanel : UIBase<RolePanel>
         Instance = this;
 
         BindUI();
+        InitUI();
 
         EventManager.OnClickHideLow.AddEventHandler(SetToView);
 

@@ -183,7 +183,7 @@ public class StatePanel : UIBase<StatePanel>
         if (GlobalData.N_AddMuscleCount.showNumber > 0)
         {
             timer += Time.deltaTime;
-            _Get<Image>(mImgFill).fillAmount = timer * (1 / GlobalData.addTimeNowValue);
+            _Get<Image>(mImgFill).fillAmount = timer * (1f / GlobalData.addTimeNowValue);
             if (timer >= GlobalData.addTimeNowValue)
             {
                 timer = 0;
