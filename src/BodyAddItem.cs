@@ -36,7 +36,7 @@ public class BodyAddItem : UIBaseChild
         UpdateLengthValue(m_thisTagetName);
     }
 
-    void Start()
+    void OnEnable()
     {
         EventManager.OnCurrentCMShowValueChange.AddEventHandler(UpdateLengthValue);
     }
