@@ -125,6 +125,7 @@ public class TargetTaskUI : UIBaseChild
             {
                 IsGetReward = true;
                 Level++;
+                TargetPanel.Instance.CheckTagetSizeRedPoint();
                 GlobalData.I_MoneyCount = GlobalData.I_MoneyCount + data.MoneyReward;
                 TipPanel.Instance.ShowUITip("获得钞票+" + data.MoneyReward, TipType.MessageTip);
 

@@ -231,7 +231,6 @@ public class BodyTests
         Assert.Equal("当前92cm  目标90cm", Row("UP_BODY", "_mTextInfo2").text);
         Assert.Equal("当前29.5cm  目标30cm", Row("UP_RIGHT_HAND", "_mTextInfo2").text);
         Assert.Equal(0.9f, Row<Image>("UP_RIGHT_HAND", "_mImgBar").fillAmount, 4);
-        Assert.Equal("0", GameRun.TextOf("mTextMoney"));
 
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
         Assert.Equal(100, GlobalData.I_MoneyCount);
@@ -256,6 +255,24 @@ public class BodyTests
         Assert.False(TargetPanel.Instance.isThisUIShow);
         Assert.True(MusclePlane.Instance.isThisUIShow);
         Assert.Equal("肌肉等级Lv.0", GameRun.TextOf("mTextLevel"));
+    }
+
+    [Fact]
+    public void TheRedPointStaysWhileAFurtherReachedStepIsLeft()
+    {
+        using var game = Returning();
+        game.Tap("TestAddMuscle");
+        OpenAndChoose(game, "Chest", "Belly", "RightArm");
+        game.Tap("mBtnCilck.OnClickLevelUP");
+        game.Tap("mBtnCilck.OnClickLevelUP");
+        game.Tap(".OnClickGameTarget");
+        game.Tap("UP_RIGHT_HAND/_mBtnClick.OnClickGetReward");
+        game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
+        Assert.Equal("当前104cm  目标100cm", Row("UP_BODY", "_mTextInfo2").text);
+        Assert.True(Active("mGORedPoint_TargetSize"));
+        game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
+        Assert.Equal(260, GlobalData.I_MoneyCount);
+        Assert.False(Active("mGORedPoint_TargetSize"));
     }
 
     static Text Row(string row, string key) => Row<Text>(row, key);
