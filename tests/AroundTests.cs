@@ -8,28 +8,14 @@ using Xunit;
 // Around the game: the clock and days, reward videos, analytics, settings and sounds, the speech bubble, feedback panels.
 public class AroundTests
 {
-    // A player past the tutorial (MainUI shows), on a fresh persistent folder.
-    static GameRun Played()
-    {
-        string folder = Directory.CreateTempSubdirectory("muscle").FullName;
-        File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"), "{\"IS_SHOW_TUTORIAL\":1}");
-        return new GameRun("OpenScene", folder);
-    }
-
     // Quits, changes what was saved as time away would leave it, and starts again on the same folder.
     static GameRun Again(GameRun game, Action edit = null)
     {
-        Host.Quit();
-        edit?.Invoke();
-        PlayerPrefs.Save();
-        game.Dispose();
-        var again = new GameRun("OpenScene", game.Folder, game.ServerFolder);
+        var again = game.Restart(edit);
         again.Run(2);
         return again;
     }
 
-    static string[] Tips() => Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null)
-        .Select(g => g.GetComponent<TipItem>().showInfoText.text).ToArray();
 
     static int Seconds(string countdown) => int.Parse(countdown.Substring(0, 2)) * 60 + int.Parse(countdown.Substring(3, 2));
 
@@ -57,7 +43,7 @@ public class AroundTests
     [Fact]
     public void WithoutTheTimeServerTheDeviceClockTicksAndWithoutNetworkNothingTicks()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         game.StopServer();
         UnityEngine.SceneManagement.SceneManager.LoadScene("GameScene");
         game.Until(() => game.Log.Any(l => l.Contains("出现错误")), 10);
@@ -75,7 +61,7 @@ public class AroundTests
     [Fact]
     public void PassedMidnightFiresTheDayEventsOnceThenTheHourRefreshRuns()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         DateTime now = TimeTool.GetNowTime();
         using var nextDay = Again(game, () =>
         {
@@ -99,12 +85,12 @@ public class AroundTests
     [Fact]
     public void RewardVideoRunsThePendingRewardOnceAndLoadsTheNext()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         game.Until(() => game.Log.Any(l => l.Contains("Android 视频广告加载完毕了")), 5);
         game.Tap(".OnClickShop");
         game.Tap(".OnClickSeeAD");
         Assert.Equal("观看广告1/5", GameRun.TextOf("mTextSeeAD"));
-        Assert.Contains("观看视频次数:1/5", Tips());
+        Assert.Contains("观看视频次数:1/5", GameRun.Tips());
         Assert.Null(VideoAdController.Instance.onRewardVideoComplete);
         Assert.Equal(2, game.Log.Count(l => l.Contains("AdNative.LoadRewardVideoAd")));
         game.Tap(".OnClickSeeAD");
@@ -114,7 +100,7 @@ public class AroundTests
         Environment.SetEnvironmentVariable("PANGLE_REWARD_VERIFY", "0");
         try { game.Tap(".OnClickSeeAD"); }
         finally { Environment.SetEnvironmentVariable("PANGLE_REWARD_VERIFY", null); }
-        Assert.Contains("未达到广告奖励目的", Tips());
+        Assert.Contains("未达到广告奖励目的", GameRun.Tips());
         Assert.Equal("观看广告3/5", GameRun.TextOf("mTextSeeAD"));
     }
 
@@ -149,7 +135,7 @@ public class AroundTests
     [Fact]
     public void SwitchesAreRememberedOverAQuitAndUISoundsReturnToThePool()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         AudioSource[] Sounds() => AudioManager.Instance.GetComponentsInChildren<AudioSource>(true).Where(a => a.name == "Sound").ToArray();
         game.Tap(".OnClickSetting");
         game.Run(0.1f);
@@ -175,7 +161,7 @@ public class AroundTests
     [Fact]
     public void SpeechBubbleFadesARandomPhraseInAndOutEveryElevenSeconds()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         var phrases = PlayerSpeakWordDBModel.Instance.GetList().Select(e => e.name).ToList();
         var bubble = GameRun.Find<CanvasGroup>("_mGOSpeak");
         game.Until(() => GameRun.TextOf("_mTextSpeak") != "", 10);
@@ -201,18 +187,18 @@ public class AroundTests
     [Fact]
     public void TipsSuccessAndConfirmPanelsAndTheEffectsShowAndGoBack()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         game.Tap(".OnClickAddHealth");
         TipPanel.Instance.ShowUITip("-5", TipType.MuscleValueChangeTip);
         game.Tap(".OnClickResertBodySize");
         Assert.Equal("是否花费200钞票重置身材吗？\n会返回一定数量肌肉值", GameRun.TextOf("mTextInfo"));
         game.Tap(".OnClickConfirm");
-        Assert.Equal(new[] { "+1", "-5", "钞票不足，兼职可赚取钞票" }, Tips().OrderBy(t => t, StringComparer.Ordinal));
+        Assert.Equal(new[] { "+1", "-5", "钞票不足，兼职可赚取钞票" }, GameRun.Tips().OrderBy(t => t, StringComparer.Ordinal));
         game.Run(0.5f);
         Assert.All(Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null && g.GetComponent<CanvasGroup>() != null),
             g => Assert.True(g.GetComponent<CanvasGroup>().alpha < 1));
         game.Run(1.1f);
-        Assert.Empty(Tips());
+        Assert.Empty(GameRun.Tips());
 
         // Five videos in the shop pay the first reward on the success panel; confirming flies the coins to the counter.
         game.Tap(".OnClickShop");

@@ -17,15 +17,6 @@ public class BodyTests
 
     static string Length(string part) => GameRun.Find<BodyAddItem>(part).transform.Find("_mTextLength").GetComponent<Text>().text;
 
-    static bool Active(string name) => Host.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
-
-    // A player past the tutorial, so that the main buttons are on the screen.
-    static GameRun Returning()
-    {
-        string folder = Directory.CreateTempSubdirectory("muscle").FullName;
-        File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"), "{\"IS_SHOW_TUTORIAL\": 1}");
-        return new GameRun("OpenScene", folder);
-    }
 
     // Opens the muscle tab (it starts on but not shown) and chooses the parts.
     static void OpenAndChoose(GameRun game, params string[] parts)
@@ -57,7 +48,7 @@ public class BodyTests
         Assert.Equal("肌肉等级Lv.1", GameRun.TextOf("mTextLevel"));
         Assert.Equal("87", GameRun.TextOf("mTextSpend"));
         Assert.Equal("2", GameRun.TextOf("mTextClickAddMuscleHandValue"));
-        Assert.Contains("升级成功", MuscleTests.Tips());
+        Assert.Contains("升级成功", GameRun.Tips());
         Assert.Equal(1 + 0.4f / 3, Joint("youdabi").bone.ScaleY, 4);
         Assert.Equal(1 + 0.3f / 3, Joint("shenti_1").bone.ScaleY, 4);
         Assert.Equal(1f, Joint("youdatui").bone.ScaleY);
@@ -81,13 +72,13 @@ public class BodyTests
         OpenAndChoose(game, "RightArm", "LeftArm");
         double start = Muscle;
         game.Tap("mBtnCilck.OnClickLevelUP");
-        Assert.Contains("至少选择三个部位", MuscleTests.Tips());
+        Assert.Contains("至少选择三个部位", GameRun.Tips());
         Assert.Equal(0, GlobalData.I_MuscleLevel);
         Assert.Equal(start, Muscle);
 
         game.Tap("Chest");
         game.Tap("RightLeg");
-        Assert.Contains("最多同时只能锻炼3个部位", MuscleTests.Tips());
+        Assert.Contains("最多同时只能锻炼3个部位", GameRun.Tips());
         Assert.False(GameRun.Find<Toggle>("RightLeg").isOn);
         Assert.Equal(3, MusclePlane.Instance.i_CurrentSelectBodyPart);
         game.Tap("Chest");
@@ -95,10 +86,10 @@ public class BodyTests
         Assert.True(GameRun.Find<Toggle>("RightLeg").isOn);
 
         GlobalData.N_MuscleCount = GameTool.GetNumberInfoByString("49");
-        Assert.False(Active("mBtnCilck.OnClickLevelUP"));
+        Assert.False(GameRun.Shown("mBtnCilck.OnClickLevelUP"));
         Assert.Equal("50", GameRun.TextOf("mTextSpend2"));
         MusclePlane.Instance.OnClickLevelUP(); // as the tutorial's level-up step calls it
-        Assert.Contains("未达到条件", MuscleTests.Tips());
+        Assert.Contains("未达到条件", GameRun.Tips());
         Assert.Equal(0, GlobalData.I_MuscleLevel);
         Assert.Equal(1f, Joint("youdatui").bone.ScaleY);
     }
@@ -152,15 +143,15 @@ public class BodyTests
         }
         Assert.Equal(muscle, Muscle);
         Assert.Contains(game.Log, l => l.Contains("ShowRewardVideoAd"));
-        Assert.False(Active("mBtnLevelUpValue.OnClickLevelValue"));
+        Assert.False(GameRun.Shown("mBtnLevelUpValue.OnClickLevelValue"));
         game.Tap("TestNextDay");
         game.Tap("mToggleInstrument:OnClickInstrument");
         game.Tap("mToggleMuscle:OnClickMuscle");
         game.Run(0.1f);
-        Assert.True(Active("mBtnLevelUpValue.OnClickLevelValue"));
+        Assert.True(GameRun.Shown("mBtnLevelUpValue.OnClickLevelValue"));
         game.Tap("Chest");
         game.Tap("mBtnLevelUpValue.OnClickLevelValue");
-        Assert.Contains("至少选择三个部位", MuscleTests.Tips());
+        Assert.Contains("至少选择三个部位", GameRun.Tips());
     }
 
     [Fact]
@@ -175,7 +166,7 @@ public class BodyTests
         Assert.StartsWith("是否花费200钞票重置身材吗", GameRun.TextOf("mTextInfo"));
         game.Tap(".OnClickConfirm");
         Assert.Equal(800, GlobalData.I_MoneyCount);
-        Assert.Contains("身体已重置,返还了314.21肌肉值", MuscleTests.Tips());
+        Assert.Contains("身体已重置,返还了314.21肌肉值", GameRun.Tips());
         Assert.Equal(muscle, Muscle);
         Assert.Equal(4, GlobalData.I_MuscleLevel);
         foreach (var joint in PlayerSpineConfig.Instance.jointInfoDic.Values)
@@ -203,7 +194,7 @@ public class BodyTests
         GlobalData.I_MoneyCount = 199;
         game.Tap(".OnClickResertBodySize");
         game.Tap(".OnClickConfirm");
-        Assert.Contains("钞票不足，兼职可赚取钞票", MuscleTests.Tips());
+        Assert.Contains("钞票不足，兼职可赚取钞票", GameRun.Tips());
         Assert.True(JianZhiButtonState.Instance.hand.activeSelf);
         Assert.Equal(199, GlobalData.I_MoneyCount);
         Assert.Equal("29.5cm", Length("RightArm"));
@@ -213,7 +204,7 @@ public class BodyTests
         GlobalData.I_MoneyCount = 500;
         game.Tap(".OnClickResertBodySize");
         game.Tap(".OnClickCancel");
-        Assert.False(Active("mTextInfo"));
+        Assert.False(GameRun.Shown("mTextInfo"));
         Assert.Equal(500, GlobalData.I_MoneyCount);
         Assert.Equal(1 + 0.4f / 3, Joint("youdabi").bone.ScaleY, 4);
     }
@@ -221,12 +212,12 @@ public class BodyTests
     [Fact]
     public void AReachedSizePaysItsMoneyOnceAndTheRedPointFollows()
     {
-        using var game = Returning();
+        using var game = GameRun.Played();
         game.Tap("TestAddMuscle");
         OpenAndChoose(game, Chosen);
-        Assert.False(Active("mGORedPoint_TargetSize"));
+        Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
         game.Tap("mBtnCilck.OnClickLevelUP");
-        Assert.True(Active("mGORedPoint_TargetSize"));
+        Assert.True(GameRun.Shown("mGORedPoint_TargetSize"));
         game.Tap(".OnClickGameTarget");
         Assert.Equal("当前92cm  目标90cm", Row("UP_BODY", "_mTextInfo2").text);
         Assert.Equal("当前29.5cm  目标30cm", Row("UP_RIGHT_HAND", "_mTextInfo2").text);
@@ -235,9 +226,9 @@ public class BodyTests
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
         Assert.Equal(100, GlobalData.I_MoneyCount);
         Assert.Equal("100", TargetPanel.Instance._Get<Text>("mTextMoney").text);
-        Assert.Contains("获得钞票+100", MuscleTests.Tips());
+        Assert.Contains("获得钞票+100", GameRun.Tips());
         Assert.Equal("当前92cm  目标100cm", Row("UP_BODY", "_mTextInfo2").text);
-        Assert.False(Active("mGORedPoint_TargetSize"));
+        Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
         Assert.False(Host.Tap("UP_BODY/_mBtnClick.OnClickGetReward"));
         Assert.Equal(100, GlobalData.I_MoneyCount);
         Assert.Empty(game.Exceptions);
@@ -246,7 +237,7 @@ public class BodyTests
     [Fact]
     public void ARowNotYetReachedCannotBeClaimedAndGoesToTheMuscleTab()
     {
-        using var game = Returning();
+        using var game = GameRun.Played();
         game.Tap(".OnClickGameTarget");
         Assert.False(Host.Tap("UP_LEFT_LEG/_mBtnClick.OnClickGetReward"));
         Assert.Equal(0, GlobalData.I_MoneyCount);
@@ -260,7 +251,7 @@ public class BodyTests
     [Fact]
     public void TheRedPointStaysWhileAFurtherReachedStepIsLeft()
     {
-        using var game = Returning();
+        using var game = GameRun.Played();
         game.Tap("TestAddMuscle");
         OpenAndChoose(game, "Chest", "Belly", "RightArm");
         game.Tap("mBtnCilck.OnClickLevelUP");
@@ -269,10 +260,10 @@ public class BodyTests
         game.Tap("UP_RIGHT_HAND/_mBtnClick.OnClickGetReward");
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
         Assert.Equal("当前104cm  目标100cm", Row("UP_BODY", "_mTextInfo2").text);
-        Assert.True(Active("mGORedPoint_TargetSize"));
+        Assert.True(GameRun.Shown("mGORedPoint_TargetSize"));
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
         Assert.Equal(260, GlobalData.I_MoneyCount);
-        Assert.False(Active("mGORedPoint_TargetSize"));
+        Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
     }
 
     static Text Row(string row, string key) => Row<Text>(row, key);

@@ -8,20 +8,12 @@ using Xunit;
 
 public class DebugTests
 {
-    // The game after its tutorial, so that MainUI's buttons show.
-    static GameRun Played()
-    {
-        using var first = new GameRun();
-        PlayerPrefs.SetInt("IS_SHOW_TUTORIAL", 1);
-        return first.Restart();
-    }
-
     static string Anim() => PlayerSpineConfig.Instance.mSkeletonGraphic.AnimationState.GetCurrent(0).AnimationName;
 
     [Fact]
     public void DebugPanelAddsMoneyAndMuscleSwitchesAnimationsAndGoesToTheNextDay()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         float money = GlobalData.I_MoneyCount;
         game.Tap("TestAddMoney");
         game.Tap("TestAddMoney");
@@ -63,7 +55,7 @@ public class DebugTests
     [Fact]
     public void AdsOffGrantsVideoRewardsWithoutAnAd()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         game.Tap("TestNotAD");
         Assert.Equal(1, PlayerPrefs.GetInt("TestState"));
         Assert.Contains(Host.AllObjects, g => g.GetComponent<Text>()?.text == "已关闭所有广告");
@@ -85,7 +77,7 @@ public class DebugTests
     [Fact]
     public void KeyPScalesAFadingCopyOfTheCharacterAndShowsTheVirtualBody()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         var scale = GameRun.Find<TestScale>("TestScale").transform;
         Host.PressKey(KeyCode.P);
         game.Run(0.1f);
@@ -102,7 +94,7 @@ public class DebugTests
     [Fact]
     public void DeleteAllClearsSavedProgressAndQuits()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         game.Tap("TestAddMoney");
         game.Tap(".OnClickDeleteAll");
         Assert.True(Host.QuitRequested);
@@ -114,7 +106,7 @@ public class DebugTests
     [Fact]
     public void AdTestSceneShowsAdsAndGoesBackToTheGame()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         var ads = VideoAdController.Instance;
         game.Tap("TestAddMoney");
         game.Tap(".OnClickAddHealth");

@@ -17,22 +17,12 @@ public class EarningTests
     static bool Tipped(string text) => Host.AllObjects.Any(g => g.activeInHierarchy && g.name == "Text" && g.GetComponent<Text>().text == text);
     static int Ads(GameRun game) => game.Log.Count(l => l.Contains("[Pangle] RewardVideoAd.ShowRewardVideoAd"));
 
-    /// Quits, lets edit change the saved state (time stamps), and starts again on the same folder.
-    static GameRun Again(GameRun game, Action edit)
-    {
-        Host.Quit();
-        edit();
-        PlayerPrefs.Save();
-        game.Dispose();
-        return new GameRun("OpenScene", game.Folder, game.ServerFolder);
-    }
-
     static GameRun Away(GameRun game, double minutes) =>
-        Again(game, () => PlayerPrefs.SetString("OffLineTime", TimeTool.GetNowTime().AddMinutes(-minutes).ToString()));
+        game.Restart(() => PlayerPrefs.SetString("OffLineTime", TimeTool.GetNowTime().AddMinutes(-minutes).ToString()));
 
     // The saved next-midnight marker lies an hour back: the start sees a new day.
     static GameRun NextDay(GameRun game) =>
-        Again(game, () => PlayerPrefs.SetString("IS_SET_FIRST_Day", TimeTool.GetNowTime().AddHours(-1).ToString()));
+        game.Restart(() => PlayerPrefs.SetString("IS_SET_FIRST_Day", TimeTool.GetNowTime().AddHours(-1).ToString()));
 
     // ---- 16 part-time jobs
 
@@ -238,19 +228,10 @@ public class EarningTests
 
     // ---- 19 piggy bank
 
-    // A game past its tutorial (which hides the main buttons), with an empty piggy bank (the static outlives a test's folder).
-    static GameRun Played()
-    {
-        var game = new GameRun();
-        GlobalData.I_JiLeiMoneyCount = 0;
-        PlayerPrefs.SetInt("IS_SHOW_TUTORIAL", 1);
-        return game.Restart();
-    }
-
     [Fact]
     public void PiggyBankGathersBonusMoneyAndGivesItTheNextDay()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         GlobalData.I_JiLeiMoneyCount += 30;
         Assert.Equal("+30", Txt("mGOPao/mTextCount"));
         GlobalData.I_JiLeiMoneyCount += 12;
@@ -273,7 +254,7 @@ public class EarningTests
     [Fact]
     public void PiggyBankVideoButtonTakesItOnANewDayStartAndOnlyOnce()
     {
-        using var game = Played();
+        using var game = GameRun.Played();
         GlobalData.I_JiLeiMoneyCount += 50;
         game.Tap(".OnClickPig");
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetVideo");

@@ -80,12 +80,30 @@ public sealed class GameRun : IDisposable
 
     public static string TextOf(string name) => Find<Text>(name).text;
 
-    /// Quits as the player does and starts again on the same persistent folder.
-    public GameRun Restart(string scene = "OpenScene")
+    public static bool Shown(string name) => Host.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
+
+    /// The texts of the floating tips on the screen.
+    public static List<string> Tips() => Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null)
+        .Select(g => g.GetComponent<TipItem>().showInfoText.text).ToList();
+
+    /// A player past the tutorial (which hides MainUI): a fresh folder whose save says so, with the
+    /// values that GlobalData loads with its static value as the default given as a new device has them.
+    public static GameRun Played()
+    {
+        string folder = Directory.CreateTempSubdirectory("muscle").FullName;
+        File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
+            "{\"IS_SHOW_TUTORIAL\": 1, \"addMuscleTotalUpValue\": 0.0, \"i_UnLockScreenNumber\": 0, \"jileiMoneyCount\": 0}");
+        return new GameRun("OpenScene", folder);
+    }
+
+    /// Quits as the player does, lets edit change what was saved (time stamps), and starts again on the same folder.
+    public GameRun Restart(Action edit = null)
     {
         Host.Quit();
+        edit?.Invoke();
+        PlayerPrefs.Save();
         Dispose();
-        return new GameRun(scene, Folder, ServerFolder);
+        return new GameRun("OpenScene", Folder, ServerFolder);
     }
 
     public void StopServer()

@@ -8,8 +8,6 @@ using Xunit;
 public class MuscleTests
 {
     // The texts of the floating tips now on the screen.
-    public static List<string> Tips() => Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null)
-        .Select(g => g.GetComponent<TipItem>().showInfoText.text).ToList();
 
     static float Meter => RolePanel.Instance._Get<Image>("mImgFill").fillAmount;
 
@@ -23,7 +21,7 @@ public class MuscleTests
         game.Tap(".OnClickAddHealth");
         Assert.Equal(start + 1, Muscle);
         Assert.Equal((start + 1).ToString(), GameRun.TextOf("mTextMuscleValue"));
-        Assert.Contains("+1", Tips());
+        Assert.Contains("+1", GameRun.Tips());
         Assert.Equal(1f / 150, Meter, 5);
         Assert.Empty(game.Exceptions);
     }
@@ -58,7 +56,7 @@ public class MuscleTests
         double start = Muscle;
         game.Tap(".OnClickAddHealth");
         Assert.Equal(start + 1.3, Muscle, 5);
-        Assert.Contains("+1.3", Tips());
+        Assert.Contains("+1.3", GameRun.Tips());
         Assert.Equal(0, GlobalData.I_CurrentClickMuscleStateValue);
         game.Run(5);
         Assert.Equal(1.7f, track.TimeScale);

@@ -15,7 +15,7 @@ public class SpendingShopTests
     [Fact]
     public void UnlockingAndWearingClothesDressesTheCharacterAndTakesOffTheOtherTop()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap("mToggleDress:OnClickDress");
         GlobalData.I_MoneyCount = 1000;
         Assert.False(In<Transform>("健身背心", "_mBtnEquip.OnClickEquipClothes").gameObject.activeSelf);
@@ -47,21 +47,21 @@ public class SpendingShopTests
     [Fact]
     public void ClothesTabsListTheirTypeTooLittleMoneyShowsTheHandAndWearingAgainTakesOff()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap("mToggleDress:OnClickDress");
         GlobalData.I_MoneyCount = 100;
         game.Tap(".Face:OnClickFace");
-        Assert.True(Shown("棒球帽") && Shown("运动发带"));
-        Assert.False(Shown("健身背心") || Shown("运动短裤"));
+        Assert.True(GameRun.Shown("棒球帽") && GameRun.Shown("运动发带"));
+        Assert.False(GameRun.Shown("健身背心") || GameRun.Shown("运动短裤"));
         game.Tap(".Pant:OnClickPant");
-        Assert.True(Shown("运动短裤") && Shown("运动长裤"));
-        Assert.False(Shown("棒球帽"));
+        Assert.True(GameRun.Shown("运动短裤") && GameRun.Shown("运动长裤"));
+        Assert.False(GameRun.Shown("棒球帽"));
 
         Assert.Equal("需要120", In<Text>("运动短裤", "_mTextUp").text);
         game.Tap("运动短裤/_mBtnLock.OnClickLock");
         Assert.Equal(100, GlobalData.I_MoneyCount);
         Assert.False(ClothesManager.Instance.GetClothesData(5).IsUnLock);
-        Assert.True(Shown("mGOHand"));
+        Assert.True(GameRun.Shown("mGOHand"));
 
         GlobalData.I_MoneyCount = 200;
         Assert.Equal("花费120", In<Text>("运动短裤", "_mTextUp").text);
@@ -77,7 +77,7 @@ public class SpendingShopTests
     [Fact]
     public void ShopSetFromVideosIsClaimedAndWornWhole()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap(".OnClickShop");
         for (int i = 0; i < 3; i++) game.Tap("mGOItem(Clone)/_mBtnVideo.OnClickVideo");
         Assert.Equal("3/3", GameRun.TextOf("_mTextProcess"));
@@ -99,7 +99,7 @@ public class SpendingShopTests
     [Fact]
     public void ShopRefusesUnfinishedItemsTakesMoneyOnceCountsLoginDaysAndPaysTheGiftVideos()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         GlobalData.I_MoneyCount = 700;
         game.Tap(".OnClickShop");
         var claim = ShopItems(".OnClickThisItem");
@@ -128,7 +128,7 @@ public class SpendingShopTests
     [Fact]
     public void BuyingMuscleFromACoachAsksFirstThenPays()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         GlobalData.I_MoneyCount = 1000;
         game.Tap(".OnClickSport");
         game.Tap("Coach1/_mBtnLevelUp.OnClickUp");
@@ -145,19 +145,19 @@ public class SpendingShopTests
     [Fact]
     public void AssistantsRefuseTooLittleMoneyAndTooFewPlacesAndLevelWithThePlaces()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         GlobalData.I_MoneyCount = 50;
         game.Tap(".OnClickSport");
         game.Tap("Coach1/_mBtnLevelUp.OnClickUp");
         Assert.True(Tip("钞票不够哦,兼职可赚取钞票"));
-        Assert.True(Shown("mGOHand"));
-        Assert.False(Shown("mTextInfo"));
+        Assert.True(GameRun.Shown("mGOHand"));
+        Assert.False(GameRun.Shown("mTextInfo"));
         game.Tap("Expert1/_mBtnLevelUp.OnClickUp");
         Assert.True(Tip("解锁场景数量不够"));
-        Assert.False(Shown("mGORedPoint_SportMan"));
+        Assert.False(GameRun.Shown("mGORedPoint_SportMan"));
 
         GlobalData.I_UnLockScreenNumber = 1;
-        Assert.True(Shown("mGORedPoint_SportMan"));
+        Assert.True(GameRun.Shown("mGORedPoint_SportMan"));
         GlobalData.I_MoneyCount = 1000;
         game.Tap("Expert1/_mBtnLevelUp.OnClickUp");
         game.Tap("ConfirmPanel/mGOContent/.OnClickCancel");
@@ -171,7 +171,7 @@ public class SpendingShopTests
 
         game.Tap("mBtnConfirm.OnClickConfirm");
         game.Tap("Expert1/_mBtnLevelUp.OnClickUp");
-        Assert.False(Shown("mTextInfo"));
+        Assert.False(GameRun.Shown("mTextInfo"));
         Assert.Equal(500, GlobalData.I_MoneyCount);
     }
 }

@@ -7,21 +7,10 @@ using Xunit;
 
 public class SpendingTests
 {
-    /// A persistent folder whose tutorial is already done, so that the game starts at its main screen; the
-    /// values that GlobalData loads with its static value as the default are given as a new device has them.
-    public static string Played()
-    {
-        string folder = Directory.CreateTempSubdirectory("muscle").FullName;
-        File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
-            "{\"IS_SHOW_TUTORIAL\": 1, \"addMuscleTotalUpValue\": 0.0, \"i_UnLockScreenNumber\": 0, \"jileiMoneyCount\": 0}");
-        return folder;
-    }
-
     /// The named child of a list row (the rows are named after their table row).
     public static T In<T>(string row, string name) where T : Component =>
         Host.AllObjects.First(g => g.name == row && g.activeInHierarchy).GetComponentsInChildren<Transform>(true).First(t => t.name == name).GetComponent<T>();
 
-    public static bool Shown(string name) => Host.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
 
     /// Whether a floating message tip with that text is on the screen.
     public static bool Tip(string text) => Host.AllObjects.Any(g => g.activeInHierarchy && g.name == "Text"
@@ -32,7 +21,7 @@ public class SpendingTests
     [Fact]
     public void InstrumentUnlockCostsMuscleRaisesGainDropsIconAndShowsThePanel()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         GlobalData.I_MuscleLevel = 1;
         game.Tap("mToggleInstrument:OnClickInstrument");
         GlobalData.N_MuscleCount = N("150");
@@ -57,15 +46,15 @@ public class SpendingTests
     [Fact]
     public void LockedInstrumentAndTooLittleMuscleLevelNothingAndTheRedPointFollowsTheMuscle()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap("mToggleInstrument:OnClickInstrument");
         GlobalData.N_MuscleCount = N("1000");
         Assert.Equal("肌肉等级\nLv.1解锁", In<Text>("跳绳", "_mTextUp").text);
         Assert.False(Host.Tap("跳绳/_mBtnLevelUp.OnClickLevelUp"));
-        Assert.True(Shown("mGORedPoint_Instrument"));
+        Assert.True(GameRun.Shown("mGORedPoint_Instrument"));
 
         GlobalData.N_MuscleCount = N("5");
-        Assert.False(Shown("mGORedPoint_Instrument"));
+        Assert.False(GameRun.Shown("mGORedPoint_Instrument"));
         Assert.Equal("需要10", In<Text>("哑铃", "_mTextUp").text);
         Assert.False(Host.Tap("哑铃/_mBtnLevelUp.OnClickLevelUp"));
         In<Button>("哑铃", "_mBtnLevelUp.OnClickLevelUp").onClick.Invoke(); // a press that comes after the muscle is spent
@@ -74,13 +63,13 @@ public class SpendingTests
         Assert.False(InstrumentManager.Instance.LevelUpInstrumentData(dumbbell, 1));
         Assert.Equal(0, dumbbell.Level);
         Assert.Equal("5", GlobalData.N_MuscleCount.showInfo);
-        Assert.False(Shown("mImgDropItem(Clone)"));
+        Assert.False(GameRun.Shown("mImgDropItem(Clone)"));
     }
 
     [Fact]
     public void FreeAndVideoLevelUpsKeepTheirDailyCapsUntilTheNextDay()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         Random.InitState(5);
         GlobalData.I_MuscleLevel = 1;
         game.Tap("mToggleInstrument:OnClickInstrument");
@@ -113,7 +102,7 @@ public class SpendingTests
     [Fact]
     public void InstrumentLevelUpsSometimesPutMoneyInThePiggyBank()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         Random.InitState(1);
         game.Tap("mToggleInstrument:OnClickInstrument");
         GlobalData.N_MuscleCount = N("10000");
@@ -127,7 +116,7 @@ public class SpendingTests
     [Fact]
     public void LearningAWorkSkillWithMoneyTakesItAndBuffsTheInstrument()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         GlobalData.I_MoneyCount = 80;
         game.Tap("mToggleWork:OnClickWork");
         Assert.Equal("哑铃健身效率x2", In<Text>("哑铃技巧", "_mTextAddValue").text);
@@ -138,7 +127,7 @@ public class SpendingTests
         Assert.Equal(30, GlobalData.I_MoneyCount);
         Assert.Equal("30", GameRun.TextOf("mTextMoney"));
         Assert.Equal(1, PlayerPrefs.GetInt("哑铃技巧_isUnLock"));
-        Assert.False(Shown("哑铃技巧"));
+        Assert.False(GameRun.Shown("哑铃技巧"));
         Assert.Equal("哑铃技巧", GameRun.TextOf("mTextName"));
         Assert.Equal("哑铃健身效率x2", GameRun.TextOf("mTextTip"));
         Assert.Equal(2f, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
@@ -148,15 +137,15 @@ public class SpendingTests
     [Fact]
     public void WorkSkillsNeedTheirCostAndEachBuffTypeActsAndTheListShowsTen()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         var skills = WorkSkillManager.Instance.workSkillDataDic.Values;
         game.Tap("mToggleWork:OnClickWork");
         Assert.Equal(10, WorkSkillPlane.Instance.itemInfos.Count);
-        Assert.False(Shown("冥想专注"));
+        Assert.False(GameRun.Shown("冥想专注"));
 
         game.Tap("哑铃技巧/_mBtnLearnSkill.OnClickLearnThisSkill"); // no money
         game.Tap("跳绳节奏/_mBtnLearnSkill.OnClickLearnThisSkill"); // no muscle
-        Assert.True(Shown("哑铃技巧") && Shown("跳绳节奏"));
+        Assert.True(GameRun.Shown("哑铃技巧") && GameRun.Shown("跳绳节奏"));
         Assert.All(skills, s => Assert.Equal(0, s.IsUnLock));
 
         // muscle: an instrument's gain, on its level's gain too
@@ -170,7 +159,7 @@ public class SpendingTests
         Assert.Equal(2f, rope.BuffValue);
         Assert.Equal("10", rope.equipintadd.showInfo);
         Assert.Equal("10", GlobalData.N_AddMuscleCount.showInfo); // the total follows the row
-        Assert.True(Shown("冥想专注")); // the list refreshed: the eleventh comes in
+        Assert.True(GameRun.Shown("冥想专注")); // the list refreshed: the eleventh comes in
 
         // videos: the total multiplier, learned at the second video
         game.Tap("呼吸法/_mBtnSeeVideo.OnClickVideo");
@@ -178,7 +167,7 @@ public class SpendingTests
         Assert.Equal(0f, GlobalData.I_AddMuscleTotalUpValue);
         game.Tap("呼吸法/_mBtnSeeVideo.OnClickVideo");
         Assert.Equal(2f, GlobalData.I_AddMuscleTotalUpValue);
-        Assert.False(Shown("呼吸法"));
+        Assert.False(GameRun.Shown("呼吸法"));
 
         // money: an instrument's cost
         GlobalData.I_MoneyCount = 200;
@@ -193,7 +182,7 @@ public class SpendingTests
     [Fact]
     public void BuyingAndChoosingAPlaceChangesTheBackgroundAndCountsIt()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap("mTogglePlace:OnClickPlace");
         GlobalData.I_MoneyCount = 1000;
         Assert.Equal("花费300", In<Text>("海滩", "_mTextUp").text);
@@ -226,7 +215,7 @@ public class SpendingTests
     [Fact]
     public void APlaceWithTooLittleMoneyStaysLockedAndTheHandShowsForThreeSeconds()
     {
-        using var game = new GameRun("OpenScene", Played());
+        using var game = GameRun.Played();
         game.Tap("mTogglePlace:OnClickPlace");
         GlobalData.I_MoneyCount = 1999;
         Assert.Equal("需要2000", In<Text>("山顶", "_mTextUp").text);
@@ -234,8 +223,8 @@ public class SpendingTests
         Assert.Equal(1999, GlobalData.I_MoneyCount);
         Assert.Equal(0, GlobalData.I_UnLockScreenNumber);
         Assert.Equal(0, PlayerPrefs.GetInt("山顶_isUnLock"));
-        Assert.True(Shown("mGOHand"));
+        Assert.True(GameRun.Shown("mGOHand"));
         game.Run(3.1f);
-        Assert.False(Shown("mGOHand"));
+        Assert.False(GameRun.Shown("mGOHand"));
     }
 }

@@ -12,15 +12,6 @@ public class TaskTests
 
     static string Progress(string row) => Row(row, "_mTextInfoProcess").GetComponent<Text>().text;
 
-    static bool Shown(string name) => GameRun.Find<Transform>(name).gameObject.activeInHierarchy;
-
-    // A game on its second start, the tutorial done (it hides MainUI while it runs).
-    static GameRun TutorialDone()
-    {
-        var first = new GameRun();
-        PlayerPrefs.SetInt("IS_SHOW_TUTORIAL", 1);
-        return first.Restart();
-    }
 
     // Chooses three body parts and levels the muscle up the given times, as the player does.
     static void LevelUpMuscle(GameRun game, int times)
@@ -43,7 +34,7 @@ public class TaskTests
         game.Tap(".OnClickStartTask");
         Assert.Equal("进度:3/3次", Progress("肌肉进阶"));
         Assert.Equal("进度:3/3次", Progress("器械入门"));
-        Assert.True(Shown("mGORedPoint_StartTask"));
+        Assert.True(GameRun.Shown("mGORedPoint_StartTask"));
 
         float money = GlobalData.I_MoneyCount;
         foreach (string task in new[] { "初次锻炼", "器械入门", "解锁跳绳", "第一份工", "肌肉进阶" })
@@ -54,8 +45,8 @@ public class TaskTests
         Assert.Equal(money + 930, GlobalData.I_MoneyCount);
         Assert.Equal("奖励+500钞票", GameRun.TextOf("mTextTip"));
         game.Tap("mBtnConfirm.OnClickConfirm");
-        Assert.True(Shown("mGOEmail"));
-        Assert.False(Shown("mGOStartTaskItem"));
+        Assert.True(GameRun.Shown("mGOEmail"));
+        Assert.False(GameRun.Shown("mGOStartTaskItem"));
         Assert.Empty(game.Exceptions);
     }
 
@@ -71,17 +62,17 @@ public class TaskTests
         StartTaskManager.Instance.DailyTaskGetBigReward();
         Assert.Equal(money, GlobalData.I_MoneyCount);
         Assert.False(GameRun.Find<Button>("mBtnReward.OnClickGetAllReward").interactable);
-        Assert.False(Shown("mGORedPoint_StartTask"));
+        Assert.False(GameRun.Shown("mGORedPoint_StartTask"));
 
         // Another instrument's level-up does not count for the dumbbell task.
         EventManager.OnUpdateDailyTaskData.BroadCastEvent(DailyTaskType.Up_Instrument, 3, 1);
         Assert.Equal(0, tasks[2].CurrentProcess);
         EventManager.OnUpdateDailyTaskData.BroadCastEvent(DailyTaskType.Up_MuscleLevel, 0, 1);
-        Assert.True(Shown("mGORedPoint_StartTask"));
+        Assert.True(GameRun.Shown("mGORedPoint_StartTask"));
         StartTaskManager.Instance.DailyTaskGetReward(tasks[1]);
         StartTaskManager.Instance.DailyTaskGetReward(tasks[1]);
         Assert.Equal(money + 50, GlobalData.I_MoneyCount);
-        Assert.False(Shown("mGORedPoint_StartTask"));
+        Assert.False(GameRun.Shown("mGORedPoint_StartTask"));
 
         game.Tap(".OnClickStartTask");
         game.Tap("解锁跳绳/_mBtnGoTo.OnClickGoTo");
@@ -99,14 +90,14 @@ public class TaskTests
         PlayerPrefs.SetInt("StartTaskManager_IsGetTodayBigReward", 1);
         using var game = first.Restart();
         LevelUpMuscle(game, 3);
-        Assert.True(Shown("mGODailyTaskRedPoint"));
+        Assert.True(GameRun.Shown("mGODailyTaskRedPoint"));
         game.Tap("mGOEmail/.OnClickDailyTaskPanel");
         Assert.Equal("进度:3/3次", Progress("每日锻炼"));
         float money = GlobalData.I_MoneyCount;
         game.Tap("每日锻炼/_mBtnClick.OnClickGetReward");
         Assert.Equal(money + 100, GlobalData.I_MoneyCount);
         Assert.True(Row("每日锻炼", "_mGOFinish").activeSelf);
-        Assert.False(Shown("mGODailyTaskRedPoint"));
+        Assert.False(GameRun.Shown("mGODailyTaskRedPoint"));
 
         game.Tap("TestNextDay");
         game.Tap(".OnClickClose");
@@ -152,7 +143,7 @@ public class TaskTests
     [Fact]
     public void AFanLetterAppliesItsBuffWhenClaimed()
     {
-        using var game = TutorialDone();
+        using var game = GameRun.Played();
         float total = GlobalData.I_AddMuscleTotalUpValue;
         game.Tap(".OnClickEmail");
         game.Tap("Mail3");
@@ -166,7 +157,7 @@ public class TaskTests
     [Fact]
     public void AFanLetterIsClaimedOnceEvenAfterARestart()
     {
-        using var game = TutorialDone();
+        using var game = GameRun.Played();
         game.Tap(".OnClickEmail");
         game.Tap("Mail1");
         Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
@@ -194,16 +185,16 @@ public class TaskTests
     public void TheTutorialRunsItsStepsOnceThenIsSavedAsDone()
     {
         using var game = new GameRun();
-        Assert.False(Shown("MainUI"));
+        Assert.False(GameRun.Shown("MainUI"));
         game.Tap("mGOAnimationTutorial/.OnClickStart");
         ChooseAndConfirm(game, "RightArm", "Chest", "LeftLeg");
         var tips = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 200 && PlayerPrefs.GetInt("IS_SHOW_TUTORIAL") == 0; i++)
         {
-            if (Shown("mBtnLabel")) game.Tap("mBtnLabel");
-            else if (Shown("mBtnHandClick")) game.Tap("mBtnHandClick");
-            else if (Shown("mBtnConfirm.OnClickConfirm")) game.Tap("mBtnConfirm.OnClickConfirm");
-            if (Shown("mTextTip")) tips.Add(GameRun.TextOf("mTextTip"));
+            if (GameRun.Shown("mBtnLabel")) game.Tap("mBtnLabel");
+            else if (GameRun.Shown("mBtnHandClick")) game.Tap("mBtnHandClick");
+            else if (GameRun.Shown("mBtnConfirm.OnClickConfirm")) game.Tap("mBtnConfirm.OnClickConfirm");
+            if (GameRun.Shown("mTextTip")) tips.Add(GameRun.TextOf("mTextTip"));
             game.Run(0.5f);
         }
         Assert.Equal(1, PlayerPrefs.GetInt("IS_SHOW_TUTORIAL"));
@@ -212,14 +203,14 @@ public class TaskTests
         Assert.Equal(1, GlobalData.I_MuscleLevel);
         Assert.Equal(3, InstrumentManager.Instance.GetInstrumentData(1).Level);
         Assert.True(AutoClickPanel.Instance._residueTime > 0);
-        Assert.True(Shown("mTextBigReward"));
-        Assert.True(Shown("MainUI"));
+        Assert.True(GameRun.Shown("mTextBigReward"));
+        Assert.True(GameRun.Shown("MainUI"));
         Assert.DoesNotContain(Host.AllObjects, g => g != null && g.name == "TutorialPanel");
         Assert.Empty(game.Exceptions);
 
         using var again = game.Restart();
-        Assert.False(Shown("mGOAnimationTutorial"));
-        Assert.True(Shown("MainUI"));
+        Assert.False(GameRun.Shown("mGOAnimationTutorial"));
+        Assert.True(GameRun.Shown("MainUI"));
     }
 
     [Fact]
@@ -229,12 +220,12 @@ public class TaskTests
         game.Tap("mGOAnimationTutorial/.OnClickStart");
         ChooseAndConfirm(game, "RightArm", "Chest");
         Assert.True(Showing("至少选择三个部位锻炼"));
-        Assert.True(Shown("mGOFirstPanel"));
-        Assert.False(Shown("mGOPlayerSpeak"));
+        Assert.True(GameRun.Shown("mGOFirstPanel"));
+        Assert.False(GameRun.Shown("mGOPlayerSpeak"));
 
         ChooseAndConfirm(game, "LeftLeg");
-        Assert.False(Shown("mGOFirstPanel"));
-        Assert.False(Shown("mBtnLabel"));
+        Assert.False(GameRun.Shown("mGOFirstPanel"));
+        Assert.False(GameRun.Shown("mBtnLabel"));
         Assert.Equal("欢", TutorialPanel.Instance.labelItem.thisText.text);
         game.Run(2);
         Assert.True(Showing("欢迎来到健身房！我要练出一身肌肉！"));
