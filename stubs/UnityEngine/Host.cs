@@ -145,12 +145,15 @@ namespace UnityEngine
 
         static bool TapNow(string nameOrPath)
         {
+            int hash = nameOrPath.LastIndexOf('#'), skip = 0; // "name#2": the second such object on the screen
+            if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out skip)) { nameOrPath = nameOrPath.Substring(0, hash); skip--; }
             foreach (var go in objects.ToArray())
             {
                 if (go.dead || !go.activeInHierarchy) continue;
                 var p = PathOf(go);
                 if (p != nameOrPath && !p.EndsWith("/" + nameOrPath)) continue;
                 if (go.GetComponentsInParent<CanvasGroup>().Any(g => !g.blocksRaycasts)) continue;
+                if (skip-- > 0) continue;
                 var ev = new PointerEventData(EventSystem.current) { pointerPress = go, clickCount = 1, clickTime = Time.unscaledTime };
                 bool acted = Send<IPointerDownHandler>(go, h => h.OnPointerDown(ev));
                 acted |= Send<IPointerUpHandler>(go, h => h.OnPointerUp(ev));
