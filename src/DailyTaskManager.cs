@@ -84,21 +84,11 @@ public class DailyTaskManager : MonoBehaviour
         EventManager.OnShowDailyTaskRedPoint.BroadCastEvent(iscanReward);
     }
 
+    // The same go-to as the start tasks' (which also hides their panel, shown or not).
     public void DailyTaskGoTo(DailyTaskData data)
     {
         DailyTaskPanel.Instance.HideUI();
-        if (data.dailyTaskType == DailyTaskType.Up_Instrument)
-        {
-            MonoSingleton<BottomPanel>.Instance.OnClickInstrument(true);
-        }
-        else if (data.dailyTaskType == DailyTaskType.Up_MuscleLevel)
-        {
-            MonoSingleton<BottomPanel>.Instance.OnClickMuscle(true);
-        }
-        else if (data.dailyTaskType == DailyTaskType.Up_JianZhi)
-        {
-            JianZhiButtonState.Instance.ClickShowHand();
-        }
+        StartTaskManager.Instance.DailyTaskGoTo(data);
     }
 
     public void DailyTaskGetBigReward()
