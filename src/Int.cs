@@ -606,12 +606,12 @@ public class Int : IComparable
 
     public static Int operator +(Int left, object right)
     {
-        return (left.Body + new Int(right.ToString()));
+        return (left + new Int(right.ToString()));
     }
 
     public static Int operator +(object left, Int right)
     {
-        return (new Int(left.ToString()) + right.Body);
+        return (new Int(left.ToString()) + right);
     }
 
     public static Int operator -(Int left, object right)
