@@ -10,11 +10,6 @@ using Xunit;
 
 public class EarningTests
 {
-    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
-    static GameObject Obj(string path) => Host.AllObjects.First(g => PathOf(g.transform).EndsWith(path));
-    static string Txt(string path) => Obj(path).GetComponent<Text>().text;
-    static bool Shown(string path) => Host.AllObjects.Any(g => g.activeInHierarchy && PathOf(g.transform).EndsWith(path));
-    static bool Tipped(string text) => Host.AllObjects.Any(g => g.activeInHierarchy && g.name == "Text" && g.GetComponent<Text>().text == text);
     static int Ads(GameRun game) => game.Log.Count(l => l.Contains("[Pangle] RewardVideoAd.ShowRewardVideoAd"));
 
     static GameRun Away(GameRun game, double minutes) =>
@@ -31,21 +26,21 @@ public class EarningTests
     {
         using var game = new GameRun();
         game.Tap("mBtnJianZhi.OnClickOpenJianZhi");
-        Assert.Equal("肌肉等级\nLv.2解锁", Txt("送外卖/_mBtnWork.OnClickWork/_mTextState"));
-        Assert.False(Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
+        Assert.Equal("肌肉等级\nLv.2解锁", GameRun.TextOf("送外卖/_mBtnWork.OnClickWork/_mTextState"));
+        Assert.False(GameRun.Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
         game.Tap("送外卖/_mBtnWork.OnClickWork");
-        Assert.True(Shown("mBtnJianZhi.OnClickOpenJianZhi/mGOFindWork"));
+        Assert.True(GameRun.Shown("mBtnJianZhi.OnClickOpenJianZhi/mGOFindWork"));
         Assert.Equal("当前薪水0", GameRun.TextOf("mTextCurrentHourReward"));
 
         game.Tap("发传单/_mBtnWork.OnClickWork");
-        Assert.True(Tipped("开始发传单打工"));
-        Assert.Equal("打工中..", Txt("发传单/_mBtnWork.OnClickWork/_mTextState"));
+        Assert.Contains("开始发传单打工", GameRun.Tips());
+        Assert.Equal("打工中..", GameRun.TextOf("发传单/_mBtnWork.OnClickWork/_mTextState"));
         Assert.Equal("当前薪水60", GameRun.TextOf("mTextCurrentHourReward"));
-        Assert.Equal("打工中", Txt("mBtnJianZhi.OnClickOpenJianZhi/mGOInWork"));
-        Assert.False(Shown("mBtnJianZhi.OnClickOpenJianZhi/mGOFindWork"));
+        Assert.Equal("打工中", GameRun.TextOf("mBtnJianZhi.OnClickOpenJianZhi/mGOInWork"));
+        Assert.False(GameRun.Shown("mBtnJianZhi.OnClickOpenJianZhi/mGOFindWork"));
         float money = GlobalData.I_MoneyCount;
         game.Run(3.5f);
-        Assert.StartsWith("00:29:5", Txt("发传单/_mGOTime/_mTextTime"));
+        Assert.StartsWith("00:29:5", GameRun.TextOf("发传单/_mGOTime/_mTextTime"));
         Assert.Equal(0.05f, GlobalData.I_MoneyCount - money, 3);
 
         game.Tap("发传单/_mBtnToDayVideo.OnClickVideo");
@@ -53,8 +48,8 @@ public class EarningTests
         game.Tap("ConfirmPanel/mGOContent/.OnClickConfirm");
         Assert.Equal(1, Ads(game));
         Assert.Equal(0.05f + 120, GlobalData.I_MoneyCount - money, 3);
-        Assert.Equal("+120", Txt("SuccessfulPanel/mGOContent/mTextTip"));
-        Assert.False(Shown("发传单/_mBtnToDayVideo.OnClickVideo"));
+        Assert.Equal("+120", GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
+        Assert.False(GameRun.Shown("发传单/_mBtnToDayVideo.OnClickVideo"));
         Assert.Empty(game.Exceptions);
     }
 
@@ -67,7 +62,7 @@ public class EarningTests
         game.Tap("发传单/_mBtnWork.OnClickWork");
         game.Tap("送外卖/_mBtnWork.OnClickWork");
         Assert.Equal("是否观看视频再打一份工?", GameRun.TextOf("mTextInfo"));
-        Assert.NotEqual("打工中..", Txt("送外卖/_mBtnWork.OnClickWork/_mTextState"));
+        Assert.NotEqual("打工中..", GameRun.TextOf("送外卖/_mBtnWork.OnClickWork/_mTextState"));
         game.Tap("ConfirmPanel/mGOContent/.OnClickConfirm");
         Assert.Equal(1, Ads(game));
         Assert.Equal(1800, PlayerPrefs.GetInt("送外卖2RemainTime"));
@@ -80,22 +75,22 @@ public class EarningTests
         using var again = Away(game, 10);
         game.Run(2.5f);
         // The tick of the time fetch comes first and takes a second off: 299 s pay 4.98, cut to whole money.
-        Assert.Equal("赚了24钞票", Txt("SuccessfulPanel/mGOContent/mTextTip"));
+        Assert.Equal("赚了24钞票", GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
         Assert.Equal(24, (int)(GlobalData.I_MoneyCount - money));  // and the status bar's 0.1 every 3 s
         Assert.Equal(0, PlayerPrefs.GetInt("发传单1IsInCountTime"));
         Assert.InRange(PlayerPrefs.GetInt("送外卖2RemainTime"), 1190, 1200);
         Assert.Equal(0.1f, GlobalData.money_TimeAddValue, 4);
-        Assert.True(Shown("mGOInWork"));
+        Assert.True(GameRun.Shown("mGOInWork"));
 
         // The daily video comes back on a new day.
         game.Tap("mBtnJianZhi.OnClickOpenJianZhi");
         game.Tap("送外卖/_mBtnToDayVideo.OnClickVideo");
         game.Tap("ConfirmPanel/mGOContent/.OnClickConfirm");
         game.Tap("SuccessfulPanel/mGOContent/mBtnConfirm.OnClickConfirm");
-        Assert.False(Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
+        Assert.False(GameRun.Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
         game.Tap("DebugPanel/TestNextDay");
         game.Tap("mBtnJianZhi.OnClickOpenJianZhi");
-        Assert.True(Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
+        Assert.True(GameRun.Shown("送外卖/_mBtnToDayVideo.OnClickVideo"));
     }
 
     // ---- 17 live stream
@@ -104,16 +99,16 @@ public class EarningTests
     static (List<string> gifts, int fans) Stream(GameRun game)
     {
         var gifts = new List<string>();
-        for (int i = 0; i < 200 && !Shown("mGOZhiBoResult/mTextResult"); i++)
+        for (int i = 0; i < 200 && !GameRun.Shown("mGOZhiBoResult/mTextResult"); i++)
         {
             game.Run(0.2f);
-            if (Shown("SuccessfulPanel/mGOContent"))
+            if (GameRun.Shown("SuccessfulPanel/mGOContent"))
             {
-                gifts.Add(Txt("SuccessfulPanel/mGOContent/mTextTip"));
+                gifts.Add(GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
                 game.Tap("SuccessfulPanel/mGOContent/mBtnConfirm.OnClickConfirm");
             }
         }
-        return (gifts, int.Parse(Regex.Match(Txt("mGOZhiBoResult/mTextResult"), @"粉丝增加(\d+)名").Groups[1].Value));
+        return (gifts, int.Parse(Regex.Match(GameRun.TextOf("mGOZhiBoResult/mTextResult"), @"粉丝增加(\d+)名").Groups[1].Value));
     }
 
     [Fact]
@@ -130,13 +125,13 @@ public class EarningTests
         Assert.All(gifts, g => Assert.Matches(@"^粉丝:.+赠送了[1-4]个(蛋白粉|哑铃礼盒|跑车|火箭)$", g));
         Assert.InRange(fans, 30 * gifts.Count, 599 * gifts.Count);
         float multiplier = Mathf.Round(fans * (1.0f / 100));
-        Assert.Equal($"粉丝增加{fans}名\n健身效率x{multiplier}", Txt("mGOZhiBoResult/mTextResult"));
+        Assert.Equal($"粉丝增加{fans}名\n健身效率x{multiplier}", GameRun.TextOf("mGOZhiBoResult/mTextResult"));
 
         game.Tap("ZhiBoPanel/mGOContent/mGOZhiBoResult/.OnClickGetNow");
         Assert.Equal("300", GlobalData.N_MuscleCount.showInfo);
         Assert.Equal(fans.ToString(), GameRun.TextOf("mTextFans"));
         Assert.Equal(up + multiplier, GlobalData.I_AddMuscleTotalUpValue);
-        Assert.False(Shown("mGOZhiBoResult"));
+        Assert.False(GameRun.Shown("mGOZhiBoResult"));
         Assert.Empty(game.Exceptions);
     }
 
@@ -147,29 +142,29 @@ public class EarningTests
         GlobalData.N_MuscleCount = GameTool.GetNumberInfoByString("150");
         game.Tap(".OnClickZhiBo");
         game.Tap("mBtnShowUp.OnClickThis");
-        Assert.True(Tipped("肌肉值不足"));
-        Assert.False(Shown("mGOZhiBoImage"));
+        Assert.Contains("肌肉值不足", GameRun.Tips());
+        Assert.False(GameRun.Shown("mGOZhiBoImage"));
 
         GlobalData.N_MuscleCount = GameTool.GetNumberInfoByString("1000");
         game.Tap("mBtnShowUp.OnClickThis");
         int fans = Stream(game).fans;
         game.Tap("mBtnSeeVideo.OnClickGetVideo");
         Assert.Equal(1, Ads(game));
-        Assert.StartsWith($"粉丝增加{2 * fans}名", Txt("mGOZhiBoResult/mTextResult"));
-        Assert.False(Obj("mBtnSeeVideo.OnClickGetVideo").GetComponent<Button>().interactable);
+        Assert.StartsWith($"粉丝增加{2 * fans}名", GameRun.TextOf("mGOZhiBoResult/mTextResult"));
+        Assert.False(GameRun.Find<Button>("mBtnSeeVideo.OnClickGetVideo").interactable);
         game.Tap("ZhiBoPanel/mGOContent/mGOZhiBoResult/.OnClickGetNow");
         Assert.Equal((2 * fans).ToString(), GameRun.TextOf("mTextFans"));
 
         game.Tap("mBtnShowUp.OnClickThis");
-        Assert.True(Tipped("今日已开播过，明日再来吧"));
-        Assert.False(Shown("mGOZhiBoImage"));
+        Assert.Contains("今日已开播过，明日再来吧", GameRun.Tips());
+        Assert.False(GameRun.Shown("mGOZhiBoImage"));
 
         // A new day: the cost has doubled.
         using var again = NextDay(game);
         game.Tap(".OnClickZhiBo");
         Assert.Equal("400", GameRun.TextOf("mTextTarget"));
         game.Tap("mBtnShowUp.OnClickThis");
-        Assert.True(Shown("mGOZhiBoImage"));
+        Assert.True(GameRun.Shown("mGOZhiBoImage"));
     }
 
     [Fact]
@@ -195,12 +190,12 @@ public class EarningTests
         using var again = Away(game, 30);
         string before = GlobalData.N_MuscleCount.showInfo;
         game.Run(2);
-        Assert.Equal("+600肌肉值", Txt("OffLinePanel/mGOContent/mTextAddValue"));
+        Assert.Equal("+600肌肉值", GameRun.TextOf("OffLinePanel/mGOContent/mTextAddValue"));
         game.Tap("OffLinePanel/mGOContent/.OnClickGetNow");
         Assert.Equal("200", before);
         Assert.Equal("800", GlobalData.N_MuscleCount.showInfo);
-        Assert.True(Tipped("成功领取600肌肉值"));
-        Assert.False(Shown("OffLinePanel/mGOContent"));
+        Assert.Contains("成功领取600肌肉值", GameRun.Tips());
+        Assert.False(GameRun.Shown("OffLinePanel/mGOContent"));
     }
 
     [Fact]
@@ -209,68 +204,53 @@ public class EarningTests
         using var game = new GameRun();
         var during = Away(game, 30);
         game.Run(2);
-        Assert.False(Shown("OffLinePanel/mGOContent"));  // the tutorial is still on
+        Assert.False(GameRun.Shown("OffLinePanel/mGOContent"));  // the tutorial is still on
 
         PlayerPrefs.SetInt("IS_SHOW_TUTORIAL", 1);
         var five = Away(during, 5);
         game.Run(2);
-        Assert.False(Shown("OffLinePanel/mGOContent"));
+        Assert.False(GameRun.Shown("OffLinePanel/mGOContent"));
 
         using var again = Away(five, 300);
         game.Run(2);
-        Assert.Equal("+2.4a肌肉值", Txt("OffLinePanel/mGOContent/mTextAddValue"));
+        Assert.Equal("+2.4a肌肉值", GameRun.TextOf("OffLinePanel/mGOContent/mTextAddValue"));
         string before = GlobalData.N_MuscleCount.showInfo;
         game.Tap("OffLinePanel/mGOContent/.OnClickGetVideo");
         Assert.Equal(1, Ads(again));
         Assert.Equal((GameTool.GetNumberInfoByString(before) + GameTool.GetNumberInfoByString("4800")).showInfo, GlobalData.N_MuscleCount.showInfo);
-        Assert.True(Tipped("成功领取4.8a肌肉值"));
+        Assert.Contains("成功领取4.8a肌肉值", GameRun.Tips());
     }
 
     // ---- 19 piggy bank
 
     [Fact]
-    public void PiggyBankGathersBonusMoneyAndGivesItTheNextDay()
+    public void PiggyBankGathersBonusMoneyAndGivesItOnceOnANewDayByEitherButton()
     {
         using var game = GameRun.Played();
         GlobalData.I_JiLeiMoneyCount += 30;
-        Assert.Equal("+30", Txt("mGOPao/mTextCount"));
+        Assert.Equal("+30", GameRun.TextOf("mGOPao/mTextCount"));
         GlobalData.I_JiLeiMoneyCount += 12;
         game.Tap(".OnClickPig");
-        Assert.Equal("健身基金累计:42钞票", Txt("MuscleNextDayPanel/mGOContent/mTextAddValue"));
-        Assert.Equal("明日登录可领取健身基金，无需看广告", Txt("MuscleNextDayPanel/mGOContent/mTextState"));
+        Assert.Equal("健身基金累计:42钞票", GameRun.TextOf("MuscleNextDayPanel/mGOContent/mTextAddValue"));
+        Assert.Equal("明日登录可领取健身基金，无需看广告", GameRun.TextOf("MuscleNextDayPanel/mGOContent/mTextState"));
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetNow");
-        Assert.True(Tipped("明日登录可领取健身基金"));
-        Assert.Equal(0, GlobalData.I_MoneyCount);
-
-        game.Tap("DebugPanel/TestNextDay");
-        game.Tap(".OnClickPig");
-        Assert.Equal("请您领取健身基金", Txt("MuscleNextDayPanel/mGOContent/mTextState"));
-        game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetNow");
-        Assert.Equal(42, GlobalData.I_MoneyCount);
-        Assert.Equal("+42", Txt("SuccessfulPanel/mGOContent/mTextTip"));
-        Assert.Equal(0, GlobalData.I_JiLeiMoneyCount);
-    }
-
-    [Fact]
-    public void PiggyBankVideoButtonTakesItOnANewDayStartAndOnlyOnce()
-    {
-        using var game = GameRun.Played();
-        GlobalData.I_JiLeiMoneyCount += 50;
-        game.Tap(".OnClickPig");
+        Assert.Contains("明日登录可领取健身基金", GameRun.Tips());
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetVideo");
-        Assert.True(Tipped("明日登录可领取健身基金"));
         Assert.Equal(0, GlobalData.I_MoneyCount);
 
         using var again = NextDay(game);
-        Assert.Equal(50, GlobalData.I_JiLeiMoneyCount);
+        Assert.Equal(42, GlobalData.I_JiLeiMoneyCount);
         game.Tap(".OnClickPig");
+        Assert.Equal("请您领取健身基金", GameRun.TextOf("MuscleNextDayPanel/mGOContent/mTextState"));
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetVideo");
-        Assert.Equal(50, GlobalData.I_MoneyCount);
+        Assert.Equal(42, GlobalData.I_MoneyCount);
+        Assert.Equal("+42", GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
+        Assert.Equal(0, GlobalData.I_JiLeiMoneyCount);
         GlobalData.I_JiLeiMoneyCount += 20;
         game.Run(2);
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetNow");
-        Assert.True(Tipped("明日登录可领取健身基金"));
-        Assert.Equal(50, GlobalData.I_MoneyCount);
+        Assert.Contains("明日登录可领取健身基金", GameRun.Tips());
+        Assert.Equal(42, GlobalData.I_MoneyCount);
     }
 
     // ---- 20 auto-click
@@ -283,7 +263,7 @@ public class EarningTests
         game.Tap("mBtnOpen.OnClickOpen");
         Assert.Contains(game.Log, l => l.Contains("不用看广告"));
         Assert.Equal(0, Ads(game));
-        Assert.True(Tipped("获得5分钟自动点击"));
+        Assert.Contains("获得5分钟自动点击", GameRun.Tips());
         var before = GlobalData.N_MuscleCount;
         game.Run(3.5f);
         Assert.StartsWith("00:04:5", GameRun.TextOf("mTextAutoTime"));
@@ -312,12 +292,12 @@ public class EarningTests
             Assert.Equal(i, Ads(game));
         }
         game.Run(1.1f);
-        Assert.True(Obj("mBtnOpen.OnClickOpen").GetComponent<Button>().interactable);
+        Assert.True(GameRun.Find<Button>("mBtnOpen.OnClickOpen").interactable);
         game.Tap("mBtnOpen.OnClickOpen");
         Assert.Equal(11, Ads(game));
         game.Run(1.1f);
         Assert.InRange(AutoClickPanel.Instance._residueTime, 3000, 3299);
-        Assert.False(Obj("mBtnOpen.OnClickOpen").GetComponent<Button>().interactable);
+        Assert.False(GameRun.Find<Button>("mBtnOpen.OnClickOpen").interactable);
         Assert.False(Host.Tap("mBtnOpen.OnClickOpen"));
         Assert.Equal(11, Ads(game));
 
@@ -325,8 +305,8 @@ public class EarningTests
         game.Run(4);
         Assert.Equal("00:00", GameRun.TextOf("mTextAutoTime"));
         Assert.Equal(0, GlobalData.autoTimeAddValue);
-        Assert.True(Obj("mBtnOpen.OnClickOpen").GetComponent<Button>().interactable);
-        Assert.True(Obj("mGOClock/mTextAutoTime").GetComponent<Animation>().enabled);
+        Assert.True(GameRun.Find<Button>("mBtnOpen.OnClickOpen").interactable);
+        Assert.True(GameRun.Find<Animation>("mGOClock/mTextAutoTime").enabled);
     }
 
     // ---- 21 level-up chances

@@ -72,15 +72,20 @@ public sealed class GameRun : IDisposable
         Host.Frame(0.02f);
     }
 
-    public static T Find<T>(string name) where T : Component
+    /// The objects of that name, or whose path ends with it ("row/child": list rows share their children's names).
+    static List<GameObject> Named(string nameOrPath) => Host.AllObjects.Where(g => g.name == nameOrPath || PathOf(g.transform).EndsWith("/" + nameOrPath)).ToList();
+
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+
+    public static T Find<T>(string nameOrPath) where T : Component
     {
-        GameObject go = Host.AllObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Host.AllObjects.First(g => g.name == name);
-        return go.GetComponent<T>();
+        List<GameObject> named = Named(nameOrPath);
+        return (named.FirstOrDefault(g => g.activeInHierarchy) ?? named.First()).GetComponent<T>();
     }
 
-    public static string TextOf(string name) => Find<Text>(name).text;
+    public static string TextOf(string nameOrPath) => Find<Text>(nameOrPath).text;
 
-    public static bool Shown(string name) => Host.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
+    public static bool Shown(string nameOrPath) => Named(nameOrPath).Any(g => g.activeInHierarchy);
 
     /// The texts of the floating tips on the screen.
     public static List<string> Tips() => Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null)

@@ -7,8 +7,6 @@ using Xunit;
 
 public class MuscleTests
 {
-    // The texts of the floating tips now on the screen.
-
     static float Meter => RolePanel.Instance._Get<Image>("mImgFill").fillAmount;
 
     static double Muscle => GlobalData.N_MuscleCount.showNumber;

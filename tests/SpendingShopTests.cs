@@ -104,7 +104,7 @@ public class SpendingShopTests
         game.Tap(".OnClickShop");
         var claim = ShopItems(".OnClickThisItem");
         claim[1].onClick.Invoke();
-        Assert.True(Tip("未满足条件"));
+        Assert.Contains("未满足条件", GameRun.Tips());
         Assert.Equal(700, GlobalData.I_MoneyCount);
         Assert.False(ClothesManager.Instance.GetClothesData(2).IsUnLock);
 
@@ -149,11 +149,11 @@ public class SpendingShopTests
         GlobalData.I_MoneyCount = 50;
         game.Tap(".OnClickSport");
         game.Tap("Coach1/_mBtnLevelUp.OnClickUp");
-        Assert.True(Tip("钞票不够哦,兼职可赚取钞票"));
+        Assert.Contains("钞票不够哦,兼职可赚取钞票", GameRun.Tips());
         Assert.True(GameRun.Shown("mGOHand"));
         Assert.False(GameRun.Shown("mTextInfo"));
         game.Tap("Expert1/_mBtnLevelUp.OnClickUp");
-        Assert.True(Tip("解锁场景数量不够"));
+        Assert.Contains("解锁场景数量不够", GameRun.Tips());
         Assert.False(GameRun.Shown("mGORedPoint_SportMan"));
 
         GlobalData.I_UnLockScreenNumber = 1;

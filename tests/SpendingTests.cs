@@ -11,11 +11,6 @@ public class SpendingTests
     public static T In<T>(string row, string name) where T : Component =>
         Host.AllObjects.First(g => g.name == row && g.activeInHierarchy).GetComponentsInChildren<Transform>(true).First(t => t.name == name).GetComponent<T>();
 
-
-    /// Whether a floating message tip with that text is on the screen.
-    public static bool Tip(string text) => Host.AllObjects.Any(g => g.activeInHierarchy && g.name == "Text"
-        && g.transform.parent.name.StartsWith("MessageTip") && g.GetComponent<Text>().text == text);
-
     static NumberInfo N(string s) => GameTool.GetNumberInfoByString(s);
 
     [Fact]
@@ -58,7 +53,7 @@ public class SpendingTests
         Assert.Equal("需要10", In<Text>("哑铃", "_mTextUp").text);
         Assert.False(Host.Tap("哑铃/_mBtnLevelUp.OnClickLevelUp"));
         In<Button>("哑铃", "_mBtnLevelUp.OnClickLevelUp").onClick.Invoke(); // a press that comes after the muscle is spent
-        Assert.True(Tip("未达到条件"));
+        Assert.Contains("未达到条件", GameRun.Tips());
         var dumbbell = InstrumentManager.Instance.GetInstrumentData(1);
         Assert.False(InstrumentManager.Instance.LevelUpInstrumentData(dumbbell, 1));
         Assert.Equal(0, dumbbell.Level);
@@ -191,7 +186,7 @@ public class SpendingTests
         Assert.Equal(700, GlobalData.I_MoneyCount);
         Assert.Equal(1, GlobalData.I_UnLockScreenNumber);
         Assert.Equal(2f, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
-        Assert.True(Tip("解锁成功"));
+        Assert.Contains("解锁成功", GameRun.Tips());
         Assert.False(In<Transform>("海滩", "_mBtnLock.OnClickLock").gameObject.activeSelf);
         Assert.Equal("更换", In<Text>("海滩", "_mTextChange").text);
 

@@ -141,7 +141,7 @@ public class TaskTests
     }
 
     [Fact]
-    public void AFanLetterAppliesItsBuffWhenClaimed()
+    public void AFanLetterAppliesItsBuffWhenClaimedAndOnlyOnceEvenAfterARestart()
     {
         using var game = GameRun.Played();
         float total = GlobalData.I_AddMuscleTotalUpValue;
@@ -151,18 +151,11 @@ public class TaskTests
         Assert.Equal("教练的来信\n全体效率+1\n已领取", Row("Mail3", "Text").GetComponent<Text>().text);
         Assert.False(GameRun.Find<Button>("Mail3").interactable);
         Assert.Equal("FirstClickemail", PlayerPrefs.GetString("FirstClickemail"));
-        Assert.Empty(game.Exceptions);
-    }
-
-    [Fact]
-    public void AFanLetterIsClaimedOnceEvenAfterARestart()
-    {
-        using var game = GameRun.Played();
-        game.Tap(".OnClickEmail");
         game.Tap("Mail1");
         Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
         GameRun.Find<Button>("Mail1").onClick.Invoke();
         Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
+        Assert.Empty(game.Exceptions);
 
         using var again = game.Restart();
         again.Tap(".OnClickEmail");
@@ -171,9 +164,6 @@ public class TaskTests
         Assert.Equal(2, InstrumentManager.Instance.GetInstrumentData(1).BuffValue);
         Assert.EndsWith("已领取", Row("Mail1", "Text").GetComponent<Text>().text);
     }
-
-    static bool Showing(string text) =>
-        Host.AllObjects.Any(g => g != null && g.activeInHierarchy && g.GetComponent<Text>() != null && g.GetComponent<Text>().text == text);
 
     static void ChooseAndConfirm(GameRun game, params string[] parts)
     {
@@ -219,7 +209,7 @@ public class TaskTests
         using var game = new GameRun();
         game.Tap("mGOAnimationTutorial/.OnClickStart");
         ChooseAndConfirm(game, "RightArm", "Chest");
-        Assert.True(Showing("至少选择三个部位锻炼"));
+        Assert.Contains("至少选择三个部位锻炼", GameRun.Tips());
         Assert.True(GameRun.Shown("mGOFirstPanel"));
         Assert.False(GameRun.Shown("mGOPlayerSpeak"));
 
@@ -228,9 +218,9 @@ public class TaskTests
         Assert.False(GameRun.Shown("mBtnLabel"));
         Assert.Equal("欢", TutorialPanel.Instance.labelItem.thisText.text);
         game.Run(2);
-        Assert.True(Showing("欢迎来到健身房！我要练出一身肌肉！"));
+        Assert.Equal("欢迎来到健身房！我要练出一身肌肉！", TutorialPanel.Instance.labelItem.thisText.text);
         game.Tap("mBtnLabel");
         game.Run(0.1f);
-        Assert.True(Showing("点击打开锻炼界面"));
+        Assert.Equal("点击打开锻炼界面", GameRun.TextOf("mGOTutorialClick/mTextTip"));
     }
 }
