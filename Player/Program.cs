@@ -1,6 +1,7 @@
 // The player: the host's part. Loads the first scene (or the one named on the command line), runs
 // frames in real time and, between frames, takes one press a line from standard input: the name or
-// path of an object to tap, a key name, or an OnGUI button's label; a blank line waits a second.
+// path of an object to tap, a key name, or an OnGUI button's label; "pause" and "resume" send the app to the
+// background and back; a blank line waits a second.
 // After each press it prints the screen. End of input quits, as the host does.
 using System;
 using System.Collections.Concurrent;
@@ -38,7 +39,8 @@ static class Program
 
     static void Press(string press)
     {
-        if (Host.Tap(press)) { }
+        if (press == "pause" || press == "resume") Host.Pause(press == "pause");
+        else if (Host.Tap(press)) { }
         else if (Enum.TryParse(press, true, out KeyCode key)) Host.PressKey(key);
         else Host.PressGUI(press);
         Host.Frame(0);

@@ -219,18 +219,26 @@ public class BodyTests
         game.Tap("mBtnCilck.OnClickLevelUP");
         Assert.True(GameRun.Shown("mGORedPoint_TargetSize"));
         game.Tap(".OnClickGameTarget");
-        Assert.Equal("当前92cm  目标90cm", Row("UP_BODY", "_mTextInfo2").text);
-        Assert.Equal("当前29.5cm  目标30cm", Row("UP_RIGHT_HAND", "_mTextInfo2").text);
-        Assert.Equal(0.9f, Row<Image>("UP_RIGHT_HAND", "_mImgBar").fillAmount, 4);
+        Assert.Equal("当前92cm  目标88cm", Row("UP_BODY", "_mTextInfo2").text);
+        Assert.Equal("当前29.5cm  目标27.5cm", Row("UP_RIGHT_HAND", "_mTextInfo2").text);
 
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
         Assert.Equal(100, GlobalData.I_MoneyCount);
         Assert.Equal("100", TargetPanel.Instance._Get<Text>("mTextMoney").text);
         Assert.Contains("获得钞票+100", GameRun.Tips());
-        Assert.Equal("当前92cm  目标100cm", Row("UP_BODY", "_mTextInfo2").text);
-        Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
+        Assert.Equal("当前92cm  目标96cm", Row("UP_BODY", "_mTextInfo2").text);
+        Assert.Equal(0.5f, Row<Image>("UP_BODY", "_mImgBar").fillAmount, 4);
         Assert.False(Host.Tap("UP_BODY/_mBtnClick.OnClickGetReward"));
         Assert.Equal(100, GlobalData.I_MoneyCount);
+
+        LevelUp(game, 5); // past every chest and arm size: each last target is reached and claimed
+        game.Tap(".OnClickGameTarget");
+        foreach (string row in new[] { "UP_BODY", "UP_RIGHT_HAND", "UP_LEFT_HAND" })
+        {
+            while (Host.Tap(row + "/_mBtnClick.OnClickGetReward")) { }
+            Assert.True(Row(row, "_mTextFinish").gameObject.activeSelf);
+        }
+        Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
         Assert.Empty(game.Exceptions);
     }
 
@@ -257,12 +265,13 @@ public class BodyTests
         game.Tap("mBtnCilck.OnClickLevelUP");
         game.Tap("mBtnCilck.OnClickLevelUP");
         game.Tap(".OnClickGameTarget");
-        game.Tap("UP_RIGHT_HAND/_mBtnClick.OnClickGetReward");
+        while (Host.Tap("UP_RIGHT_HAND/_mBtnClick.OnClickGetReward")) { }
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
-        Assert.Equal("当前104cm  目标100cm", Row("UP_BODY", "_mTextInfo2").text);
+        game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
+        Assert.Equal("当前104cm  目标104cm", Row("UP_BODY", "_mTextInfo2").text);
         Assert.True(GameRun.Shown("mGORedPoint_TargetSize"));
         game.Tap("UP_BODY/_mBtnClick.OnClickGetReward");
-        Assert.Equal(260, GlobalData.I_MoneyCount);
+        Assert.Equal(480, GlobalData.I_MoneyCount);
         Assert.False(GameRun.Shown("mGORedPoint_TargetSize"));
     }
 
