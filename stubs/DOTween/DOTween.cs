@@ -14,7 +14,7 @@ namespace DG.Tweening
     public enum Ease { Linear, OutQuad, OutBounce }
     public enum LoopType { Restart, Yoyo }
 
-    public class Tween
+    public class Tweener
     {
         internal Object target;
         internal bool hasTarget, started, killed;
@@ -68,15 +68,13 @@ namespace DG.Tweening
         }
     }
 
-    public class Tweener : Tween { }
-
     // The hidden object whose Update advances every running tween.
     class DOTweenRunner : MonoBehaviour
     {
         static DOTweenRunner instance;
-        readonly List<Tween> tweens = new List<Tween>();
+        readonly List<Tweener> tweens = new List<Tweener>();
 
-        internal static void Add(Tween t)
+        internal static void Add(Tweener t)
         {
             if (instance == null)
             {
@@ -113,12 +111,12 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
+        public static T OnStart<T>(this T t, TweenCallback action) where T : Tweener { t.onStart = action; return t; }
+        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tweener { t.onUpdate = action; return t; }
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tweener { t.onComplete = action; return t; }
+        public static T SetDelay<T>(this T t, float delay) where T : Tweener { t.delay = delay; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tweener { t.ease = ease; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tweener { t.loops = loops; t.loopType = loopType; return t; }
     }
 
     public static class ShortcutExtensions

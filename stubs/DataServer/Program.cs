@@ -1,8 +1,8 @@
 // Stand-in for the game's file and time server (not available here): serves the data tables under /MuscleData/ and the time API that TimerCenter asks for, on 127.0.0.1.
 // Usage: DataServer [port] [folder]. port defaults to 8089; folder defaults to "MuscleData" in the current directory
 // (./start passes stubs/DataServer/MuscleData). GET /MuscleData/<name> sends the file <name> of that folder (Version.txt:
-// a version number, then one table file name a line; the tables). Only plain file names directly inside the folder are
-// served; anything else is 404. GET /rest/api3.do?api=mtop.common.getTimestamp answers
+// a version number, then one table file name a line; the tables); a missing file is 404.
+// GET /rest/api3.do?api=mtop.common.getTimestamp answers
 // {"api":"mtop.common.getTimestamp","v":"*","ret":["SUCCESS::ok"],"data":{"t":"<now, Unix ms>"}}: TimerCenter takes the
 // digits after the last ':'. One line per request goes to standard output.
 using System;
@@ -11,9 +11,7 @@ using System.Net;
 using System.Text;
 
 int port = args.Length > 0 ? int.Parse(args[0]) : 8089;
-string root = Path.GetFullPath(args.Length > 1 ? args[1] : "MuscleData").TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-if (!Directory.Exists(root))
-    Console.WriteLine($"DataServer: folder {root} does not exist; every file request gets 404");
+string root = Path.GetFullPath(args.Length > 1 ? args[1] : "MuscleData");
 
 var listener = new HttpListener();
 listener.Prefixes.Add($"http://127.0.0.1:{port}/");
@@ -31,27 +29,23 @@ while (true)
     string path = request.Url.AbsolutePath;
     int status = 404;
     byte[] body = Array.Empty<byte>();
-    try
+    if (request.HttpMethod == "GET" && path == "/rest/api3.do" && request.QueryString["api"] == "mtop.common.getTimestamp")
     {
-        if (request.HttpMethod == "GET" && path == "/rest/api3.do" && request.QueryString["api"] == "mtop.common.getTimestamp")
+        long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        body = Encoding.UTF8.GetBytes("{\"api\":\"mtop.common.getTimestamp\",\"v\":\"*\",\"ret\":[\"SUCCESS::ok\"],\"data\":{\"t\":\"" + now + "\"}}");
+        response.ContentType = "application/json; charset=utf-8";
+        status = 200;
+    }
+    else if (request.HttpMethod == "GET" && path.StartsWith("/MuscleData/", StringComparison.Ordinal))
+    {
+        string file = Path.Combine(root, Uri.UnescapeDataString(path.Substring("/MuscleData/".Length)));
+        if (File.Exists(file))
         {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            body = Encoding.UTF8.GetBytes("{\"api\":\"mtop.common.getTimestamp\",\"v\":\"*\",\"ret\":[\"SUCCESS::ok\"],\"data\":{\"t\":\"" + now + "\"}}");
-            response.ContentType = "application/json; charset=utf-8";
+            body = File.ReadAllBytes(file);
+            response.ContentType = "text/plain; charset=utf-8";
             status = 200;
         }
-        else if (request.HttpMethod == "GET" && path.StartsWith("/MuscleData/", StringComparison.Ordinal))
-        {
-            string file = FileInFolder(root, Uri.UnescapeDataString(path.Substring("/MuscleData/".Length)));
-            if (file != null)
-            {
-                body = File.ReadAllBytes(file);
-                response.ContentType = "text/plain; charset=utf-8";
-                status = 200;
-            }
-        }
     }
-    catch (IOException) { status = 500; body = Array.Empty<byte>(); }
     response.StatusCode = status;
     response.ContentLength64 = body.Length;
     try
@@ -62,15 +56,4 @@ while (true)
     catch (HttpListenerException) { }
     Console.WriteLine($"DataServer: {request.HttpMethod} {request.RawUrl} -> {status} ({body.Length} bytes)");
     Console.Out.Flush();
-}
-
-// The full path of a plain file name directly inside the folder, or null: no separators, no leading dot, no missing file.
-static string FileInFolder(string root, string name)
-{
-    if (name.Length == 0 || name.StartsWith('.') || name.IndexOfAny(new[] { '/', '\\', ':', '\0' }) >= 0)
-        return null;
-    string full = Path.GetFullPath(Path.Combine(root, name));
-    if (!full.StartsWith(root + Path.DirectorySeparatorChar, StringComparison.Ordinal) || !File.Exists(full))
-        return null;
-    return full;
 }

@@ -35,39 +35,26 @@ namespace ByteDance.Union
         public override string ToString() => "code " + CodeId + ", user " + UserId + ", " + Orientation;
     }
 
+    // The device here calls back only loads, plays and closes (no errors, clicks or dislike answers).
     public interface IRewardVideoAdListener
     {
-        void OnError(int code, string message);
         void OnRewardVideoAdLoad(RewardVideoAd ad);
-        void OnExpressRewardVideoAdLoad(ExpressRewardVideoAd ad);
         void OnRewardVideoCached();
     }
 
     public interface IRewardAdInteractionListener
     {
         void OnAdShow();
-        void OnAdVideoBarClick();
         void OnAdClose();
         void OnVideoComplete();
-        void OnVideoError();
         void OnRewardVerify(bool rewardVerify, int rewardAmount, string rewardName);
     }
 
-    public interface IDislikeInteractionListener
-    {
-        void OnCancel();
-        void OnRefuse();
-        void OnSelected(int var1, string var2);
-    }
+    public interface IDislikeInteractionListener { }
 
-    // What the device calls back when the user answers the dislike dialog; hands on to the listener.
     public sealed class DislikeInteractionCallback
     {
-        readonly IDislikeInteractionListener listener;
-        public DislikeInteractionCallback(IDislikeInteractionListener listener) { this.listener = listener; }
-        public void onCancel() => listener.OnCancel();
-        public void onRefuse() => listener.OnRefuse();
-        public void onSelected(int var1, string var2) => listener.OnSelected(var1, var2);
+        public DislikeInteractionCallback(IDislikeInteractionListener listener) { }
     }
 
     public sealed class AdNative

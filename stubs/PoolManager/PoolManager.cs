@@ -103,7 +103,7 @@ namespace PathologicalGames
             if (placed) { inst.position = pos; inst.rotation = rot; }
             spawned.Add(inst);
             inst.gameObject.SetActive(true);
-            inst.gameObject.BroadcastMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
+            inst.gameObject.BroadcastMessage("OnSpawned", this);
             return inst;
         }
 
@@ -131,7 +131,7 @@ namespace PathologicalGames
                 return;
             }
             despawned.Add(instance);
-            instance.gameObject.BroadcastMessage("OnDespawned", this, SendMessageOptions.DontRequireReceiver);
+            instance.gameObject.BroadcastMessage("OnDespawned", this);
             instance.gameObject.SetActive(false);
         }
 

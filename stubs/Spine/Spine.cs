@@ -9,7 +9,7 @@ namespace Spine
     public class Bone
     {
         public readonly string Name;
-        public float X, Y, Rotation, ScaleX = 1, ScaleY = 1;
+        public float X, ScaleX = 1, ScaleY = 1;
         public Vector2 bonePosOffset; // the offset the game's runtime adds to the bone's position
         public Bone(string name) { Name = name; }
         public override string ToString() => Name;

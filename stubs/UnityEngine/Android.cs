@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; Print("new", args); }
@@ -12,12 +12,9 @@ namespace UnityEngine
         protected void Print(string what, object[] args) =>
             Debug.Log($"{GetType().Name}({className}).{what}({string.Join(", ", (args ?? Array.Empty<object>()).Select(a => a is AndroidJavaObject j ? j.className : a?.ToString() ?? "null"))})");
         public void Call(string methodName, params object[] args) => Print(methodName, args);
-        public T Call<T>(string methodName, params object[] args) { Print(methodName, args); return Answer<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) => Print(methodName, args);
-        public T CallStatic<T>(string methodName, params object[] args) { Print(methodName, args); return Answer<T>(methodName); }
         public T GetStatic<T>(string fieldName) { Print(fieldName, null); return Answer<T>(fieldName); }
         T Answer<T>(string name) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + name, true) : default;
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -1,17 +1,10 @@
-// Stand-in for Unity's built-in components (engine, not available here): Camera, audio, particles, Animation, 2D colliders, Canvas, CanvasGroup.
-using System.Linq;
-
+// Stand-in for Unity's built-in components (engine, not available here): Camera, audio, particles, Animation, 2D colliders, CanvasGroup.
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     // Screen and world coordinates coincide here.
     public class Camera : Behaviour
     {
-        public static Camera main => (Camera)Host.FindAll(typeof(Camera)).FirstOrDefault(c => ((Camera)c).CompareTag("MainCamera")) ?? (Camera)Host.FindAll(typeof(Camera)).FirstOrDefault();
-        public float orthographicSize = 5;
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }
 
     // No sound: a clip plays for its length (0 here), a looping one until stopped.
@@ -21,34 +14,22 @@ namespace UnityEngine
         [SerializeField] float m_Volume = 1;
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
         public float pitch = 1;
-        public bool mute, loop, playOnAwake = true;
+        public bool loop;
         double start = -1;
         public bool isPlaying => start >= 0 && isActiveAndEnabled && (loop || Time.timeD - start < (clip == null ? 0 : clip.length));
         public void Play() => start = Time.timeD;
         public void Stop() => start = -1;
-        public void Pause() => start = -1;
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1;
-        public static bool pause;
-    }
-
-    // No art: a played system lives for main.duration (looping: until stopped).
+    // No art: a played system lives for main.duration (looping: while its object is active).
     public class ParticleSystem : Component
     {
         [SerializeField] float m_Duration = 5;
         [SerializeField] bool m_Looping = true;
         double start = -1;
         public MainModule main => new MainModule(this);
-        public bool isPlaying => start >= 0 && gameObject.activeInHierarchy && (m_Looping || Time.timeD - start < m_Duration);
-        public bool isStopped => !isPlaying;
-        public bool IsAlive(bool withChildren = true) => isPlaying;
+        public bool IsAlive(bool withChildren = true) => start >= 0 && gameObject.activeInHierarchy && (m_Looping || Time.timeD - start < m_Duration);
         public void Play(bool withChildren = true) => start = Time.timeD;
-        public void Stop(bool withChildren = true) => start = -1;
-        public void Clear(bool withChildren = true) { }
 
         public struct MainModule
         {
@@ -62,10 +43,8 @@ namespace UnityEngine
     // No animation clips: Play finds nothing to play, as Unity's Animation without a clip.
     public class Animation : Behaviour
     {
-        public bool isPlaying => false;
         public bool Play() => false;
         public bool Play(string animation) => false;
-        public void Stop() { }
     }
 
     public class Collider2D : Behaviour
@@ -89,18 +68,9 @@ namespace UnityEngine
         }
     }
 
-    [RequireComponent(typeof(RectTransform))]
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode;
-        public int sortingOrder;
-        public bool overrideSorting;
-    }
-
     public class CanvasGroup : Behaviour
     {
         [SerializeField] float m_Alpha = 1;
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-        public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
     }
 }

@@ -12,44 +12,31 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     // Time follows Host.Frame's steps, not the wall clock.
     public static class Time
     {
-        internal static double timeD, unscaledD;
+        internal static double timeD;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
+        public static float unscaledDeltaTime => deltaTime;
         public static float time => (float)timeD;
-        public static float unscaledTime => (float)unscaledD;
-        public static float realtimeSinceStartup => (float)unscaledD;
-        public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            timeD += deltaTime;
-            unscaledD += dt;
+            deltaTime = dt;
+            timeD += dt;
             frameCount++;
         }
-        internal static void Clear() { timeD = unscaledD = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+        internal static void Clear() { timeD = 0; deltaTime = 0; frameCount = 0; }
     }
 
     public static class Debug
     {
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
-        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, $"{e.GetType().Name}: {e.Message}", e.StackTrace ?? "", e.ToString());
-        public static void LogException(Exception e, Object context) => LogException(e);
 
         static void Write(LogType type, object message, string stack = "", string shown = null)
         {
@@ -78,13 +65,9 @@ namespace UnityEngine
             set => persistent = value;
         }
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
         // A local network by default; the host may set another state to play the device going offline.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate { get; set; } = -1;
         public static void Quit() => Host.QuitRequested = true;
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);
     }
@@ -112,8 +95,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) => D.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => D.ContainsKey(key);
-        public static void DeleteKey(string key) => D.Remove(key);
         public static void DeleteAll() => D.Clear();
         public static void Save() { if (data != null) File.WriteAllText(FilePath, JsonConvert.SerializeObject(data, Formatting.Indented)); }
         internal static void Drop() => data = null;
@@ -130,8 +111,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => Host.keys.Contains(key);
-        public static bool GetKey(KeyCode key) => Host.keys.Contains(key);
-        public static bool anyKeyDown => Host.keys.Count > 0;
     }
 
     public static class GUI
@@ -157,8 +136,6 @@ namespace UnityEngine
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
-        public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, settings);
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);
 
         sealed class Fields : DefaultContractResolver
         {
@@ -167,41 +144,21 @@ namespace UnityEngine
             {
                 var p = base.CreateProperty(m, ms);
                 p.Readable = p.Writable = true;
-                var t = p.PropertyType;
-                var item = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : null;
-                if (typeof(Object).IsAssignableFrom(t)) p.Converter = new Ref();
-                else if (item != null && typeof(Object).IsAssignableFrom(item)) p.ItemConverter = new Ref();
                 return p;
             }
-        }
-
-        // A reference to an engine object is written as Unity writes it, by instance id; it is not read back.
-        sealed class Ref : JsonConverter
-        {
-            public override bool CanConvert(Type t) => true;
-            public override void WriteJson(JsonWriter w, object v, JsonSerializer s) => new JObject { ["instanceID"] = (v as Object)?.GetInstanceID() ?? 0 }.WriteTo(w);
-            public override object ReadJson(JsonReader r, Type t, object existing, JsonSerializer s) { JToken.Load(r); return null; }
         }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
 }

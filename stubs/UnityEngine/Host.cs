@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static readonly List<Behaviour> behaviours = new();
         internal static readonly List<Coroutine> cos = new();
         internal static readonly List<Inv> invokes = new();
-        static readonly List<(Object obj, double due)> destroys = new();
+        internal static readonly List<Object> destroys = new();
         internal static readonly List<AsyncOperation> sceneOps = new();
         internal static int hold;            // > 0: lifecycle calls held back (scene build, Instantiate)
         internal static GameObject building; // the object whose component is being constructed
@@ -30,7 +30,7 @@ namespace UnityEngine
         static List<string> nextGUI = new();
         internal static List<string> gui = new();
 
-        internal sealed class Inv { public MonoBehaviour b; public string name; public double due; public float rate; public bool gone; }
+        internal sealed class Inv { public MonoBehaviour b; public string name; public double due; public bool gone; }
 
         public static void Frame(float deltaTime)
         {
@@ -58,13 +58,12 @@ namespace UnityEngine
                 {
                     if (i.gone || i.b.dead) { i.gone = true; continue; }
                     if (Time.timeD < i.due) continue;
-                    if (i.rate > 0) i.due += i.rate; else i.gone = true;
+                    i.gone = true;
                     var mi = Life.Method(i.b.GetType(), i.name);
                     if (mi == null) Debug.LogError($"Trying to Invoke method: {i.b.GetType().Name}.{i.name} couldn't be called.");
                     else Life.Invoke(i.b, mi, null);
                 }
                 invokes.RemoveAll(i => i.gone);
-                Run(Live(), Life.LateUpdate);
                 Run(Live(), Life.OnGUI);
                 gui.Clear();
                 EndOfFrame();
@@ -87,12 +86,11 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            while (true)
+            while (destroys.Count > 0)
             {
-                var due = destroys.Where(d => d.due <= Time.timeD).ToList();
-                if (due.Count == 0) break;
-                destroys.RemoveAll(d => d.due <= Time.timeD);
-                foreach (var d in due) DestroyNow(d.obj);
+                var due = destroys.ToArray();
+                destroys.Clear();
+                foreach (var o in due) DestroyNow(o);
             }
             foreach (var op in sceneOps.ToArray())
             {
@@ -152,9 +150,8 @@ namespace UnityEngine
                 if (go.dead || !go.activeInHierarchy) continue;
                 var p = PathOf(go);
                 if (p != nameOrPath && !p.EndsWith("/" + nameOrPath)) continue;
-                if (go.GetComponentsInParent<CanvasGroup>().Any(g => !g.blocksRaycasts)) continue;
                 if (skip-- > 0) continue;
-                var ev = new PointerEventData(EventSystem.current) { pointerPress = go, clickCount = 1, clickTime = Time.unscaledTime };
+                var ev = new PointerEventData();
                 bool acted = Send<IPointerDownHandler>(go, h => h.OnPointerDown(ev));
                 acted |= Send<IPointerUpHandler>(go, h => h.OnPointerUp(ev));
                 acted |= Send<IPointerClickHandler>(go, h => h.OnPointerClick(ev));
@@ -169,7 +166,7 @@ namespace UnityEngine
             {
                 var hs = t.gameObject.comps.OfType<T>().Where(h => h is not Behaviour b || b.isActiveAndEnabled).ToArray();
                 if (hs.Length == 0) continue;
-                bool acts = hs.Any(h => h is not UI.Selectable s || s.IsInteractable());
+                bool acts = hs.Any(h => h is not UI.Selectable s || s.interactable);
                 foreach (var h in hs)
                 {
                     try { call(h); }
@@ -237,8 +234,6 @@ namespace UnityEngine
             foreach (var c in cos) if (c.owner == b && which(c)) c.done = true;
         }
 
-        internal static void ScheduleDestroy(Object o, float t) => destroys.Add((o, Time.timeD + t));
-
         internal static void DestroyNow(Object o)
         {
             if (o is null || o.dead) return;
@@ -296,7 +291,7 @@ namespace UnityEngine
         internal static void LoadNow(string name)
         {
             foreach (var g in objects.ToArray())
-                if (!g.dead && g.transform.parent is null && !g.keep && !g.asset) DestroyNow(g);
+                if (!g.dead && g.transform.parent is null && !g.keep) DestroyNow(g);
             objects.RemoveAll(g => g.dead);
             behaviours.RemoveAll(b => b.dead);
             sceneName = name;
@@ -315,7 +310,7 @@ namespace UnityEngine
                     : $"Coroutine couldn't be started because the the game object '{b.name}' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = b, root = routine, method = method };
+            var c = new Coroutine { owner = b, method = method };
             c.stack.Push(routine);
             cos.Add(c);
             Step(c);
@@ -360,8 +355,8 @@ namespace UnityEngine
     // Lifecycle and message methods, found by name on the script's class or its bases (any visibility), cached per class.
     static class Life
     {
-        internal const int Awake = 0, OnEnable = 1, Start = 2, Update = 3, LateUpdate = 4, OnGUI = 5, OnDisable = 6, OnDestroy = 7, Pause = 8, Focus = 9, Quit = 10;
-        static readonly string[] names = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "OnGUI", "OnDisable", "OnDestroy", "OnApplicationPause", "OnApplicationFocus", "OnApplicationQuit" };
+        internal const int Awake = 0, OnEnable = 1, Start = 2, Update = 3, OnGUI = 4, OnDisable = 5, OnDestroy = 6, Pause = 7, Focus = 8, Quit = 9;
+        static readonly string[] names = { "Awake", "OnEnable", "Start", "Update", "OnGUI", "OnDisable", "OnDestroy", "OnApplicationPause", "OnApplicationFocus", "OnApplicationQuit" };
         static readonly Dictionary<Type, MethodInfo[]> cache = new();
         static readonly Dictionary<(Type, string), MethodInfo> byName = new();
 
@@ -393,12 +388,10 @@ namespace UnityEngine
             return null;
         }
 
-        internal static bool Send(MonoBehaviour b, string name, object value)
+        internal static void Send(MonoBehaviour b, string name, object value)
         {
             var mi = Method(b.GetType(), name);
-            if (mi == null) return false;
-            Invoke(b, mi, value);
-            return true;
+            if (mi != null) Invoke(b, mi, value);
         }
     }
 }

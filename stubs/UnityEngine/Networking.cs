@@ -3,45 +3,36 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         internal byte[] bytes;
         public byte[] data => bytes;
-        public string text => bytes == null ? null : Encoding.UTF8.GetString(bytes);
-        public void Dispose() { }
     }
-
-    public sealed class DownloadHandlerBuffer : DownloadHandler { }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
+        internal UnityWebRequest webRequest;
         public override bool isDone => webRequest.isDone;
         public override float progress => webRequest.downloadProgress;
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient http = new();
         volatile bool done;
-        public string url { get; set; }
-        public string method { get; set; }
-        public int timeout { get; set; } // seconds, 0: none
-        public DownloadHandler downloadHandler { get; set; }
+        string url;
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public bool isDone => done;
         public bool isHttpError { get; private set; }
         public bool isNetworkError { get; private set; }
         public string error { get; private set; }
-        public long responseCode { get; private set; }
         public float downloadProgress => done ? 1 : 0;
 
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() };
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -55,18 +46,14 @@ namespace UnityEngine.Networking
             {
                 if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
-                    using var cts = new System.Threading.CancellationTokenSource(timeout > 0 ? TimeSpan.FromSeconds(timeout) : TimeSpan.FromSeconds(100));
-                    using var res = await http.SendAsync(new HttpRequestMessage(new HttpMethod(method), url), cts.Token);
-                    var body = await res.Content.ReadAsByteArrayAsync(cts.Token);
-                    if (downloadHandler != null) downloadHandler.bytes = body;
-                    responseCode = (long)res.StatusCode;
-                    if (responseCode >= 400) { isHttpError = true; error = $"HTTP/1.1 {responseCode} {res.ReasonPhrase}"; }
+                    using var res = await http.GetAsync(url);
+                    downloadHandler.bytes = await res.Content.ReadAsByteArrayAsync();
+                    if ((int)res.StatusCode >= 400) { isHttpError = true; error = $"HTTP/1.1 {(int)res.StatusCode} {res.ReasonPhrase}"; }
                 }
                 else
                 {
                     var path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : url;
-                    var body = await File.ReadAllBytesAsync(path);
-                    if (downloadHandler != null) downloadHandler.bytes = body;
+                    downloadHandler.bytes = await File.ReadAllBytesAsync(path);
                 }
             }
             catch (Exception e)
@@ -78,8 +65,5 @@ namespace UnityEngine.Networking
             }
             done = true;
         }
-
-        public void Abort() { }
-        public void Dispose() => downloadHandler?.Dispose();
     }
 }

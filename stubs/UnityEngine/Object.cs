@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int nextId;
@@ -16,9 +14,7 @@ namespace UnityEngine
         internal bool dead;
         string _name = "";
         public virtual string name { get => _name; set => _name = value; }
-        public HideFlags hideFlags;
 
-        public int GetInstanceID() => id;
         static bool IsNull(Object o) => o is null || o.dead;
         public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) => !(a == b);
@@ -27,30 +23,17 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => dead ? "null" : $"{name} ({GetType().FullName})";
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Host.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
+        public static void Destroy(Object obj) { if (!IsNull(obj)) Host.destroys.Add(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) => Host.FindAll(type).FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => Host.FindAll(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Host.FindAll(type).ToArray();
+        public static T FindObjectOfType<T>() where T : Object => (T)Host.FindAll(typeof(T)).FirstOrDefault();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone.Make(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone.Make(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone.Make(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone.Make(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone.Make(original, parent, true, position, rotation);
-        public static Object Instantiate(Object original) => Clone.Make(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone.Make(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Clone.Make(original, parent, worldPositionStays, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone.Make(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone.Make(original, parent, true, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone.Make(original, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone.Make(original, parent);
 
         // Assets (textures, sprites, materials...) are copied member by member; Texture2D deepens its pixels.
         internal virtual Object CopyAsset() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
@@ -61,7 +44,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new();
 
-        internal static Object Make(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Make(Object original, Transform parent)
         {
             if (original is null || original.dead) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is not GameObject && original is not Component)
@@ -80,9 +63,7 @@ namespace UnityEngine
                 root.name = srcRoot.name + "(Clone)";
                 foreach (var kv in map)
                     if (kv.Key is Component sc) CopyFields(sc, (Component)kv.Value, map);
-                var t = root.transform;
-                if (parent != null) t.SetParent(parent, worldStays && pos == null);
-                if (pos != null) { t.position = pos.Value; t.rotation = rot.Value; }
+                if (parent != null) root.transform.SetParent(parent, false);
             }
             finally { Host.hold--; }
             if (Host.hold == 0) Host.Activate(root);
@@ -92,7 +73,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : null);
-            go.active = src.active; go.tag = src.tag; go.layer = src.layer;
+            go.active = src.active;
             map[src] = go;
             if (parent != null) go.transform.SetParent(parent, false);
             map[src.transform] = go.transform;
