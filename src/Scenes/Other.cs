@@ -57,8 +57,5 @@ public static partial class Scenes
         copy.rawImage = copy.GetComponent<RawImage>();
         copy.source = new Texture2D(74, 62);
         copy.destination = new Texture2D(74, 62);
-
-        // Scripts that no object of the game carries.
-        UI("Unused", null, typeof(UITool), typeof(AverageMove), typeof(UnityToIOSManager), typeof(LoadChangeConfig));
     }
 }
