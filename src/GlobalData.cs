@@ -150,14 +150,25 @@ public class GlobalData : MonoBehaviour
             n_MuscleCount = value;
             s_MuscleCount = n_MuscleCount.showInfo;
             PlayerPrefs.SetString(GetMemberName(() => s_MuscleCount), s_MuscleCount);
-            if (n_MuscleCount.showNumber > I_MaxMuscleCount) I_MaxMuscleCount = (float)n_MuscleCount.showNumber;
+            if (n_MuscleCount.showNumber > I_MaxMuscleCount)
+            {
+                I_MaxMuscleCount = (float)n_MuscleCount.showNumber;
+            }
             EventManager.OnMuscleValueChange.BroadCastEvent();
         }
     }
 
     // Peak muscle, and the instruments whose icon has dropped (ShopSkinsInfo).
-    public static float I_MaxMuscleCount { get { return PlayerPrefs.GetFloat("I_MaxMuscleCount", 0); } set { PlayerPrefs.SetFloat("I_MaxMuscleCount", value); } }
-    public static int I_UnlockDropItem { get { return InstrumentDBModel.Instance.GetList().FindAll(d => PlayerPrefs.GetInt(d.name + d.ID + "DropItemState", 0) == 1).Count; } }
+    public static float I_MaxMuscleCount
+    {
+        get { return PlayerPrefs.GetFloat("I_MaxMuscleCount", 0); }
+        set { PlayerPrefs.SetFloat("I_MaxMuscleCount", value); }
+    }
+
+    public static int I_UnlockDropItem
+    {
+        get { return InstrumentDBModel.Instance.GetList().FindAll(d => PlayerPrefs.GetInt(d.name + d.ID + "DropItemState", 0) == 1).Count; }
+    }
 
     public static NumberInfo N_AddMuscleCount
     {
