@@ -51,6 +51,7 @@ public class BodyTests
         Assert.Contains("升级成功", GameRun.Tips());
         Assert.Equal(1 + 0.4f / 3, Joint("youdabi").bone.ScaleY, 4);
         Assert.Equal(1 + 0.3f / 3, Joint("shenti_1").bone.ScaleY, 4);
+        Assert.Equal(-Joint("youjian").bone.ScaleX, Joint("zuojian").bone.ScaleX, 4); // the left side grows as the right does
         Assert.Equal(1f, Joint("youdatui").bone.ScaleY);
         Assert.Equal("29.5cm", Length("RightArm"));
         Assert.Equal("92cm", Length("Chest"));

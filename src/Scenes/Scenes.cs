@@ -236,6 +236,10 @@ public static partial class Scenes
     static readonly string[] Bones = ("bone shenti_1 shenti_2 shenti_3 tou zuojian youjian zuodabi youdabi zuoxiaobi youxiaobi zuoshou youshou "
         + "zuoshouParent youshouParent zuodatui youdatui zuoxiaotui youxiaotui zuojiao youjiao zuotuiParent youtuiParent").Split(' ');
 
+    // The left bones that JointData.UpBoneSize steps by a negative amount are mirrored in that axis, so that they grow.
+    static readonly string[] MirroredInX = { "zuojian", "zuoshou" };
+    static readonly string[] MirroredInY = { "zuodatui", "zuoxiaotui" };
+
     static SkeletonGraphic Skeleton(Transform parent)
     {
         var skeleton = UIObject("Skeleton", parent, typeof(SkeletonGraphic)).GetComponent<SkeletonGraphic>();
@@ -244,6 +248,14 @@ public static partial class Scenes
         foreach (string bone in Bones)
         {
             UIObject(bone, root.transform, typeof(SkeletonUtilityBone)).GetComponent<SkeletonUtilityBone>().boneName = bone;
+        }
+        foreach (string bone in MirroredInX)
+        {
+            skeleton.Skeleton.FindBone(bone).ScaleX = -1;
+        }
+        foreach (string bone in MirroredInY)
+        {
+            skeleton.Skeleton.FindBone(bone).ScaleY = -1;
         }
         return skeleton;
     }
