@@ -63,5 +63,6 @@ public class StartTests
         Assert.True(GlobalData.N_MuscleCount >= GameTool.GetNumberInfoByString("12.5a"));
         Assert.Equal(321, GlobalData.I_MoneyCount);
         Assert.Equal(4, GlobalData.I_MuscleLevel);
+        Assert.Equal("肌肉等级Lv.4", GameRun.TextOf("mTextLevel")); // the muscle tab opens through its handler
     }
 }

@@ -156,7 +156,7 @@ public static partial class Scenes
         return role;
     }
 
-    // The bottom area that StatePanel slides: the tab bar and its five planes; the muscle tab is open at the start.
+    // The bottom area that StatePanel slides: the tab bar and its five planes; the muscle tab opens at the start.
     static Transform Bottom(Transform ui)
     {
         var area = UIObject("BottomArea", ui).transform;
@@ -164,7 +164,10 @@ public static partial class Scenes
             "mToggleWork:OnClickWork/mGORedPoint_WorkSkill", "mTogglePlace:OnClickPlace", "mToggleDress:OnClickDress");
         Hide(bottom, "mGORedPoint_Muscle", "mGORedPoint_Instrument", "mGORedPoint_WorkSkill");
         Group(bottom);
-        Find(bottom, "mToggleMuscle:OnClickMuscle").GetComponent<Toggle>().isOn = true;
+        // No tab is on in the scene. As a ToggleGroup that may not switch off does at its start, the first tab goes on in
+        // the first frame, once the panels are bound, so that its handler (BottomPanel.OnClickMuscle) shows MusclePlane.
+        var muscleTab = Find(bottom, "mToggleMuscle:OnClickMuscle").GetComponent<Toggle>();
+        GlobalTimer.Instance.AddTimer(0, () => muscleTab.isOn = true);
 
         // Open, so that its body parts wake at the start (the tutorial sets them).
         var muscle = Panel<MusclePlane>(area, "mGOContent/BodyParts");
