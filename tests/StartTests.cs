@@ -50,6 +50,8 @@ public class StartTests
         Assert.Equal("未达到条件", Language.GetLanguage("NOT_REACH_CONDITION"));
         Assert.Equal("NO_SUCH_ID", Language.GetLanguage("NO_SUCH_ID"));
         Assert.Contains(game.Log, l => l.Contains("找不到语言ID:NO_SUCH_ID"));
+        game.Tap(".OnClickResertBodySize"); // opens the confirm panel, whose buttons' labels carry TextLanguage
+        Assert.Equal("确定", ConfirmPanel.Instance.GetComponentInChildren<TextLanguage>().GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Fact]

@@ -43,6 +43,7 @@ public static partial class Scenes
         var state = State(ui);
         var role = Role(ui);
         var target = Popup<TargetPanel>(ui, false, "mGOParent", "mTextMoney", ".OnClickClose");
+        LanguageLabel(target, ".OnClickClose", "CLOSE");
         Item<TargetTaskUI>(Content(target), "_mImgLogo", "_mTextInfo1", "_mTextInfo2", "_mTextCount", "_mImgBar",
             "_mBtnClick.OnClickGetReward", "_mBtnGoTo.OnClickGoTo", "_mTextFinish=已领取");
         state.movePanel = Bottom(ui);
@@ -341,7 +342,9 @@ public static partial class Scenes
         ok.healthSprite = PlaceholderSprite("Icon/health");
         ok.moneySprite = PlaceholderSprite("Icon/money");
         ok.starSprite = PlaceholderSprite("Icon/star");
-        Popup<ConfirmPanel>(ui, true, "mTextInfo", ".OnClickConfirm", ".OnClickCancel");
+        var confirm = Popup<ConfirmPanel>(ui, true, "mTextInfo", ".OnClickConfirm", ".OnClickCancel");
+        LanguageLabel(confirm, ".OnClickConfirm", "CONFIRM");
+        LanguageLabel(confirm, ".OnClickCancel", "CANCEL");
 
         var fx = UIObject("CollectEffectPanel", ui, typeof(CollectEffectPanel)).GetComponent<CollectEffectPanel>();
         fx.item = Inactive(UIObject("Icon", fx.transform, typeof(Image)));

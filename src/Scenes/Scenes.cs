@@ -203,6 +203,12 @@ public static partial class Scenes
         return transform;
     }
 
+    // A button's label, which TextLanguage sets to the Language.data text of id when it wakes.
+    static void LanguageLabel(Component root, string button, string id)
+    {
+        Child(Find(root, button), "Label=").gameObject.AddComponent<TextLanguage>().languageID = id;
+    }
+
     // A button that calls a handler with arguments, wired as the inspector would.
     static void HandlerButton(Transform parent, string name, UnityEngine.Events.UnityAction call)
     {
