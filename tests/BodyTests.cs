@@ -18,7 +18,7 @@ public class BodyTests
     static string Length(string part) => GameRun.Find<BodyAddItem>(part).transform.Find("_mTextLength").GetComponent<Text>().text;
 
 
-    // Opens the muscle tab (it starts on but not shown) and chooses the parts.
+    // Opens the muscle tab (again, through the bottom bar) and chooses the parts.
     static void OpenAndChoose(GameRun game, params string[] parts)
     {
         game.Tap("mToggleInstrument:OnClickInstrument");

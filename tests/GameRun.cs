@@ -25,7 +25,7 @@ public sealed class GameRun : IDisposable
     /// served: the data server's folder (Version.txt "1" and nothing else when not given).
     public GameRun(string scene = "OpenScene", string folder = null, string served = null)
     {
-        Folder = folder ?? Directory.CreateTempSubdirectory("muscle").FullName;
+        Folder = folder ?? NewDevice("");
         ServerFolder = served ?? Directory.CreateTempSubdirectory("muscledata").FullName;
         if (served == null) File.WriteAllText(Path.Combine(ServerFolder, "Version.txt"), "1");
         int port = FreePort();
@@ -91,15 +91,18 @@ public sealed class GameRun : IDisposable
     public static List<string> Tips() => Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<TipItem>() != null)
         .Select(g => g.GetComponent<TipItem>().showInfoText.text).ToList();
 
-    /// A player past the tutorial (which hides MainUI): a fresh folder whose save says so, with the
-    /// values that GlobalData loads with its static value as the default given as a new device has them.
-    public static GameRun Played()
+    /// A fresh folder whose save holds the given values and, as a new device has them, the values that GlobalData
+    /// loads with its static value as the default (the tests share one process, so the statics hold the last game's).
+    static string NewDevice(string save)
     {
         string folder = Directory.CreateTempSubdirectory("muscle").FullName;
         File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
-            "{\"IS_SHOW_TUTORIAL\": 1, \"addMuscleTotalUpValue\": 0.0, \"i_UnLockScreenNumber\": 0, \"jileiMoneyCount\": 0}");
-        return new GameRun("OpenScene", folder);
+            "{" + save + "\"addMuscleTotalUpValue\": 0.0, \"i_UnLockScreenNumber\": 0, \"jileiMoneyCount\": 0}");
+        return folder;
     }
+
+    /// A player past the tutorial (which hides MainUI).
+    public static GameRun Played() => new GameRun("OpenScene", NewDevice("\"IS_SHOW_TUTORIAL\": 1, "));
 
     /// Quits as the player does, lets edit change what was saved (time stamps), and starts again on the same folder.
     public GameRun Restart(Action edit = null)
