@@ -37,7 +37,10 @@ public class ChangeBodyPart : MonoBehaviour
     {
         var slot = mSkeletonRenderer.Skeleton.FindSlot(_slotName);
         var  oldAttachment = slot.Attachment;
-        slot.Attachment =  oldAttachment.GetRemappedClone(sprite, material, true, true, false, true);
+        if (oldAttachment != null)
+        {
+            slot.Attachment =  oldAttachment.GetRemappedClone(sprite, material, true, true, false, true);
+        }
     }
     
 }

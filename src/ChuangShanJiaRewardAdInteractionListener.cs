@@ -1,7 +1,8 @@
 /*
  * Receives reward video ad events for one ad and logs each one with the ad ID from its AdInfo. On
- * a reward result it runs and then clears VideoAdController's pending onRewardVideoComplete
- * callback, such as the one AutoClickPanel sets. It then asks for the next reward ad to be loaded.
+ * a verified reward result it runs VideoAdController's pending onRewardVideoComplete callback, such
+ * as the one AutoClickPanel sets, and on any result clears it. It then asks for the next reward ad
+ * to be loaded.
  */
 using ByteDance.Union;
 using UnityEngine;
@@ -48,9 +49,11 @@ public sealed class ChuangShanJiaRewardAdInteractionListener : IRewardAdInteract
     public void OnRewardVerify(bool rewardVerify, int rewardAmount, string rewardName)
     {
         Debug.LogError("穿山甲激励视频结果 verify:" + rewardVerify + " amount:" + rewardAmount + " name:" + rewardName);
-        // The callback runs before rewardVerify is read. A false result only adds a tip message on
-        // top.
-        MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+        // The callback runs only for a verified reward; a false result shows a tip instead.
+        if (rewardVerify)
+        {
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+        }
         // Clearing the callback keeps it from firing again for a later ad.
         MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = null;
         MonoSingleton<VideoAdController>.Instance.LoadRewardAds();

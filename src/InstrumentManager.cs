@@ -199,7 +199,7 @@ public class InstrumentManager : MonoBehaviour
 
     public bool LevelUpInstrumentData(InstrumentData data, int upLevel, bool isFree = false)
     {
-        if (GlobalData.N_MuscleCount >= data.costMuscle || data.VideoLevelUpIndex > 0)
+        if (GlobalData.N_MuscleCount >= data.costMuscle || (isFree && data.VideoLevelUpIndex > 0))
         {
             if (data.Level == 0)
             {
@@ -210,7 +210,7 @@ public class InstrumentManager : MonoBehaviour
                     {
                         GlobalTimer.Instance.AddTimer(1.0f, delegate ()
                         {
-                            SuccessfulPanel.Instance.ShowUI("恭喜解锁器械", data.name, Resources.Load<Sprite>(logoPath + data.spriteName));
+                            SuccessfulPanel.Instance.ShowUI("恭喜解锁器械", data.name, Resources.Load<Sprite>(logoPath + data.spriteName.Replace(".png", "")));
                         });
                     }
                 }

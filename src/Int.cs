@@ -366,7 +366,7 @@ public class Int : IComparable
         {
             return (new Int("0"));
         }
-        else if (left > Zero && right == Zero)
+        else if (right == Zero)
         {
             return (left);
         }
@@ -781,11 +781,11 @@ public class Int : IComparable
 
     public override bool Equals(object obj)
     {
-        return base.Equals(obj);
+        return obj is Int other && this == other;
     }
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return Trim(Body).GetHashCode();
     }
 }

@@ -3,7 +3,7 @@
  * list of tiers, each with its own wait and grant size. The countdown is hooked to the TimerCenter
  * once-per-second callback one second after start. The tier index is saved whenever it advances
  * and the remaining seconds when the app pauses, and a day-passed event from RecordTimeManager
- * clears both.
+ * starts the first tier again with its full wait.
  */
 using System;
 using System.Collections;
@@ -74,9 +74,9 @@ public class LevelUpDayTimes : MonoBehaviour
     void RigestTimeUpdate()
     {
         // The post-decrement shows the value before counting down, so 600 displays 10:00 and
-        // leaves 599.
+        // leaves 599; minutes are not wrapped into hours, so 90 minutes show as 90:00.
         TimeSpan timeSpan = new TimeSpan(0, 0, _residueTime--);
-        string str = timeSpan.ToString(@"mm\:ss");
+        string str = $"{(int)timeSpan.TotalMinutes:00}:{timeSpan.Seconds:00}";
         //显示剩余时间
         tx_timeRemain.text = str + "后增加" + levelUpDayStructs[nowRewardIndex].givePoint + "次升级次数";
         if (_residueTime <= 0)
@@ -95,7 +95,7 @@ public class LevelUpDayTimes : MonoBehaviour
 
     void ResertOneDay()
     {
-        _residueTime = 0;
+        _residueTime = levelUpDayStructs[0].needMintues * 60;
         nowRewardIndex = 0;
         PlayerPrefs.SetInt("LevelUpTimes_RemainTime", 0);
         PlayerPrefs.SetInt("NowRewardIndex", 0);

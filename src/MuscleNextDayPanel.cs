@@ -56,14 +56,21 @@ public class MuscleNextDayPanel : UIBase<MuscleNextDayPanel>
             MonoSingleton<TipPanel>.Instance.ShowUITip($"明日登录可领取健身基金", TipType.MessageTip);
             return;
         }
-        GetReward(2);
+        MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = () => GetReward(2);
+        if (Application.isEditor || PlayerPrefs.GetInt("TestState", 0) == 1)
+        {
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();
+            MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete = null;
+            return;
+        }
+        MonoSingleton<VideoAdController>.Instance.ShowRewardAd("点击健身基金翻倍视频");
     }
     void GetReward(int value)
     {
-        GlobalData.I_MoneyCount += GlobalData.I_JiLeiMoneyCount;
-        SuccessfulPanel.Instance.ShowUI("获得钞票", "+"+GlobalData.I_JiLeiMoneyCount, SuccessfulPanel.Instance.moneySprite);
+        GlobalData.I_MoneyCount += GlobalData.I_JiLeiMoneyCount * value;
+        SuccessfulPanel.Instance.ShowUI("获得钞票", "+"+GlobalData.I_JiLeiMoneyCount * value, SuccessfulPanel.Instance.moneySprite);
         GlobalData.I_JiLeiMoneyCount = 0;
-        UpdateUI();
         isNextDay = false;
+        UpdateUI();
     }
 }

@@ -166,6 +166,7 @@ public class MusclePlane : UIBase<MusclePlane>
                     jointData.ResetData();
                 }
                 NumberInfo value = GameTool.GetNumberInfoByNumber(MonoSingleton<MuscleManager>.Instance.startMuscleValue * ((1 - Mathf.Pow(1.75f, GlobalData.I_MuscleLevel)) / (-1.33333334f)));
+                GlobalData.N_MuscleCount += value;
                 MonoSingleton<TipPanel>.Instance.ShowUITip("身体已重置,返还了" + value.showInfo+"肌肉值" , TipType.MessageTip);
             }
         });

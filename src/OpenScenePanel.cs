@@ -21,6 +21,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
     Slider my_Slider;
     public string downLoadUrl = "https://files.example/MuscleData/";
     List<string> excelFile;
+    bool downLoadFailed;
     int version;
     int Version
     {
@@ -109,7 +110,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
                 {
                     originalPath = $"{Application.streamingAssetsPath}/{fileList[i]}";
                 }
-                UnityWebRequest www = UnityWebRequest.Get(originalPath);
+                using UnityWebRequest www = UnityWebRequest.Get(originalPath);
                 www.SendWebRequest();
                 while (!www.isDone)
                 {
@@ -144,7 +145,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
 
         Debug.Log("进入检查版本");
 
-        UnityWebRequest www = UnityWebRequest.Get(downLoadUrl + "Version.txt");
+        using UnityWebRequest www = UnityWebRequest.Get(downLoadUrl + "Version.txt");
         www.SendWebRequest();
         while (!www.isDone)
         {
@@ -155,12 +156,11 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
         if (www.isHttpError || www.isNetworkError)
         {
             Debug.LogError("当前的下载发生错误" + www.error);
-            yield break;
         }
-        else if (www.isDone)
+        if (www.isDone)
         {
             SilderValue = 0.3f;
-            byte[] image = www.downloadHandler.data;
+            byte[] image = www.isHttpError || www.isNetworkError ? new byte[0] : www.downloadHandler.data;
             if (image.Length > 0)
             {
                 string[] splits = Encoding.UTF8.GetString(image).Split('\n');
@@ -181,7 +181,8 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
                 {
                     Debug.Log("下载所有文件..");
                     yield return DownLoadAllExcelFile();
-                    Version = serverVersion;
+                    if (!downLoadFailed)
+                        Version = serverVersion;
                 }
             }
             else
@@ -220,7 +221,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
                 Debug.LogError("文件名无效:" + fileName);
                 continue;
             }
-            UnityWebRequest www = UnityWebRequest.Get(downLoadUrl + fileName);
+            using UnityWebRequest www = UnityWebRequest.Get(downLoadUrl + fileName);
             www.SendWebRequest();
             while (!www.isDone)
             {
@@ -230,6 +231,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             if (www.isHttpError || www.isNetworkError)
             {
                 Debug.LogError("当前的下载发生错误" + www.error);
+                downLoadFailed = true;
                 yield break;
             }
             else if (www.isDone)

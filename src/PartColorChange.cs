@@ -29,7 +29,7 @@ public class PartColorChange : MonoBehaviour
 
             foreach (var setting in slotSettings)
             {
-                var slot = skeleton.FindSlot(setting.slot);
+                var slot = skeleton?.FindSlot(setting.slot);
                 if (slot != null)
                     slot.SetColor(setting.color);
             }

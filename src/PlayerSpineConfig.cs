@@ -380,16 +380,16 @@ public class PlayerSpineConfig : MonoBehaviour
         // shenti_3.
         BodySize maxIndex = BodySize.MinSize;
         jointPart.Clear();
-        // isRepaarOffset records that UP_BODY is among the keys. Once the body offset has run,
+        // isRepaarOffset records that UP_BODY has been reached. Once the body offset has run,
         // isReCheckShenti blocks the offset step for every later key.
         bool isRepaarOffset = false;
         bool isReCheckShenti = false;
 
         for (int j = 0; j < keys.Count; j++)
         {
-            // Checks the whole list, so the flag is set on the first pass even if UP_BODY comes
-            // later, and the first key's offset step then runs as UP_BODY.
-            if (keys.Contains("UP_BODY"))
+            // The flag is set when UP_BODY itself comes up, so keys before it shift as their own
+            // limb and the body offset sees the sizes of every bone enlarged up to then.
+            if (keys[j] == "UP_BODY")
             {
                 isRepaarOffset = true;
             }

@@ -168,7 +168,7 @@ public class RolePanel : UIBase<RolePanel>
     public void DropItem(int id, bool inAnimation = true)
     {
         InstrumentData data = InstrumentManager.Instance.GetInstrumentData(id);
-        Sprite sprite = Resources.Load<Sprite>(dropPath + data.spriteName);
+        Sprite sprite = Resources.Load<Sprite>(dropPath + data.spriteName.Replace(".png", ""));
         GameObject go = Instantiate(this._Get<Image>(mImgDropItem).gameObject, this._Get<GameObject>(mGOContent).transform);
         go.SetActive(true);
         go.GetComponent<Image>().sprite = sprite;

@@ -46,6 +46,10 @@ public class ShopSkinsInfo : ShopEntity
         get { return PlayerPrefs.GetInt(name + ID + "IsGetReward", 0) == 0 ? false : true; }
         set
         {
+            // Sends the one-time FirstBuySkin event only while the stored flag still reads
+            // unclaimed, before the money is taken.
+            if (IsFinish && value && !IsGetReward)
+                SDKLogManager.SendOnceEvent("FirstBuySkin");
             // As in ShopInfo, money is taken only when an unclaimed money item is first claimed.
             if (!IsGetReward)
             {
@@ -57,10 +61,6 @@ public class ShopSkinsInfo : ShopEntity
                     }
                 }
             }
-            // Sends the one-time FirstBuySkin event only while the stored flag still reads
-            // unclaimed.
-            if (IsFinish && value && !IsGetReward)
-                SDKLogManager.SendOnceEvent("FirstBuySkin");
             PlayerPrefs.SetInt(name + ID + "IsGetReward", value ? 1 : 0);
         }
     }

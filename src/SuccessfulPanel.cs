@@ -47,6 +47,7 @@ public class SuccessfulPanel : UIBase<SuccessfulPanel>
     public void ShowUI(string tip)
     {
         ShowUI();
+        closeAction = null;
         _Get<Text>(mTextTip).text = tip;
     }
 

@@ -117,9 +117,8 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
 
     private void OnActionUpdate()
     {
-        // Changing actDic from inside a callback alters it during enumeration and throws
-        // InvalidOperationException.
-        foreach (KeyValuePair<string, Action> value in actDic)
+        // Runs over a copy, so a callback may add or remove keys.
+        foreach (KeyValuePair<string, Action> value in new Dictionary<string, Action>(actDic))
         {
             if (value.Value != null)
             {
@@ -132,7 +131,7 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
     public string timeUrl = "http://api.m.taobao.com/rest/api3.do?api=mtop.common.getTimestamp";
     IEnumerator GetTime(Action<string> resEndEvent)
     {
-        UnityWebRequest request = UnityWebRequest.Get(timeUrl);
+        using UnityWebRequest request = UnityWebRequest.Get(timeUrl);
         yield return request.SendWebRequest();
 
         // On failure the callback never runs, so getTime waits for the ticking loop instead.

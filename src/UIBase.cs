@@ -44,7 +44,7 @@ public class UIBase<T> : MonoSingleton<T> where T : UIBase<T>
             else if (key.StartsWith("mToggle") || (key.StartsWith(".") && item.GetComponent<Toggle>()))
             {
                 Toggle toggle = item.GetComponent<Toggle>();
-                MethodInfo method = FindMethod(key, ':', new[] { typeof(bool) });
+                MethodInfo method = FindMethod(key, key.Contains(":") ? ':' : '.', new[] { typeof(bool) });
                 if (method != null && toggle != null)
                 {
                     toggle.onValueChanged.AddListener((bool isOn) => { method.Invoke(this, new object[] { isOn }); });

@@ -155,7 +155,7 @@ public class UIBaseChild : MonoBehaviour {
     /// <param name="toggle"></param>
     private void BindToggle(Toggle toggle)
     {
-        string[] split = toggle.name.Split(':');
+        string[] split = toggle.name.Split(toggle.name.Contains(":") ? ':' : '.');
         if (split.Length == 1)
         {
             return;
@@ -181,9 +181,9 @@ public class UIBaseChild : MonoBehaviour {
     /// </summary>
     public virtual void ShowUI(bool showEffect=true)
     {
-        if (uiItemDic.ContainsKey("mGOContent"))
+        if (uiItemDic.ContainsKey("_mGOContent"))
         {
-            GameObject go = uiItemDic["mGOContent"] as GameObject;
+            GameObject go = uiItemDic["_mGOContent"] as GameObject;
             if (showEffect)
             {
                 SetVisiable(go);
@@ -194,9 +194,9 @@ public class UIBaseChild : MonoBehaviour {
             }
             
         }
-        if (uiItemDic.ContainsKey("mGOMask"))
+        if (uiItemDic.ContainsKey("_mGOMask"))
         {
-            GameObject go = uiItemDic["mGOMask"] as GameObject;
+            GameObject go = uiItemDic["_mGOMask"] as GameObject;
             go.SetActive(true);
         }
         isThisUIShow = true;
@@ -208,15 +208,15 @@ public class UIBaseChild : MonoBehaviour {
     public virtual void HideUI()
     {
         bool isHasContent = false;
-        if (uiItemDic.ContainsKey("mGOContent"))
+        if (uiItemDic.ContainsKey("_mGOContent"))
         {
-            GameObject go = uiItemDic["mGOContent"] as GameObject;
+            GameObject go = uiItemDic["_mGOContent"] as GameObject;
             go.SetActive(false);
             isHasContent = true;
         }
-        if (uiItemDic.ContainsKey("mGOMask"))
+        if (uiItemDic.ContainsKey("_mGOMask"))
         {
-            GameObject go = uiItemDic["mGOMask"] as GameObject;
+            GameObject go = uiItemDic["_mGOMask"] as GameObject;
             go.SetActive(false);
         }
         if (isHasContent == false)

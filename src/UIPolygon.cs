@@ -28,6 +28,7 @@ public class UIPolygon : Image
 
     public override bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
-        return polygon.OverlapPoint(eventCamera.ScreenToWorldPoint(screenPoint));
+        // On a screen-space overlay canvas there is no event camera and screen points are world points.
+        return polygon.OverlapPoint(eventCamera != null ? (Vector2)eventCamera.ScreenToWorldPoint(screenPoint) : screenPoint);
     }
 }

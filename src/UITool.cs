@@ -7,9 +7,10 @@ public class UITool : MonoBehaviour
 
     public static void SetVisiable(GameObject target,bool isActive)
     {
-        target.gameObject.SetActive(isActive);
+        if (isActive)
+            target.gameObject.SetActive(true);
         float a = isActive ? 1.0f : .3f;
         target.transform.localScale = isActive ? Vector3.one*.3f: Vector3.one*1;
-        target.transform.DOScale(a, .35f);
+        target.transform.DOScale(a, .35f).OnComplete(() => target.gameObject.SetActive(isActive));
     }
 }

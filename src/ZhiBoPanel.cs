@@ -249,7 +249,7 @@ public class ZhiBoPanel : UIBase<ZhiBoPanel>
         CurrentFansNumber += totalFansAdd;
         CurrentZhiBoTimes += 1;
         IsGetTodayReward = true;
-        GlobalData.I_AddMuscleTotalUpValue += Mathf.Round(totalFansAdd * (1.0f / fansCut));
+        GlobalData.I_AddMuscleTotalUpValue += Mathf.Round(CurrentFansNumber * (1.0f / fansCut)) - nowFanUpValue;
         UpdateUI();
         PutRolePlayerBack();
         CollectEffectPanel.Instance.ShowCollectEffect(this._Get<Button>(mBtnShowUp).transform,
@@ -266,7 +266,7 @@ public class ZhiBoPanel : UIBase<ZhiBoPanel>
             return;
         }
 
-        SuccessfulPanel.Instance.ShowUI("粉丝增加" + Mathf.Round(totalFansAdd * (1.0f / times)),
+        SuccessfulPanel.Instance.ShowUI("粉丝增加" + leiJiFansAdd[i].addFans,
             "粉丝:" + npcNameEntitiesList[UnityEngine.Random.Range(0, npcNameEntitiesList.Count)].name + "赠送了" +
             leiJiFansAdd[i].rewardCount + "个" + leiJiFansAdd[i].itemName, leiJiFansAdd[i].sprite, () =>
             {

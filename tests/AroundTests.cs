@@ -27,8 +27,18 @@ public class AroundTests
         Assert.DoesNotContain(game.Log, l => l.Contains("离线了")); // no saved stamp: no offline event
         Assert.True(Math.Abs((TimeTool.GetNowTime() - DateTime.Now).TotalSeconds) < 5);
         int before = Seconds(GameRun.TextOf("LevelUpTimes"));
+        int once = 0, added = 0;
+        TimerCenter.Instance.AddActionToSecondUpdate("Once", () =>
+        {
+            if (once++ == 0) return;
+            TimerCenter.Instance.DelActionForSecondUpdate("Once");
+            TimerCenter.Instance.AddActionToSecondUpdate("Added", () => added++);
+        });
         game.Run(2);
-        Assert.Equal(before - 2, Seconds(GameRun.TextOf("LevelUpTimes")));
+        Assert.Equal(before - 2, Seconds(GameRun.TextOf("LevelUpTimes"))); // an action that swaps itself for another stops no other
+        Assert.Equal(2, once);
+        Assert.Equal(2, added);
+        Assert.Empty(game.Exceptions);
 
         using var again = Again(game, () =>
         {
@@ -96,11 +106,14 @@ public class AroundTests
         game.Tap(".OnClickSeeAD");
         Assert.Equal("观看广告2/5", GameRun.TextOf("mTextSeeAD"));
 
-        // The service does not verify the reward: the reward still runs (as the code has it) and a tip says so.
+        // The service does not verify the reward: no reward, a tip says so, and the next ad's reward runs once.
         Environment.SetEnvironmentVariable("PANGLE_REWARD_VERIFY", "0");
         try { game.Tap(".OnClickSeeAD"); }
         finally { Environment.SetEnvironmentVariable("PANGLE_REWARD_VERIFY", null); }
         Assert.Contains("未达到广告奖励目的", GameRun.Tips());
+        Assert.Equal("观看广告2/5", GameRun.TextOf("mTextSeeAD"));
+        Assert.Null(VideoAdController.Instance.onRewardVideoComplete);
+        game.Tap(".OnClickSeeAD");
         Assert.Equal("观看广告3/5", GameRun.TextOf("mTextSeeAD"));
     }
 
@@ -208,6 +221,9 @@ public class AroundTests
         game.Tap("mBtnConfirm.OnClickConfirm");
         Assert.Equal(30, Host.AllObjects.Count(g => g.activeInHierarchy && g.name.StartsWith("Icon0")));
         game.Run(1.5f);
+        Assert.Equal(0, Host.AllObjects.Count(g => g.activeInHierarchy && g.name.StartsWith("Icon0")));
+        SuccessfulPanel.Instance.ShowUI("+1"); // shown again with a tip alone: confirming does not fly the coins again
+        game.Tap("mBtnConfirm.OnClickConfirm");
         Assert.Equal(0, Host.AllObjects.Count(g => g.activeInHierarchy && g.name.StartsWith("Icon0")));
 
         // The ad icon switches its pictures every three seconds.

@@ -104,7 +104,7 @@ public class BodyTests
         Vector3 clothesAt = chestClothes.localPosition;
         LevelUp(game, 2);
         Assert.Equal(0, Joint("youdabi").CurrentSizeIndex);
-        Assert.Equal(new Vector2(-20, 20 / 3f), PlayerSpineConfig.Instance.moveJointInfoDic["UP_RIGHT_HAND"].PosOffset);
+        Assert.Equal(new Vector2(-30, 10), PlayerSpineConfig.Instance.moveJointInfoDic["UP_RIGHT_HAND"].PosOffset); // its own shift, then the body's
         LevelUp(game, 1);
         var arm = Joint("youdabi");
         Assert.Equal(1, arm.CurrentSizeIndex);
@@ -115,10 +115,11 @@ public class BodyTests
         Assert.Equal(new Vector2(-1, 1), Joint("youjian").PosOffset);
         Assert.Equal(1.12f, chestClothes.localScale.x, 4);
         Assert.Equal(clothesAt.y + 2, chestClothes.localPosition.y, 4);
-        // The body group moves every limb: twice by the small step, then by the middle one once the parts are bigger.
+        // The body group moves every limb: twice by the small step, then by the middle one once the parts are bigger;
+        // the chosen hands, listed before the body, also move by their own steps.
         var hand = PlayerSpineConfig.Instance.moveJointInfoDic["UP_RIGHT_HAND"].PosOffset;
-        Assert.Equal(-100 / 3f, hand.x, 3);
-        Assert.Equal(35 / 3f, hand.y, 3);
+        Assert.Equal(-50, hand.x, 3);
+        Assert.Equal(50 / 3f, hand.y, 3);
         Assert.Equal(50 / 3f, PlayerSpineConfig.Instance.moveJointInfoDic["UP_LEFT_LEG"].PosOffset.x, 3);
         LevelUp(game, 1); // the next steps grow towards the middle target
 
@@ -168,7 +169,7 @@ public class BodyTests
         game.Tap(".OnClickConfirm");
         Assert.Equal(800, GlobalData.I_MoneyCount);
         Assert.Contains("身体已重置,返还了314.21肌肉值", GameRun.Tips());
-        Assert.Equal(muscle, Muscle);
+        Assert.Equal(muscle + 314.21, Muscle, 2);
         Assert.Equal(4, GlobalData.I_MuscleLevel);
         foreach (var joint in PlayerSpineConfig.Instance.jointInfoDic.Values)
         {

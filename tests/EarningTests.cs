@@ -242,15 +242,18 @@ public class EarningTests
         Assert.Equal(42, GlobalData.I_JiLeiMoneyCount);
         game.Tap(".OnClickPig");
         Assert.Equal("请您领取健身基金", GameRun.TextOf("MuscleNextDayPanel/mGOContent/mTextState"));
+        again.Until(() => again.Log.Any(l => l.Contains("视频广告加载完毕了")), 5);
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetVideo");
-        Assert.Equal(42, GlobalData.I_MoneyCount);
-        Assert.Equal("+42", GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
+        Assert.Equal(1, Ads(again));
+        Assert.Equal(84, GlobalData.I_MoneyCount);
+        Assert.Equal("+84", GameRun.TextOf("SuccessfulPanel/mGOContent/mTextTip"));
         Assert.Equal(0, GlobalData.I_JiLeiMoneyCount);
+        Assert.Equal("明日登录可领取健身基金，无需看广告", GameRun.TextOf("MuscleNextDayPanel/mGOContent/mTextState"));
         GlobalData.I_JiLeiMoneyCount += 20;
         game.Run(2);
         game.Tap("MuscleNextDayPanel/mGOContent/.OnClickGetNow");
         Assert.Contains("明日登录可领取健身基金", GameRun.Tips());
-        Assert.Equal(42, GlobalData.I_MoneyCount);
+        Assert.Equal(84, GlobalData.I_MoneyCount);
     }
 
     // ---- 20 auto-click
@@ -320,6 +323,11 @@ public class EarningTests
         game.Run(61);
         Assert.Matches("^0[23]:[0-9]{2}后增加2次升级次数$", GameRun.TextOf("LevelUpTimes"));
         Assert.Equal(1, PlayerPrefs.GetInt("NowRewardIndex"));
+        game.Tap("DebugPanel/TestNextDay"); // a new day while the countdown runs starts the first tier with its full wait
+        game.Run(1.5f);
+        Assert.Matches("^(01:00|00:59)后增加1次升级次数$", GameRun.TextOf("LevelUpTimes"));
+        Assert.Equal(0, PlayerPrefs.GetInt("NowRewardIndex"));
+        game.Run(61);
         using var again = NextDay(game);
         game.Run(1.5f);
         Assert.Matches("^(01:00|00:59)后增加1次升级次数$", GameRun.TextOf("LevelUpTimes"));

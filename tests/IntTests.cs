@@ -12,6 +12,8 @@ public class IntTests
         Assert.Equal("13", (string)(new Int(156) / new Int(12)));
         Assert.Equal("-3", (string)(new Int(-7) / new Int(2)));
         Assert.Equal("1", (string)(new Int(7) % new Int(3)));
+        Assert.Equal("-5", (string)(new Int(-5) - new Int(0)));
+        Assert.Equal("-3", (string)(new Int(-3) % new Int(5)));
         Assert.Equal("5", (string)new Int("+005"));
         Assert.Equal("15", (string)(new Int("12") + (object)3));
         Assert.Equal("15", (string)((object)3 + new Int("12")));

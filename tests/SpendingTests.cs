@@ -76,6 +76,8 @@ public class SpendingTests
             game.Tap("跳绳/_mBtnLevelUp.OnClickLevelUp");
             int add = rope.VideoLevelUpIndex, level = rope.Level;
             if (add == 0) continue;
+            In<Button>("跳绳", "_mBtnLevelUp.OnClickLevelUp").onClick.Invoke(); // a paid level-up with no muscle: the bonus pays nothing here
+            Assert.Equal(level, rope.Level);
             Assert.Equal(add == 1 ? "等级\n免费+1" : "等级\n+5", In<Text>("跳绳", "_mTextLevelValueInfo").text);
             Assert.Equal(add == 5, In<Transform>("跳绳", "_mGOVideo").gameObject.activeSelf);
             game.Tap("跳绳/_mBtnLevelUpValue.OnClickLevelValue");

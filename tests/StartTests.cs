@@ -27,17 +27,24 @@ public class StartTests
         Assert.Equal("ID\tName\n1\tServer", File.ReadAllText(Path.Combine(game.Folder, "NpcName.data")));
         Assert.Contains(game.Log, l => l.Contains("文件名无效:../evil.data"));
         Assert.Equal(11, PlayerPrefs.GetInt("Version"));
+
+        // A listed table that fails to download keeps the old version, so the next start asks again.
+        File.WriteAllText(Path.Combine(served, "Version.txt"), "12\nMissing.data");
+        using var again = game.Restart();
+        Assert.Contains(again.Log, l => l.Contains("当前的下载发生错误"));
+        Assert.Equal(11, PlayerPrefs.GetInt("Version"));
     }
 
     [Fact]
-    public void ServerDownLogsTheErrorAndStaysOnTheLoadingScreen()
+    public void ServerDownLogsTheErrorAndLoadsTheGameOnTheLocalTables()
     {
         using var game = new GameRun("GameScene");
         game.StopServer();
         SceneManager.LoadScene("OpenScene");
         game.Until(() => game.Log.Any(e => e.Contains("当前的下载发生错误")), 10);
         game.Run(2);
-        Assert.Equal("OpenScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+        Assert.Contains(game.Log, l => l.Contains("未收到服务器数据，采用本地数据"));
     }
 
     [Fact]

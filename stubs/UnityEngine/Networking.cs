@@ -20,7 +20,7 @@ namespace UnityEngine.Networking
         public override float progress => webRequest.downloadProgress;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient http = new();
         volatile bool done;
@@ -33,6 +33,9 @@ namespace UnityEngine.Networking
         public float downloadProgress => done ? 1 : 0;
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
+
+        // Releases the downloaded bytes, as Unity releases the request's native buffers.
+        public void Dispose() => downloadHandler.bytes = null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
