@@ -153,14 +153,15 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             yield return 0;
         }
 
+        byte[] image = www.downloadHandler.data;
         if (www.isHttpError || www.isNetworkError)
         {
             Debug.LogError("当前的下载发生错误" + www.error);
+            image = new byte[0];
         }
         if (www.isDone)
         {
             SilderValue = 0.3f;
-            byte[] image = www.isHttpError || www.isNetworkError ? new byte[0] : www.downloadHandler.data;
             if (image.Length > 0)
             {
                 string[] splits = Encoding.UTF8.GetString(image).Split('\n');
