@@ -1,4 +1,4 @@
-// Earning: part-time jobs, live stream, offline reward, piggy bank, auto-click and level-up chances (jobs 16-21),
+// Earning: part-time jobs, live stream, offline reward, piggy bank, auto-click and level-up chances,
 // played through the scenes as ./start does.
 using System;
 using System.Collections.Generic;

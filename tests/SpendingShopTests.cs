@@ -1,4 +1,4 @@
-// Spending: clothes, shop and gym assistants (jobs 13-15); the helpers are SpendingTests'.
+// Spending: clothes, shop and gym assistants; the helpers are SpendingTests'.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Spending: instruments, work skills, places (jobs 10-12); clothes, shop and gym assistants are in SpendingShopTests.cs.
+// Spending: instruments, work skills, places; clothes, shop and gym assistants are in SpendingShopTests.cs.
 using System.IO;
 using System.Linq;
 using UnityEngine;

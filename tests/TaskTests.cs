@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 22-25: start tasks, daily tasks, fan mail and the tutorial, driven through the scenes.
+// Start tasks, daily tasks, fan mail and the tutorial, driven through the scenes.
 public class TaskTests
 {
     // A child of a list row (rows are named after their task, letters after their ID).
