@@ -4,7 +4,7 @@
  * callback counts it down and redraws the countdown text, the bar and the button. Each grant adds
  * 300 seconds, whether it comes from a reward ad or is given directly when IS_SHOW_TUTORIAL is 0,
  * in the editor, or in test mode. While time remains, AutoClick clicks the body through RolePanel
- * every jianGe seconds with GlobalData.autoTimeAddValue set to 2.
+ * every jianGe seconds with GlobalData.autoTimeAddValue set to autoTimeValue.
  */
 using System;
 using System.Collections;
@@ -160,9 +160,9 @@ public class AutoClickPanel : UIBase<AutoClickPanel>
     {
         yield return new WaitUntil(()=>_residueTime>0);
         isInAutoClick = true;
-        // Entry and exit of the loop are paired: autoTimeAddValue is 2 and isInAutoClick is true
-        // while clicking, and both are reset once the time runs out.
-        GlobalData.autoTimeAddValue = 2;
+        // Entry and exit of the loop are paired: autoTimeAddValue is autoTimeValue and isInAutoClick
+        // is true while clicking, and both are reset once the time runs out.
+        GlobalData.autoTimeAddValue = autoTimeValue;
         GlobalData.I_AddMuscleTotalUpValue = GlobalData.I_AddMuscleTotalUpValue;
         while (_residueTime > 0)
         {

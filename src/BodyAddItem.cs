@@ -61,7 +61,7 @@ public class BodyAddItem : UIBaseChild
 
             // The check happens before the increment, so counts of 0, 1 and 2 let a part in, and
             // the counter tops out at 3.
-            if (MonoSingleton<MusclePlane>.Instance.i_CurrentSelectBodyPart < 3)
+            if (MonoSingleton<MusclePlane>.Instance.i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
             {
                 toggle.isOn = true;
                 this._Get<GameObject>(_mGOShowPart).SetActive(true);
@@ -79,7 +79,7 @@ public class BodyAddItem : UIBaseChild
                 // to 3.
                 toggle.isOn = false;
                 MonoSingleton<MusclePlane>.Instance.i_CurrentSelectBodyPart++;
-                MonoSingleton<TipPanel>.Instance.ShowUITip("最多同时只能锻炼" + 3 + "个部位", TipType.MessageTip);
+                MonoSingleton<TipPanel>.Instance.ShowUITip("最多同时只能锻炼" + GlobalData.i_MaxCanSelectBodyPart + "个部位", TipType.MessageTip);
                 return;
             }
             PlayerPrefs.SetInt(gameObject.name + "isOn", 1);

@@ -176,7 +176,7 @@ public class MusclePlane : UIBase<MusclePlane>
     {
         if (GlobalData.N_MuscleCount >= MonoSingleton<MuscleManager>.Instance.needMuscleUpValue | isFree)
         {
-            if (i_CurrentSelectBodyPart < 3)
+            if (i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
             {
                 MonoSingleton<TipPanel>.Instance.ShowUITip("至少选择三个部位", TipType.MessageTip);
                 return;
@@ -248,7 +248,7 @@ public class MusclePlane : UIBase<MusclePlane>
     bool orginState;
     public void OnClickLevelValue()
     {
-        if (i_CurrentSelectBodyPart < 3)
+        if (i_CurrentSelectBodyPart < GlobalData.i_MaxCanSelectBodyPart)
         {
             MonoSingleton<TipPanel>.Instance.ShowUITip("至少选择三个部位", TipType.MessageTip);
             return;
