@@ -52,11 +52,11 @@ public class Int : IComparable
         {
             if (Body[0] == '+' || Body[0] == '-')
             {
-                return (int)(Body[index + 1] - '0');
+                return (Body[index + 1] - '0');
             }
             else
             {
-                return (int)(Body[index] - '0');
+                return (Body[index] - '0');
             }
         }
     }
@@ -288,7 +288,7 @@ public class Int : IComparable
     /// </summary>
     public static Int operator +(Int left, Int right)
     {
-        Int num = new Int();
+        Int sum = new Int();
 
         if (left.IsPositive && right.IsPositive)
         {
@@ -299,7 +299,7 @@ public class Int : IComparable
                 maxLen = left.Length;
             }
 
-            int rule = 0;
+            int carry = 0;
 
             // Worked case 95 + 7: position 0 gives 5+7=12, so digit 2 and carry 1; position 1
             // gives 9+1=10, so digit 0 and carry 1.
@@ -311,47 +311,47 @@ public class Int : IComparable
                 {
                     // Past the end of the shorter operand, only the longer one's digit plus the
                     // carry is used.
-                    result = (i >= left.Length) ? ((i >= right.Length) ? 0 : right[right.Length - 1 - i] + rule) : left[left.Length - 1 - i] + rule;
+                    result = (i >= left.Length) ? ((i >= right.Length) ? 0 : right[right.Length - 1 - i] + carry) : left[left.Length - 1 - i] + carry;
                 }
                 else
                 {
-                    result = left[left.Length - 1 - i] + right[right.Length - 1 - i] + rule;
+                    result = left[left.Length - 1 - i] + right[right.Length - 1 - i] + carry;
                 }
 
-                rule = result / 10;
+                carry = result / 10;
 
                 if (i == 0)
                 {
-                    num.Body = (result % 10).ToString();
+                    sum.Body = (result % 10).ToString();
                 }
                 else
                 {
-                    num.Body = num.Body.Insert(0, (result % 10).ToString());
+                    sum.Body = sum.Body.Insert(0, (result % 10).ToString());
                 }
             }
 
             // The final carry is always prepended, even when it is 0; the Trim below removes that
             // zero, so 95 + 7 ends as "102" and 12 + 3 as "15".
-            num.Body = num.Body.Insert(0, rule.ToString());
+            sum.Body = sum.Body.Insert(0, carry.ToString());
         }
         else if (left.IsPositive && !right.IsPositive)
         {
             // Mixed signs become a subtraction of magnitudes, e.g. 5 + (-8) is 5 - 8.
-            num = left - right.Absolute();
+            sum = left - right.Absolute();
         }
         else if (!left.IsPositive && right.IsPositive)
         {
-            num = right - left.Absolute();
+            sum = right - left.Absolute();
         }
         else if (!left.IsPositive && !right.IsPositive)
         {
             // Both negative: -3 + (-4) is computed as -3 - 4, which subtraction turns into -(3 +
             // 4) = -7.
-            num = left - right.Absolute();
+            sum = left - right.Absolute();
         }
 
-        num.Trim();
-        return (num);
+        sum.Trim();
+        return (sum);
     }
 
     /// <summary>
@@ -382,37 +382,37 @@ public class Int : IComparable
         {
             if (left > right)
             {
-                // Schoolbook subtraction from the least significant digit, with rule as the
-                // borrow; the loop runs over left's digits because left is the larger value here.
-                int rule = 0;
+                // Schoolbook subtraction from the least significant digit, with a borrow; the loop
+                // runs over left's digits because left is the larger value here.
+                int borrow = 0;
 
                 for (int i = 0; i < left.Length; i++)
                 {
-                    int dare = 0;
+                    int digit = 0;
 
                     if (i >= left.Length || i >= right.Length)
                     {
-                        dare = (i >= left.Length) ? ((i >= right.Length) ? 0 : right[right.Length - 1 - i] - rule) : left[left.Length - 1 - i] - rule;
+                        digit = (i >= left.Length) ? ((i >= right.Length) ? 0 : right[right.Length - 1 - i] - borrow) : left[left.Length - 1 - i] - borrow;
                     }
                     else
                     {
-                        dare = left[left.Length - 1 - i] - right[right.Length - 1 - i] - rule;
+                        digit = left[left.Length - 1 - i] - right[right.Length - 1 - i] - borrow;
                     }
 
-                    // dare never exceeds 9, so this gives 0 when dare is non-negative; a negative
-                    // dare borrows 1 and adds 10. Example 52 - 17: 2-7 = -5 becomes 5 with borrow
+                    // digit never exceeds 9, so this gives 0 when digit is non-negative; a negative
+                    // digit borrows 1 and adds 10. Example 52 - 17: 2-7 = -5 becomes 5 with borrow
                     // 1, then 5-1-1 = 3, giving "35".
-                    rule = dare / 10;
+                    borrow = digit / 10;
 
-                    if (dare < 0)
+                    if (digit < 0)
                     {
-                        rule = 1;
-                        dare = 10 + dare;
+                        borrow = 1;
+                        digit = 10 + digit;
                     }
 
                     // Digits are prepended, so 100 - 99 builds "001", which the Trim at the end
                     // reduces to "1".
-                    result.Body = (i != 0) ? result.Body.Insert(0, dare.ToString()) : dare.ToString();
+                    result.Body = (i != 0) ? result.Body.Insert(0, digit.ToString()) : digit.ToString();
                 }
             }
             else if (left < right)
@@ -450,7 +450,7 @@ public class Int : IComparable
     /// </summary>
     public static Int operator *(Int left, Int right)
     {
-        Int num = new Int();
+        Int product = new Int();
 
         if (left == Zero || right == Zero)
         {
@@ -462,43 +462,43 @@ public class Int : IComparable
             // the sum is 408.
             for (int i = right.Length - 1; i >= 0; i-- )
             {
-                int rule = 0;
-                string mod = "";
+                int carry = 0;
+                string partial = "";
 
                 for (int j = left.Length - 1; j >= 0; j-- )
                 {
-                    int result = right.Absolute()[i] * left.Absolute()[j] + rule;
-                    mod = mod.Insert(0, (result % 10).ToString());
-                    rule = result / 10;
+                    int result = right.Absolute()[i] * left.Absolute()[j] + carry;
+                    partial = partial.Insert(0, (result % 10).ToString());
+                    carry = result / 10;
                 }
 
-                if (rule != 0)
+                if (carry != 0)
                 {
-                    mod = mod.Insert(0, rule.ToString());
+                    partial = partial.Insert(0, carry.ToString());
                 }
 
                 //加0的部分
                 for (int j = 0; j < right.Length - 1 - i; j++)
                 {
-                    mod = mod + "0";
+                    partial = partial + "0";
                 }
 
 
-                num += new Int(mod);
+                product += new Int(partial);
             }
         }
         else if (!left.IsPositive && right.IsPositive || left.IsPositive && !right.IsPositive)
         {
-            num = left.Absolute() * right.Absolute();
-            num.Body = num.Body.Insert(0, "-");
+            product = left.Absolute() * right.Absolute();
+            product.Body = product.Body.Insert(0, "-");
         }
         else if (!left.IsPositive && !right.IsPositive)
         {
-            num = left.Absolute() * right.Absolute();
+            product = left.Absolute() * right.Absolute();
         }
 
-        num.Trim();
-        return (num);
+        product.Trim();
+        return (product);
     }
 
     /// <summary>
@@ -721,29 +721,29 @@ public class Int : IComparable
             temp = numStr.Substring(1);
         }
 
-        int flagZero = 0;
+        int zeroCount = 0;
 
-        for (; flagZero < temp.Length && temp[flagZero] == '0'; flagZero++);
+        for (; zeroCount < temp.Length && temp[zeroCount] == '0'; zeroCount++);
 
-        if (flagZero == temp.Length)
+        if (zeroCount == temp.Length)
         {
             return ("0");
         }
 
 
-        bool flag = true;
+        bool positive = true;
 
         if (numStr[0] == '-')
         {
-            flag = false;
+            positive = false;
         }
 
-        int flagio = 0;
+        int firstDigit = 0;
 
-        for (; flagio < temp.Length && temp[flagio] == '0'; flagio++) ;
-        string result = temp.Substring(flagio);
+        for (; firstDigit < temp.Length && temp[firstDigit] == '0'; firstDigit++) ;
+        string result = temp.Substring(firstDigit);
 
-        if (!flag)
+        if (!positive)
         {
             result = result.Insert(0, "-");
         }
