@@ -43,7 +43,7 @@ public class CollectEffectPanel : MonoBehaviour
     /// <param name="nativeSize"></param>
     public void ShowCollectEffect(Transform startPos, Transform endPos, IconType iconType = IconType.Money, bool nativeSize = true)
     {
-        int num = 30;
+        int iconCount = 30;
         Sprite icon = null;
         switch (iconType)
         {
@@ -57,7 +57,7 @@ public class CollectEffectPanel : MonoBehaviour
                 icon = diamondSprite;
                 break;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < iconCount; i++)
         {
             Transform atrans = pool.Spawn(item, this.transform.position, this.transform.rotation);
             if(iconType == IconType.Fans)

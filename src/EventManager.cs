@@ -95,9 +95,9 @@ public class EventManager
     public static FEvent<string> OnCurrentCMShowValueChange = new FEvent<string>();
 
     /// <summary>
-    /// 是否显示TagetSize红点状态改变
+    /// 是否显示TargetSize红点状态改变
     /// </summary>
-    public static FEvent<bool> OnTagetSizeRedPoint = new FEvent<bool>();
+    public static FEvent<bool> OnTargetSizeRedPoint = new FEvent<bool>();
 
     /// <summary>
     /// 是否到达最后一天

@@ -190,9 +190,9 @@ public class InstrumentManager : MonoBehaviour
 
     public InstrumentData GetInstrumentData(int id)
     {
-        InstrumentData dd;
-        instrumentDataDic.TryGetValue(id, out dd);
-        return dd;
+        InstrumentData data;
+        instrumentDataDic.TryGetValue(id, out data);
+        return data;
     }
 
 

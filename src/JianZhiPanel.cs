@@ -106,10 +106,10 @@ public class JianZhiPanel : UIBase<JianZhiPanel>
             GameObject item = Instantiate(_Get(mGOItem), _Get(mGOViewContent).transform);
             item.SetActive(true);
             item.name = jianZhiEntitiesList[i].Name;
-            JianZhiData dd = GameTool.AutoCopy<JianZhiNewEntity, JianZhiData>(jianZhiEntitiesList[i]);
-            item.GetComponent<JianZhiUIInfo>().InitInfo(dd);
+            JianZhiData jianZhiData = GameTool.AutoCopy<JianZhiNewEntity, JianZhiData>(jianZhiEntitiesList[i]);
+            item.GetComponent<JianZhiUIInfo>().InitInfo(jianZhiData);
             itemInfos.Add(item.GetComponent<JianZhiUIInfo>());
-            jianZhiDataList.Add(dd);
+            jianZhiDataList.Add(jianZhiData);
         }
     }
 

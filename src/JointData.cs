@@ -158,7 +158,7 @@ public class JointData
 
     /// <summary>
     /// Scale added per growth step. It stays at 0.1 when scaleList is null, because
-    /// UpdatepEachScaleValue then changes nothing.
+    /// UpdateEachScaleValue then changes nothing.
     /// </summary>
     private float scaleUpEachValue = 0.1f;  // 每次放大缩小的值
 
@@ -199,13 +199,13 @@ public class JointData
             dressInfo.ChangeClothesToMatchBodySize(this.CurrentBodySize);
         }
 
-        UpdatepEachScaleValue();
+        UpdateEachScaleValue();
     }
 
     /// <summary>
     /// 更新每次放大缩小的值
     /// </summary>
-    private void UpdatepEachScaleValue()
+    private void UpdateEachScaleValue()
     {
         // Spreads the remaining distance to the current target over the steps left between
         // thresholds. With scaleList[1]=1.6, |ScaleY|=1, sizeArray[0]=10 and sizeArray[1]=30,
@@ -302,7 +302,7 @@ public class JointData
                 
                 this.ChangeBodyPart();
 
-                UpdatepEachScaleValue();    // 更新 放大缩小 每次的值
+                UpdateEachScaleValue();    // 更新 放大缩小 每次的值
 
                 // Copies the new index to the virtual skeleton's joint of the same name and swaps
                 // its image too.
@@ -437,7 +437,7 @@ public class JointData
         {
             PlayerSpineConfig.Instance.ChangeToSkin("mini");
         }
-        UpdatepEachScaleValue();
+        UpdateEachScaleValue();
 
         if (dressInfo != null)
         {

@@ -30,13 +30,13 @@ public class Language : MonoBehaviour
     /// </summary>
     public static string GetLanguage(string languageID)
     {
-        string temp = "";
-        languageDic.TryGetValue(languageID, out temp);
-        if (string.IsNullOrEmpty(temp))
+        string value = "";
+        languageDic.TryGetValue(languageID, out value);
+        if (string.IsNullOrEmpty(value))
         {
             Debug.LogError("找不到语言ID:" + languageID);
             return languageID;
         }
-        return temp;
+        return value;
     }
 }

@@ -40,7 +40,7 @@ public class LevelUpDayTimes : MonoBehaviour
 
     private void Awake()
     {
-        EventManager.OnPassAtLastOneDay.AddEventHandler(ResertOneDay);
+        EventManager.OnPassAtLastOneDay.AddEventHandler(ResetOneDay);
     }
 
 
@@ -93,7 +93,7 @@ public class LevelUpDayTimes : MonoBehaviour
 
 
 
-    void ResertOneDay()
+    void ResetOneDay()
     {
         _residueTime = levelUpDayStructs[0].needMintues * 60;
         nowRewardIndex = 0;

@@ -15,7 +15,7 @@ public class MainUI : UIBase<MainUI>
     {
         Instance = this;
         BindUI();
-        EventManager.OnTagetSizeRedPoint.AddEventHandler(state =>
+        EventManager.OnTargetSizeRedPoint.AddEventHandler(state =>
         {
             _Get<GameObject>(mGORedPoint_TargetSize).SetActive(state);
         });

@@ -24,9 +24,9 @@ public class MuscleManager : UIBase<MuscleManager>
     }
     void LoadSetting()
     {
-        string[] mi_value_Str = MonoSingleton<GameSetting>.Instance.GetSettingInfo(this.GetType().Name);
-        startMuscleValue = StringUtil.ToInt(mi_value_Str[0]);
-        mi_value = StringUtil.ToFloat(mi_value_Str[1]);
+        string[] setting = MonoSingleton<GameSetting>.Instance.GetSettingInfo(this.GetType().Name);
+        startMuscleValue = StringUtil.ToInt(setting[0]);
+        mi_value = StringUtil.ToFloat(setting[1]);
     }
     void Init()
     {
@@ -92,7 +92,7 @@ public class MuscleManager : UIBase<MuscleManager>
     }
     public void LevelUpBody()
     {
-        PlayerSpineConfig.Instance.SacleBoneUp(bodyUpList);
+        PlayerSpineConfig.Instance.ScaleBoneUp(bodyUpList);
        
         for (int i = 0; i < bodyUpList.Count; i++)
         {

@@ -153,17 +153,17 @@ public class MusclePlane : UIBase<MusclePlane>
                 {
                     jointData.ResetData(false);
                 }
-                foreach (MoveJointData moveR in PlayerSpineConfig.Instance.moveJointInfoDic.Values)
+                foreach (MoveJointData moveJointData in PlayerSpineConfig.Instance.moveJointInfoDic.Values)
                 {
-                    moveR.ResetData();
+                    moveJointData.ResetData();
                 }
                 foreach (JointData jointData in VirtualSpineConfig.Instance.virtualJointInfo.Values)
                 {
                     jointData.ResetData(true);
                 }
-                foreach (BodySizeCmShowData jointData in GlobalData.sizeCM_Dic.Values)
+                foreach (BodySizeCmShowData sizeData in GlobalData.sizeCM_Dic.Values)
                 {
-                    jointData.ResetData();
+                    sizeData.ResetData();
                 }
                 NumberInfo value = GameTool.GetNumberInfoByNumber(MonoSingleton<MuscleManager>.Instance.startMuscleValue * ((1 - Mathf.Pow(1.75f, GlobalData.I_MuscleLevel)) / (-1.33333334f)));
                 GlobalData.N_MuscleCount += value;

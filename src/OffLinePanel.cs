@@ -11,14 +11,14 @@ public class OffLinePanel : UIBase<OffLinePanel>
     readonly string mTextAddValue = "mTextAddValue";
     int passMinute;
     NumberInfo reward;
-    int lessMintues = 15;
-    int maxMintues = 60;
+    int lessMinutes = 15;
+    int maxMinutes = 60;
     private void Awake()
     {
         BindUI();
-        string[] mi_value_Str = MonoSingleton<GameSetting>.Instance.GetSettingInfo(this.gameObject.name);
-        lessMintues = StringUtil.ToInt(mi_value_Str[0]);
-        maxMintues = StringUtil.ToInt(mi_value_Str[1]);
+        string[] setting = MonoSingleton<GameSetting>.Instance.GetSettingInfo(this.gameObject.name);
+        lessMinutes = StringUtil.ToInt(setting[0]);
+        maxMinutes = StringUtil.ToInt(setting[1]);
         EventManager.OnGetOffLineTime.AddEventHandler(StartGetOffLineTime);
     }
 
@@ -57,12 +57,12 @@ public class OffLinePanel : UIBase<OffLinePanel>
     {
         if (!GlobalData.CanShowTuTorial)
         {
-            if (minute > lessMintues)
+            if (minute > lessMinutes)
             {
-                Debug.Log($"离线时间:{minute}||最小离线时间:{lessMintues}");
-                if (minute>maxMintues)
+                Debug.Log($"离线时间:{minute}||最小离线时间:{lessMinutes}");
+                if (minute>maxMinutes)
                 {
-                    minute = maxMintues;
+                    minute = maxMinutes;
                 }
                 StartCoroutine(LateShow(minute));
             }

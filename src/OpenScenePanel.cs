@@ -35,26 +35,26 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             PlayerPrefs.SetInt("Version", value);
         }
     }
-    float silderValue;
-    float SilderValue
+    float sliderValue;
+    float SliderValue
     {
         get
         {
-            return silderValue;
+            return sliderValue;
         }
         set
         {
-            silderValue = (float)System.Math.Round(value, 2);
-            my_Slider.value = silderValue;
-            if (silderValue < 0.7f)
+            sliderValue = (float)System.Math.Round(value, 2);
+            my_Slider.value = sliderValue;
+            if (sliderValue < 0.7f)
             {
-                _Get<Text>(mTextProcess).text = $"加载文件中..{silderValue * 100}%";
+                _Get<Text>(mTextProcess).text = $"加载文件中..{sliderValue * 100}%";
             }
-            else if (silderValue < 0.9f)
+            else if (sliderValue < 0.9f)
             {
-                _Get<Text>(mTextProcess).text = $"加载场景中...{silderValue * 100}%";
+                _Get<Text>(mTextProcess).text = $"加载场景中...{sliderValue * 100}%";
             }
-            else if (silderValue == 1.0f)
+            else if (sliderValue == 1.0f)
             {
                 _Get<Text>(mTextProcess).text = $"加载完毕即将进入游戏..100%";
             }
@@ -125,8 +125,8 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
                 {
                     using (FileStream fileStream = new FileStream(targetPath, FileMode.Create))
                     {
-                        byte[] image = www.downloadHandler.data;
-                        fileStream.Write(image, 0, image.Length);
+                        byte[] data = www.downloadHandler.data;
+                        fileStream.Write(data, 0, data.Length);
                     }
                 }
             }
@@ -149,22 +149,22 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
         www.SendWebRequest();
         while (!www.isDone)
         {
-            SilderValue = www.downloadProgress;
+            SliderValue = www.downloadProgress;
             yield return 0;
         }
 
-        byte[] image = www.downloadHandler.data;
+        byte[] data = www.downloadHandler.data;
         if (www.isHttpError || www.isNetworkError)
         {
             Debug.LogError("当前的下载发生错误" + www.error);
-            image = new byte[0];
+            data = new byte[0];
         }
         if (www.isDone)
         {
-            SilderValue = 0.3f;
-            if (image.Length > 0)
+            SliderValue = 0.3f;
+            if (data.Length > 0)
             {
-                string[] splits = Encoding.UTF8.GetString(image).Split('\n');
+                string[] splits = Encoding.UTF8.GetString(data).Split('\n');
                 int serverVersion = int.Parse(splits[0]);
                 excelFile = new List<string>();
                 for (int i = 1; i < splits.Length; i++)
@@ -191,7 +191,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
                 Debug.Log($"未收到服务器数据，采用本地数据");
             }
             SDKLogManager.SendOnceEvent("DownLoadFile");
-            SilderValue = 0.5f;
+            SliderValue = 0.5f;
             LoadFileFinish = true;
             yield return new WaitForSeconds(0.5f);
             AsyncOperation async = SceneManager.LoadSceneAsync("GameScene");
@@ -200,12 +200,12 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             {
                 if (async.progress >= 0.9f)
                 {
-                    SilderValue = 1.0f;
+                    SliderValue = 1.0f;
                     async.allowSceneActivation = true;
                 }
                 else
                 {
-                    SilderValue = 0.5f + async.progress / 2.0f;
+                    SliderValue = 0.5f + async.progress / 2.0f;
                 }
                 yield return null;
             }
@@ -226,7 +226,7 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             www.SendWebRequest();
             while (!www.isDone)
             {
-                SilderValue = www.downloadProgress;
+                SliderValue = www.downloadProgress;
                 yield return 0;
             }
             if (www.isHttpError || www.isNetworkError)
@@ -237,15 +237,15 @@ public class OpenScenePanel : UIBase<OpenScenePanel>
             }
             else if (www.isDone)
             {
-                SilderValue += 0.4f / excelFile.Count;
+                SliderValue += 0.4f / excelFile.Count;
                 if (File.Exists(Application.persistentDataPath + "/" + fileName))
                 {
                     File.Delete(Application.persistentDataPath + "/" + fileName);
                 }
                 using (FileStream fileStream = new FileStream(Application.persistentDataPath + "/" + fileName, FileMode.Create))
                 {
-                    byte[] image = www.downloadHandler.data;
-                    fileStream.Write(image, 0, image.Length);
+                    byte[] data = www.downloadHandler.data;
+                    fileStream.Write(data, 0, data.Length);
                     Debug.Log("下载文件:" + fileName + "完成");
                 }
             }

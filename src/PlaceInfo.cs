@@ -93,11 +93,11 @@ public class PlaceInfo : UIBaseChild
         }
     }
 
-    public void  InitInfo(PlaceEntity instrumentEntity)
+    public void  InitInfo(PlaceEntity placeEntity)
     {
         BindUI();
 
-        data = instrumentEntity;
+        data = placeEntity;
 
         if (data.methodBuff != 0) {
             upInsName = InstrumentManager.Instance.GetInstrumentData(data.methodBuff).name;

@@ -3,7 +3,7 @@
  * thresholds from settings. Start then builds the lookup tables: part groups, per-level attachment
  * names, scale steps and per-level offsets. It also wraps each skeleton bone in a JointData and
  * each limb parent bone in a MoveJointData, and reads twelve limb-shift vectors from
- * BodyMoveDBModel. SacleBoneUp is the main entry: it enlarges every bone in the requested groups
+ * BodyMoveDBModel. ScaleBoneUp is the main entry: it enlarges every bone in the requested groups
  * once, finds the largest resulting size, and has PartAddOffset shift the limb parent bones. The
  * other methods switch skin, looping animations and poses, flipping the Y scale of two arm bones
  * as they go.
@@ -72,7 +72,7 @@ public class PlayerSpineConfig : MonoBehaviour
     /// <summary>
     /// Per part, four offsets indexed by size level, the first always zero.
     /// </summary>
-    public Dictionary<string, List<Vector2>> jointOffseetValueDic = new Dictionary<string, List<Vector2>>();
+    public Dictionary<string, List<Vector2>> jointOffsetValueDic = new Dictionary<string, List<Vector2>>();
 
     /// <summary>
     /// Every utility bone except root and bone, keyed by bone name.
@@ -86,7 +86,7 @@ public class PlayerSpineConfig : MonoBehaviour
 
     /// <summary>
     /// Loading thresholds in Awake means sizeArray exists before any Start, including this one, so
-    /// SacleBoneUp never sees it unset.
+    /// ScaleBoneUp never sees it unset.
     /// </summary>
     private void Awake()
     {
@@ -101,7 +101,7 @@ public class PlayerSpineConfig : MonoBehaviour
 
 
     /// <summary>
-    /// Bones already enlarged during the current SacleBoneUp call; cleared at its start so shared
+    /// Bones already enlarged during the current ScaleBoneUp call; cleared at its start so shared
     /// bones scale once per call.
     /// </summary>
     private List<string> jointPart = new List<string>();
@@ -114,11 +114,11 @@ public class PlayerSpineConfig : MonoBehaviour
     {
         // Every returned string must parse as an integer, since int.Parse throws FormatException
         // otherwise and Awake stops there.
-        var stringv = MonoSingleton<GameSetting>.Instance.GetSettingInfo("PlayerSpineConfig");
-        sizeArray = new int[stringv.Length];
-        for (int i = 0; i < stringv.Length; i++)
+        var sizeSettings = MonoSingleton<GameSetting>.Instance.GetSettingInfo("PlayerSpineConfig");
+        sizeArray = new int[sizeSettings.Length];
+        for (int i = 0; i < sizeSettings.Length; i++)
         {
-            sizeArray[i] = int.Parse(stringv[i]);
+            sizeArray[i] = int.Parse(sizeSettings[i]);
         }
     }
 
@@ -281,7 +281,7 @@ public class PlayerSpineConfig : MonoBehaviour
             jointScaleValueDic.Add(entity.name, new List<float> {entity.ChangeHowMuchtoSmallScale, entity.ChangeHowMuchtoMiddleScale, entity.ChangeHowMuchtoBigScale});
             // A zero first entry gives the lowest level no offset and makes this list four long,
             // like the attachment lists.
-            jointOffseetValueDic.Add(entity.name, new List<Vector2>
+            jointOffsetValueDic.Add(entity.name, new List<Vector2>
             {
                 new Vector2(0, 0),
                 new Vector2(entity.offsetX_small, entity.offsetY_small),
@@ -309,7 +309,7 @@ public class PlayerSpineConfig : MonoBehaviour
                 // Bones without table entries still get a JointData, only with null lists.
                 JointData jointData = new JointData(boneName, b, jointAtlasGroupDic.ContainsKey(boneName) ? jointAtlasGroupDic[boneName] : null,
                     jointScaleValueDic.ContainsKey(boneName) ? jointScaleValueDic[boneName] : null,
-                    jointOffseetValueDic.ContainsKey(boneName) ? jointOffseetValueDic[boneName] : null);
+                    jointOffsetValueDic.ContainsKey(boneName) ? jointOffsetValueDic[boneName] : null);
 
                 // A second utility bone with the same name makes Add throw.
                 jointInfoDic.Add(boneName, jointData);
@@ -331,13 +331,13 @@ public class PlayerSpineConfig : MonoBehaviour
         // other track.
         mSkeletonGraphic.AnimationState.TimeScale = speed;
         mSkeletonGraphic.AnimationState.SetAnimation(0, "SmallAction", true);
-        var left_hent = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
+        var leftForearm = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
         // Takes the absolute value, which undoes the negative Y scale that ChangeToPose puts on
         // both arm bones.
-        left_hent.ScaleY = left_hent.ScaleY < 0 ? -left_hent.ScaleY : left_hent.ScaleY;
+        leftForearm.ScaleY = leftForearm.ScaleY < 0 ? -leftForearm.ScaleY : leftForearm.ScaleY;
 
-        var right_hent = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
-        right_hent.ScaleY = right_hent.ScaleY < 0 ? -right_hent.ScaleY : right_hent.ScaleY;
+        var rightForearm = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
+        rightForearm.ScaleY = rightForearm.ScaleY < 0 ? -rightForearm.ScaleY : rightForearm.ScaleY;
     }
 
     //猛烈的行为
@@ -346,11 +346,11 @@ public class PlayerSpineConfig : MonoBehaviour
         // Same as ChangeToLittleAction, but loops HardAction.
         mSkeletonGraphic.AnimationState.TimeScale = speed;
         mSkeletonGraphic.AnimationState.SetAnimation(0, "HardAction", true);
-        var left_hent = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
-        left_hent.ScaleY = left_hent.ScaleY < 0 ? -left_hent.ScaleY : left_hent.ScaleY;
+        var leftForearm = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
+        leftForearm.ScaleY = leftForearm.ScaleY < 0 ? -leftForearm.ScaleY : leftForearm.ScaleY;
 
-        var right_hent = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
-        right_hent.ScaleY = right_hent.ScaleY < 0 ? -right_hent.ScaleY : right_hent.ScaleY;
+        var rightForearm = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
+        rightForearm.ScaleY = rightForearm.ScaleY < 0 ? -rightForearm.ScaleY : rightForearm.ScaleY;
     }
 
     public void ChangeToPose()
@@ -361,28 +361,28 @@ public class PlayerSpineConfig : MonoBehaviour
         index = (index % 3) + 1;
         mSkeletonGraphic.AnimationState.SetAnimation(0, "pose" + index, true);
 
-        var left_hent = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
+        var leftForearm = mSkeletonGraphic.Skeleton.FindBone("zuoxiaobi");
         // Forces a negative Y scale on both bones during poses; the two action methods make it
         // positive again.
-        left_hent.ScaleY = left_hent.ScaleY > 0 ? -left_hent.ScaleY : left_hent.ScaleY;
+        leftForearm.ScaleY = leftForearm.ScaleY > 0 ? -leftForearm.ScaleY : leftForearm.ScaleY;
 
-        var right_hent = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
-        right_hent.ScaleY = right_hent.ScaleY > 0 ? -right_hent.ScaleY : right_hent.ScaleY;
+        var rightForearm = mSkeletonGraphic.Skeleton.FindBone("youxiaobi");
+        rightForearm.ScaleY = rightForearm.ScaleY > 0 ? -rightForearm.ScaleY : rightForearm.ScaleY;
     }
 
     /// <summary>
     /// 放大骨头,所有放大骨头中体型最大作为传递依据
     /// </summary>
     /// <param name="keys"></param>
-    public void SacleBoneUp(List<string> keys)
+    public void ScaleBoneUp(List<string> keys)
     {
         // Starts at MinSize and rises to the largest size among the enlarged bones, ignoring
         // shenti_3.
         BodySize maxIndex = BodySize.MinSize;
         jointPart.Clear();
-        // isRepaarOffset records that UP_BODY has been reached. Once the body offset has run,
+        // isUpBodyReached records that UP_BODY has been reached. Once the body offset has run,
         // isReCheckShenti blocks the offset step for every later key.
-        bool isRepaarOffset = false;
+        bool isUpBodyReached = false;
         bool isReCheckShenti = false;
 
         for (int j = 0; j < keys.Count; j++)
@@ -391,7 +391,7 @@ public class PlayerSpineConfig : MonoBehaviour
             // limb and the body offset sees the sizes of every bone enlarged up to then.
             if (keys[j] == "UP_BODY")
             {
-                isRepaarOffset = true;
+                isUpBodyReached = true;
             }
             
             #region 放大骨头集体逻辑
@@ -438,13 +438,13 @@ public class PlayerSpineConfig : MonoBehaviour
             // key's offset does not see later keys' sizes.
             if (!isReCheckShenti)
             {
-                var am = keys[j];
-                if (isRepaarOffset && !isReCheckShenti)
+                var offsetKey = keys[j];
+                if (isUpBodyReached && !isReCheckShenti)
                 {
-                    am = "UP_BODY";
+                    offsetKey = "UP_BODY";
                     isReCheckShenti = true;
                 }
-                switch (am)
+                switch (offsetKey)
                 {
                     case "UP_BODY":
                         // The body case shifts all four limb parent bones with upShenti true, so
@@ -461,7 +461,7 @@ public class PlayerSpineConfig : MonoBehaviour
                     case "UP_RIGHT_LEG":
                     case "UP_LEFT_LEG":
                         // A single limb shifts only its own parent bone, using the limb tables.
-                        PartAddOffset(am, maxIndex);
+                        PartAddOffset(offsetKey, maxIndex);
                         break;
                 }
             }

@@ -79,9 +79,9 @@ public class RecordTimeManager : MonoBehaviour
             {
                 Debug.Log("离线了:" + passSecond / 60 + "分钟");
                 Debug.Log("离线了:" + passSecond / 3600 + "小时");
-                // Holds whole minutes despite its name, e.g. 7,500 seconds away broadcasts 125.
-                int allPassHour = passSecond / 60;
-                EventManager.OnGetOffLineTime.BroadCastEvent(allPassHour);
+                // Whole minutes: 7,500 seconds away broadcasts 125.
+                int allPassMinute = passSecond / 60;
+                EventManager.OnGetOffLineTime.BroadCastEvent(allPassMinute);
             }
             else
             {

@@ -86,10 +86,9 @@ public class SDKLogManager : MonoSingleton<SDKLogManager>
     /// <param name="key"></param>
     /// <param name="fromPlace"></param>
     /// <param name="day"></param>
-    public static void SendOnceEvent(string key, string fromPlace, int day)
+    public static void SendEvent(string key, string fromPlace, int day)
     {
-        // Despite its name, this overload keeps no marker and sends on every call, with From and
-        // Day parameters.
+        // Keeps no marker and sends on every call, with From and Day parameters.
         if (Application.isEditor)
             return;
         Dictionary<string, string> dictionary = new Dictionary<string, string>();

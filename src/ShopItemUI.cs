@@ -29,7 +29,7 @@ public class ShopItemUI : UIBaseChild
     {
         get
         {
-            bool temp = true;
+            bool allWorn = true;
             // True only when every listed piece is worn. When ClothesManager.Instance is absent,
             // no piece is checked and the result stays true.
             string[] items = data.item.Split('|');
@@ -37,11 +37,11 @@ public class ShopItemUI : UIBaseChild
             {
                 if (ClothesManager.Instance && !ClothesManager.Instance.GetClothesData(int.Parse(items[i])).IsWear)
                 {
-                    temp = false;
+                    allWorn = false;
                     break;
                 }
             }
-            return temp;
+            return allWorn;
         }
     }
 
@@ -57,21 +57,21 @@ public class ShopItemUI : UIBaseChild
         this._Get<Text>(_mTextDes).text = data.des;
         this._Get<Image>(_mImgSprite).sprite = Resources.Load<Sprite>(MonoSingleton<ShopPanel>.Instance.imagePath + data.image);
 
-        string sayTitle = "";
+        string infoFormat = "";
         switch (shopItemQuestType)
         {
             case ShopItemQuestType.SeeAD:
-                sayTitle = "观看广告{0}次即可解锁";
+                infoFormat = "观看广告{0}次即可解锁";
                 break;
             case ShopItemQuestType.CostMoney:
-                sayTitle = "花费钞票{0}即可解锁";
+                infoFormat = "花费钞票{0}即可解锁";
                 break;
             case ShopItemQuestType.LoginDay:
-                sayTitle = "再登录{0}天即可解锁";
+                infoFormat = "再登录{0}天即可解锁";
                 break;
         }
         // {0} takes costValue; a cost type outside the three cases leaves the text empty.
-        this._Get<Text>(_mTextInfo).text = string.Format(sayTitle, data.costValue);
+        this._Get<Text>(_mTextInfo).text = string.Format(infoFormat, data.costValue);
 
         EventManager.OnUpdateShopItemUI.AddEventHandler(UpdateUI);
     }

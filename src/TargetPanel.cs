@@ -28,7 +28,7 @@ public class TargetPanel : UIBase<TargetPanel>
         Instance = this;
         BindUI();
         EventManager.OnMoneyValueChange.AddEventHandler(UpdateCountInfo);
-        EventManager.OnTargetSizeQuestStateChange.AddEventHandler(CheckTagetSizeRedPoint);
+        EventManager.OnTargetSizeQuestStateChange.AddEventHandler(CheckTargetSizeRedPoint);
 
         InitData();
     }
@@ -51,7 +51,7 @@ public class TargetPanel : UIBase<TargetPanel>
             itemInfos.Add(go.GetComponent<TargetTaskUI>());
 
         }
-        CheckTagetSizeRedPoint();
+        CheckTargetSizeRedPoint();
     }
     private void Start()
     {
@@ -86,7 +86,7 @@ public class TargetPanel : UIBase<TargetPanel>
     {
         HideUI();
     }
-    public void CheckTagetSizeRedPoint()
+    public void CheckTargetSizeRedPoint()
     {
         bool isHave = false;
         for (int i = 0; i < itemInfos.Count; i++)
@@ -96,6 +96,6 @@ public class TargetPanel : UIBase<TargetPanel>
                 isHave = true;
             }
         }
-        EventManager.OnTagetSizeRedPoint.BroadCastEvent(isHave);
+        EventManager.OnTargetSizeRedPoint.BroadCastEvent(isHave);
     }
 }

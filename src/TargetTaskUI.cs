@@ -125,7 +125,7 @@ public class TargetTaskUI : UIBaseChild
             {
                 IsGetReward = true;
                 Level++;
-                TargetPanel.Instance.CheckTagetSizeRedPoint();
+                TargetPanel.Instance.CheckTargetSizeRedPoint();
                 GlobalData.I_MoneyCount = GlobalData.I_MoneyCount + data.MoneyReward;
                 TipPanel.Instance.ShowUITip("获得钞票+" + data.MoneyReward, TipType.MessageTip);
 

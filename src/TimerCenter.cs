@@ -89,7 +89,7 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
 
     void StartUp()
     {
-        StartCoroutine(TimerIEnumrator());
+        StartCoroutine(TimerEnumerator());
         //获取一次网络时间
         StartCoroutine(GetTime(delegate (string _)
         {
@@ -97,13 +97,13 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
             getTime = true;
         }));
     }
-    IEnumerator TimerIEnumrator()
+    IEnumerator TimerEnumerator()
     {
         //每秒计时一次
-        var _croutineOne = new WaitForSeconds(1f);
+        var oneSecond = new WaitForSeconds(1f);
         while (true)
         {
-            yield return _croutineOne;
+            yield return oneSecond;
             //在没有网络连接的情况下应该将计时器停止不计时.
             if (Application.internetReachability != NetworkReachability.NotReachable)
             {
@@ -118,11 +118,11 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
     private void OnActionUpdate()
     {
         // Runs over a copy, so a callback may add or remove keys.
-        foreach (KeyValuePair<string, Action> value in new Dictionary<string, Action>(actDic))
+        foreach (KeyValuePair<string, Action> pair in new Dictionary<string, Action>(actDic))
         {
-            if (value.Value != null)
+            if (pair.Value != null)
             {
-                value.Value();
+                pair.Value();
             }
         }
 
@@ -143,9 +143,9 @@ public class TimerCenter : MonoSingleton<TimerCenter> {
         yield return request.isDone;
         if (request.isDone)
         {
-            string[] subZoneJson = Encoding.UTF8.GetString(request.downloadHandler.data).Split(':');
+            string[] jsonParts = Encoding.UTF8.GetString(request.downloadHandler.data).Split(':');
             //获取时间戳转换DataTime
-            DateTimeOffset date = DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(Regex.Replace((subZoneJson[subZoneJson.Length - 1]), @"[^\d]*", ""))).AddHours(8);
+            DateTimeOffset date = DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(Regex.Replace((jsonParts[jsonParts.Length - 1]), @"[^\d]*", ""))).AddHours(8);
             string str = date.DateTime.ToString();
 
             TimeTool.nowTime = date.DateTime;

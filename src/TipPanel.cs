@@ -47,7 +47,7 @@ public class TipPanel : UIBase<TipPanel>
     {
         TipItem item = null;
         //是否有透明度
-        bool hasAplha = false;
+        bool hasAlpha = false;
         // Reset on every call because ClickAddMuscleTip shortens the duration to 1 second, which
         // would otherwise carry over to later tips.
         transLateTime = 1.5f;
@@ -60,21 +60,21 @@ public class TipPanel : UIBase<TipPanel>
             case TipType.ClickAddMuscleTip:
                 item = clickAddMuscleTip ;
                 transLateTime = 1f;
-                hasAplha = true;
+                hasAlpha = true;
                 break;
             case TipType.MuscleValueChangeTip:
                 item = changeMuscleValueTip; 
-                hasAplha = true;
+                hasAlpha = true;
                 break;
             // Any other type leaves item null, and InstantiateTip then throws a
             // NullReferenceException on tipItem.pool.
             default:
                 break;
         }
-        InstantiateTip(item, message, hasAplha);
+        InstantiateTip(item, message, hasAlpha);
     }
 
-    private void InstantiateTip(TipItem tipItem , string message,bool isAplah = false)
+    private void InstantiateTip(TipItem tipItem , string message,bool isAlpha = false)
     {
         TipItem goItem = tipItem.pool.Spawn(tipItem.transform, tipItem.parent).GetComponent<TipItem>();
 
@@ -94,7 +94,7 @@ public class TipPanel : UIBase<TipPanel>
 
         // Fades alpha from 1 to 0 over the move's duration, then sets it back to 1 so a pooled
         // copy starts opaque next time. The tip must carry a CanvasGroup.
-        if (isAplah)
+        if (isAlpha)
         {
             //关闭透明度
             DOTween.To(() => { return goItem.GetComponent<CanvasGroup>().alpha; }

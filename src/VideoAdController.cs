@@ -87,11 +87,11 @@ public class VideoAdController : MonoSingleton<VideoAdController>
     }
 
     //显示视频广告
-    public void ShowRewardAd(string formPlace = "") {
+    public void ShowRewardAd(string fromPlace = "") {
 
-        if (!string.IsNullOrEmpty(formPlace))
+        if (!string.IsNullOrEmpty(fromPlace))
         {
-            currentAdShowName = formPlace;
+            currentAdShowName = fromPlace;
         }
         example.ShowExpressRewardAd();
     }

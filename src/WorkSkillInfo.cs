@@ -26,10 +26,10 @@ public class WorkSkillInfo : UIBaseChild
 
     public NumberInfo costMuscle;
 
-    public void InitInfo(WorkSkillData workWorkSkillEntity)
+    public void InitInfo(WorkSkillData workSkillData)
     {
         BindUI();
-        data = workWorkSkillEntity;
+        data = workSkillData;
         if (data.methodBuff != 0)
         {
             upInsName = InstrumentManager.Instance.GetInstrumentData(data.methodBuff).name;

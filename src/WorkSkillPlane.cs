@@ -39,20 +39,20 @@ public class WorkSkillPlane : UIBase<WorkSkillPlane>
 
         itemInfos.Clear();
 
-        int slCount = 0;
-        foreach (var xx in WorkSkillManager.Instance.workSkillDataDic.Values)
+        int shownCount = 0;
+        foreach (var skillData in WorkSkillManager.Instance.workSkillDataDic.Values)
         {
-            if (xx.IsUnLock == 0)
+            if (skillData.IsUnLock == 0)
             {
-                slCount++;
-                var instrumentShopItem =
+                shownCount++;
+                var item =
                     Instantiate(_Get<GameObject>(mGOItem), _Get<GameObject>(mGOViewContent).transform);
-                instrumentShopItem.SetActive(true);
-                instrumentShopItem.name = xx.name;
-                instrumentShopItem.GetComponent<WorkSkillInfo>().InitInfo(xx);
-                itemInfos.Add(instrumentShopItem.GetComponent<WorkSkillInfo>());
-                xx.isThisShow = true;
-                if (slCount >= 10)
+                item.SetActive(true);
+                item.name = skillData.name;
+                item.GetComponent<WorkSkillInfo>().InitInfo(skillData);
+                itemInfos.Add(item.GetComponent<WorkSkillInfo>());
+                skillData.isThisShow = true;
+                if (shownCount >= 10)
                 {
                     break;
                 }

@@ -164,13 +164,13 @@ public class ZhiBoPanel : UIBase<ZhiBoPanel>
         yield return new WaitForSeconds(1);
         isEnterSuccess = true;
         isEnterBar = false;
-        ShowSueecess(0);
+        ShowSuccess(0);
         yield return new WaitUntil(() => !isEnterSuccess);
         PlayerSpineConfig.Instance.ChangeToPose();
         yield return new WaitForSeconds(1);
         isEnterSuccess = true;
         isEnterBar = false;
-        ShowSueecess(1);
+        ShowSuccess(1);
         yield return new WaitUntil(() => !isEnterSuccess);
         isEnterBar = true;
         yield return new WaitForSeconds(1);
@@ -178,7 +178,7 @@ public class ZhiBoPanel : UIBase<ZhiBoPanel>
         PlayerSpineConfig.Instance.ChangeToPose();
         isEnterSuccess = true;
         isEnterBar = false;
-        ShowSueecess(2);
+        ShowSuccess(2);
         yield return new WaitUntil(() => !isEnterSuccess);
         yield return new WaitForSeconds(1);
         yield return new WaitUntil(() => !isEnterBar);
@@ -257,7 +257,7 @@ public class ZhiBoPanel : UIBase<ZhiBoPanel>
             CollectEffectPanel.IconType.Fans, true);
     }
 
-    void ShowSueecess(int i)
+    void ShowSuccess(int i)
     {
         if (i >= leiJiFansAdd.Count)
         {
