@@ -114,7 +114,7 @@ public class AutoClickPanel : UIBase<AutoClickPanel>
         isFirstTimeSee = PlayerPrefs.GetInt("IS_SHOW_TUTORIAL", 0) == 0;
         // While the PlayerPrefs key IS_SHOW_TUTORIAL is still 0, no ad is shown and the reward is
         // granted at once.
-        if ((isFirstTimeSee))
+        if (isFirstTimeSee)
         {
             Debug.Log("不用看广告");
             MonoSingleton<VideoAdController>.Instance.onRewardVideoComplete?.Invoke();

@@ -18,7 +18,6 @@ public class ChangeBodyPart : MonoBehaviour
         var slot = mSkeletonRenderer.Skeleton.FindSlot(_slotName);
         var oldAttachment = slot.Attachment;
         var newRegion = oldAtlas.FindRegion(roleAtlasName);
-        var _rigsnoCompat = true;
         // When the region is not found, the slot is emptied. A wrong name therefore makes the part
         // disappear instead of keeping the old image.
         if (newRegion == null)
@@ -27,7 +26,7 @@ public class ChangeBodyPart : MonoBehaviour
             Debug.Log("获取不到想要的插槽");
             return;
         }
-        if (_rigsnoCompat && oldAttachment != null)
+        if (oldAttachment != null)
         {
             slot.Attachment = oldAttachment.GetRemappedClone(newRegion, true, false, 0.01f);
         }

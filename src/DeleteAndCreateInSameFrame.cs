@@ -26,13 +26,13 @@ public class DeleteAndCreateInSameFrame : MonoBehaviour
     {
         while (true)
         {
-            var pool = Instantiate(poolPrefab) as SpawnPool;
+            var pool = Instantiate(poolPrefab);
             yield return new WaitForSeconds(2f);
 
             // Destroying by name and then instantiating right away puts the removal and a new pool
             // with the same name into a single frame.
             PoolManager.Pools.Destroy(pool.poolName);
-            pool = Instantiate(poolPrefab) as SpawnPool;
+            pool = Instantiate(poolPrefab);
             yield return new WaitForSeconds(2f);
             
             PoolManager.Pools.DestroyAll();

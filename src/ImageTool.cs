@@ -17,7 +17,7 @@ public class ImageTool : MonoBehaviour {
     public static Texture2D MakeImage( Texture2D tex_base , Texture2D tex_code,bool posRight =true)
     {
         //复制一份底图
-        Texture2D resultTex = Texture2D.Instantiate(tex_base) as Texture2D;
+        Texture2D resultTex = Texture2D.Instantiate(tex_base);
 
         float x_0 = 0;
         float y_0 = 0;

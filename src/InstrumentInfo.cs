@@ -105,7 +105,7 @@ public class InstrumentInfo : UIBaseChild
             _Get<Button>(_mBtnLevelUpValue).GetComponent<Image>().color = data.VideoLevelUpIndex == 1 ? GameTool.HexToColor("0083FF") : GameTool.HexToColor("FF8600");
 
             _Get<Text>(_mTextLevelValueInfo).text = (data.VideoLevelUpIndex == 1 ? "等级\n免费+1" : "等级\n+5");
-            _Get<GameObject>(_mGOVideo).SetActive((data.VideoLevelUpIndex == 1 ? false : true));
+            _Get<GameObject>(_mGOVideo).SetActive(data.VideoLevelUpIndex != 1);
             _Get<Button>(_mBtnLevelUpValue).gameObject.SetActive(true);
         }
         else if (data.VideoLevelUpIndex == 0)

@@ -178,7 +178,6 @@ public class InstrumentManager : MonoBehaviour
         instrumentData.savePathCost = "Instrument_" + data.ID + "_CostLessValue";
         instrumentData.BuffValue = PlayerPrefs.GetFloat(instrumentData.savePathBuff, 1);
         instrumentData.CostLessValue = PlayerPrefs.GetFloat(instrumentData.savePathCost, 1);
-        instrumentData.learnUpBuffAll = 1;
         instrumentData.learnUpBuffAll = PlayerPrefs.GetInt("learnUpBuffAll", 1);
         instrumentData.UpdateInfo();
 

@@ -103,7 +103,7 @@ public class JianZhiUIInfo : UIBaseChild
             };
             if (MonoSingleton<JianZhiPanel>.Instance.NowWorkCount >= 1)
             {
-                MonoSingleton<ConfirmPanel>.Instance.ShowUI(string.Format("是否观看视频再打一份工?"), delegate ()
+                MonoSingleton<ConfirmPanel>.Instance.ShowUI("是否观看视频再打一份工?", delegate ()
                 {
                     if (Application.isEditor || PlayerPrefs.GetInt("TestState", 0) == 1)
                     {
@@ -129,7 +129,7 @@ public class JianZhiUIInfo : UIBaseChild
         int getvalue = data.Reward * MonoSingleton<JianZhiPanel>.Instance.currentHour;
         if (getvalue <= 0)
             return;
-        MonoSingleton<ConfirmPanel>.Instance.ShowUI(string.Format("是否观看视频立刻获得\n" + MonoSingleton<JianZhiPanel>.Instance.currentHour + "小时收益"), delegate ()
+        MonoSingleton<ConfirmPanel>.Instance.ShowUI("是否观看视频立刻获得\n" + MonoSingleton<JianZhiPanel>.Instance.currentHour + "小时收益", delegate ()
         {
             VideoAdController.Instance.onRewardVideoComplete = null;
             VideoAdController.Instance.onRewardVideoComplete = delegate ()

@@ -226,8 +226,8 @@ public class JointData
                 }
                 else
                 {
-                    int minSize = CurrentSizeIndex - 1 < 0 ? 0 : (int)PlayerSpineConfig.Instance.sizeArray[CurrentSizeIndex - 1];
-                    scaleUpEachValue = (scaleList[CurrentSizeIndex] - Mathf.Abs(ScaleY)) / ((int)PlayerSpineConfig.Instance.sizeArray[CurrentSizeIndex] - minSize);
+                    int minSize = CurrentSizeIndex - 1 < 0 ? 0 : PlayerSpineConfig.Instance.sizeArray[CurrentSizeIndex - 1];
+                    scaleUpEachValue = (scaleList[CurrentSizeIndex] - Mathf.Abs(ScaleY)) / (PlayerSpineConfig.Instance.sizeArray[CurrentSizeIndex] - minSize);
                 }
             }
         }
@@ -236,7 +236,7 @@ public class JointData
     public void UpBoneSize()
     {
         float value = this.scaleUpEachValue;
-        Vector2 vector2 = new Vector2(0, (float)value);
+        Vector2 vector2 = new Vector2(0, value);
         // The default grows Y only. Left shoulder and hand take a negated X step, which grows the
         // magnitude when ScaleX is negative. Feet and parent bones never change, and the left shin
         // and thigh take a negated Y step.

@@ -42,14 +42,12 @@ public static class JsonTools
 {
     public static T ReadObject<T>(string jsonObj)
     {
-        T resTemp = JsonConvert.DeserializeObject<T>(jsonObj);
-        return resTemp;
+        return JsonConvert.DeserializeObject<T>(jsonObj);
     }
 
     public static string WriteObject<T>(T jsonObj)
     {
-        string resTemp = UnityEngine.JsonUtility.ToJson(jsonObj);
-        return resTemp;
+        return UnityEngine.JsonUtility.ToJson(jsonObj);
     }
 }
 

@@ -16,7 +16,7 @@ public class Language : MonoBehaviour
         if (isInit)
             return;
         isInit = true;
-        List<LanguageEntity> infoList = LanguageDBModel.Instance.GetList(); ;
+        List<LanguageEntity> infoList = LanguageDBModel.Instance.GetList();
         for (int i = 0; i < infoList.Count; i++)
         {
             languageDic.Add(infoList[i].LANGUAGE_ID, infoList[i].LANGUAGE_VALUE);

@@ -36,7 +36,7 @@ public class ParticleWaitTest : MonoBehaviour
             yield return new WaitForSeconds(spawnInterval);
 
             // Spawn particles at the prefab's position and rotation, then wait until they die out.
-            var particleEmitter = particlesPool.Spawn(prefab, prefabXform, prefabRot) as ParticleSystem ;
+            var particleEmitter = particlesPool.Spawn(prefab, prefabXform, prefabRot);
             // IsAlive(true) also counts child systems. It is checked only every 3 seconds, so the
             // loop can keep waiting up to 3 seconds after the effect has ended.
             while (particleEmitter.IsAlive(true))

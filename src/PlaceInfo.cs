@@ -165,7 +165,7 @@ public class PlaceInfo : UIBaseChild
             if (GlobalData.I_MoneyCount >= data.costMoney)
             {
                 _Get<Button>(_mBtnLock).GetComponent<Image>().color = new Color32(52, 178, 99, 255);
-                _Get<Text>(_mTextUp).text = string.Format("花费" + data.costMoney); ;
+                _Get<Text>(_mTextUp).text = "花费" + data.costMoney;
             }
             else
             {

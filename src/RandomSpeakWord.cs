@@ -35,15 +35,15 @@ public class RandomSpeakWord : UIBaseChild
             timer = 0;
             // Integer Random.Range excludes the upper bound, so every row can be picked.
             _Get<Text>(_mTextSpeak).text = wordSpeak[Random.Range(0, wordSpeak.Count)].name;
-            CanvasGroup go = _Get<GameObject>(_mGOSpeak).GetComponent<CanvasGroup>();
-            go.alpha = 0;
+            CanvasGroup speakGroup = _Get<GameObject>(_mGOSpeak).GetComponent<CanvasGroup>();
+            speakGroup.alpha = 0;
             //渐变出现效果
-            DOTween.To(() => go.alpha, (x) => go.GetComponent<CanvasGroup>().alpha = x, 1, processTime)
+            DOTween.To(() => speakGroup.alpha, (x) => speakGroup.alpha = x, 1, processTime)
                 .OnComplete(() =>
                 {
-                    go.alpha = 1;
+                    speakGroup.alpha = 1;
                     //显示5秒消失效果
-                    DOTween.To(() => go.alpha, (x) => go.GetComponent<CanvasGroup>().alpha = x, 0, processTime)
+                    DOTween.To(() => speakGroup.alpha, (x) => speakGroup.alpha = x, 0, processTime)
                         .SetDelay(5); //再5秒后说下一句话
                 });
 

@@ -32,8 +32,8 @@ public class SettingPanel : UIBase<SettingPanel>
         BindUI();
 
         // Any nonzero stored value counts as closed. A missing key reads as 0, so sound starts on.
-        isCloseBG = PlayerPrefs.GetInt("isCloseBG", 0) != 0 ? true : false;
-        isCloseMusicEffect = PlayerPrefs.GetInt("isCloseMusicEffect", 0) != 0 ? true : false;
+        isCloseBG = PlayerPrefs.GetInt("isCloseBG", 0) != 0;
+        isCloseMusicEffect = PlayerPrefs.GetInt("isCloseMusicEffect", 0) != 0;
 
         SetBGMData();
         SetMusicEffectData();

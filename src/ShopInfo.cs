@@ -52,7 +52,7 @@ public class ShopInfo : ShopEntity
 
     public bool IsGetReward
     {
-        get { return PlayerPrefs.GetInt(name + ID + "IsGetReward", 0) == 1 ? true : false; }
+        get { return PlayerPrefs.GetInt(name + ID + "IsGetReward", 0) == 1; }
         set
         {
             // Money is deducted only on the first change from unclaimed to claimed, and only for

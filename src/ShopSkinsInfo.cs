@@ -43,7 +43,7 @@ public class ShopSkinsInfo : ShopEntity
 
     public bool IsGetReward
     {
-        get { return PlayerPrefs.GetInt(name + ID + "IsGetReward", 0) == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt(name + ID + "IsGetReward", 0) != 0; }
         set
         {
             // Sends the one-time FirstBuySkin event only while the stored flag still reads

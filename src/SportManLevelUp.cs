@@ -64,8 +64,7 @@ public class SportManLevelUp : UIBaseChild
         }
         if (GlobalData.I_MoneyCount >= data.cost)
         {
-            System.Action action = null;
-            action = () =>
+            System.Action action = () =>
             {
                 GlobalData.I_MoneyCount -= data.cost;
                 if (data.rewardType == 2)

@@ -41,8 +41,6 @@ public class SportManPanel : UIBase<SportManPanel>
     }
     private void InitUI()
     {
-        dataList = new List<GymassistantEntity>();
-
         dataList = GymassistantDBModel.Instance.GetList();
 
         for (int i = 0; i < sportManSingles.Length; i++)

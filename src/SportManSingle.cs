@@ -32,10 +32,9 @@ public class SportManSingle : UIBaseChild
     {
         if (GlobalData.I_MoneyCount >= data.cost)
         {
-            System.Action action = null;
-            NumberInfo number = (GlobalData.@N_AddMuscleCount + GlobalData.N_ClickAddMuscle) * (float)(data.rewardValue * 3600
+            NumberInfo number = (GlobalData.N_AddMuscleCount + GlobalData.N_ClickAddMuscle) * (float)(data.rewardValue * 3600
                 / GlobalData.addTimeNowValue);
-            action = () =>
+            System.Action action = () =>
             {
 
                 GlobalData.I_MoneyCount -= data.cost;

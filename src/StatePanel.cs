@@ -154,7 +154,7 @@ public class StatePanel : UIBase<StatePanel>
 
     private void ChangeMuscle()
     {
-        _Get<Text>(mTextMuscleValue).text = (GlobalData.N_MuscleCount.showInfo).ToString();
+        _Get<Text>(mTextMuscleValue).text = GlobalData.N_MuscleCount.showInfo;
     }
 
     private void ChangeAddMuscle()

@@ -168,7 +168,7 @@ public class TutorialInfo : TutorialEntity
             TutorialPanel.Instance._Get<GameObject>(TutorialPanel.Instance.mGOPlayerSpeak).SetActive(true);       
             TutorialPanel.Instance._Get<GameObject>(TutorialPanel.Instance.mGOTutorialClick).SetActive(false);
             TutorialPanel.Instance.labelItem.BeginText(TutorialLabel, ThisClickButton);
-            TutorialPanel.Instance.m_Hand.gameObject.SetActive(false); ;
+            TutorialPanel.Instance.m_Hand.gameObject.SetActive(false);
             TextTip.gameObject.SetActive(false);
             return;
         }

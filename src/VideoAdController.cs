@@ -105,11 +105,7 @@ public class VideoAdController : MonoSingleton<VideoAdController>
             return;
         }
         // 创建新的广告视频组件实例
-        string codeId = "";
-
-        codeId = adInfo.adID;
-
-        var slot = new AdSlot.Builder().SetCodeId(codeId).SetSupportDeepLink(true).SetImageAcceptedSize(SDKConfig.height, SDKConfig.width).SetUserID("user123").SetOrientation(AdOrientation.Vertical).Build();
+        var slot = new AdSlot.Builder().SetCodeId(adInfo.adID).SetSupportDeepLink(true).SetImageAcceptedSize(SDKConfig.height, SDKConfig.width).SetUserID("user123").SetOrientation(AdOrientation.Vertical).Build();
 
         this.AdNative.LoadRewardVideoAd(slot, new ChuangShanJiaRewardVideoAdListener(this, adInfo));
     }

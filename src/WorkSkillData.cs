@@ -70,7 +70,7 @@ public class WorkSkillData : WorkSkillEntity
                     info = this.CostMoney.ToString();
                     break;
                 case WorkSkillSpendType.CostMuscle:
-                    info = currentCostMuscle.showInfo.ToString();
+                    info = currentCostMuscle.showInfo;
                     break;
                 case WorkSkillSpendType.CostVideo:
                     info = "免费";
