@@ -83,8 +83,8 @@ public class ImageTool : MonoBehaviour {
     {
         // Target is persistentDataPath/imgName.png; if that file already exists, nothing is loaded
         // or written.
-        string sdDir = Application.persistentDataPath + "/" + imgName + ".png";
-        if (!File.Exists(sdDir))
+        string sdPath = Application.persistentDataPath + "/" + imgName + ".png";
+        if (!File.Exists(sdPath))
         {
             //不存在则copy
             Debug.LogError("文件不存在");
@@ -97,12 +97,12 @@ public class ImageTool : MonoBehaviour {
             {
                 texture = SizeTextureBilinear(texture, size);
 
-                File.WriteAllBytes(sdDir, texture.EncodeToPNG());
+                File.WriteAllBytes(sdPath, texture.EncodeToPNG());
             }
         }
         else
         {
-            Debug.LogError("文件已存在:" + sdDir);
+            Debug.LogError("文件已存在:" + sdPath);
         }
     }
 
@@ -115,17 +115,17 @@ public class ImageTool : MonoBehaviour {
     {
         // Any file with the same name is deleted first, so the new bytes always replace it; they
         // are written exactly as given.
-        string sdDir = Application.persistentDataPath + "/" + imageName + ".png";
+        string sdPath = Application.persistentDataPath + "/" + imageName + ".png";
 
         //先删除同名文件
-        if (File.Exists(sdDir))
+        if (File.Exists(sdPath))
         {
-            File.Delete(sdDir);
+            File.Delete(sdPath);
             Debug.Log("删除原图片");
         }
 
-        File.WriteAllBytes(sdDir, imageData);
-        Debug.Log("分享图片已拷贝:" + sdDir);
+        File.WriteAllBytes(sdPath, imageData);
+        Debug.Log("分享图片已拷贝:" + sdPath);
     }
 
     /// <summary>
